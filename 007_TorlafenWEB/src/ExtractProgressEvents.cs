@@ -1,0 +1,12 @@
+namespace Torlafen.WEB
+{
+    public enum ExtractProgressEvents
+    {
+        Start,
+        Extracting,
+        EntryProgress,
+        Success,
+        Cancel,
+        Failure
+    }
+}

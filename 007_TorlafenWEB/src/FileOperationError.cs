@@ -1,0 +1,11 @@
+namespace Torlafen.WEB
+{
+    public enum FileOperationError
+    {
+        None = 0,
+        MissingConnection,
+        Unknown,
+        Cancelled,
+        NoConnection
+    }
+}

@@ -1,0 +1,9 @@
+namespace Torlafen.WEB
+{
+    public enum FileOperationType
+    {
+        Download,
+        Extract,
+        Copy
+    }
+}

@@ -1,0 +1,8 @@
+namespace Torlafen.WEB
+{
+    public enum FileStoreTransferMode
+    {
+        Web,
+        LocalNetwork
+    }
+}

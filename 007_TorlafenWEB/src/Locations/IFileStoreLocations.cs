@@ -1,0 +1,9 @@
+namespace Torlafen.WEB.Locations
+{
+    public interface IFileStoreLocations 
+    {
+        string NetworkLocation { get; }
+
+        string DownloadLocation { get; }
+    }
+}

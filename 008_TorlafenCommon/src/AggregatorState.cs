@@ -1,0 +1,11 @@
+namespace Torlafen.Common
+{
+    public enum AggregatorState
+    {
+        AllChangesSaved,
+        Editing,
+        UnexpectedError,
+        WaitUntilExecuteAvailable,
+        ActionFailed
+    }
+}

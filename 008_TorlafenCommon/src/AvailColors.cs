@@ -1,0 +1,14 @@
+namespace Torlafen.Common
+{
+    public enum AvailColors
+    {
+        Black,
+        Cyan,
+        Magenta,
+        Yellow,
+        Red,
+        Green,
+        Purple,
+        Transparent
+    }
+}

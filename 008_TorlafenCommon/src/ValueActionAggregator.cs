@@ -1,0 +1,55 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Torlafen.Common
+{
+    public class ValueActionAggregator<TAction> : ActionAggregator
+        where TAction : struct
+    {
+        private readonly Func<TAction, Task<bool>> _finalAction;
+        private TAction? _lastValue;
+
+        private ValueActionAggregator(Func<TAction, Task<bool>> finalAction, Func<bool> canExecute = null)
+            : base(canExecute)
+        {
+            _finalAction = finalAction;
+        }
+
+        public TAction? LastValue
+        {
+            get => _lastValue;
+            set
+            {
+                if(!_lastValue.Equals(value))
+                    _lastValue = value;
+
+                UpdateTimer();
+            }
+        }
+
+        protected override async Task<bool> FinalAction()
+        {
+            return await _finalAction(LastValue.Value);
+        }
+
+        protected override bool HasValue()
+        {
+            return LastValue != null;
+        }
+
+        protected override void SetValueEmpty()
+        {
+            LastValue = null;
+        }
+
+        public static ValueActionAggregator<TAction> Sync(Func<TAction, bool> setAction, Func<bool> canExecute = null)
+        {
+            return Async(value => Task.Run(() => setAction(value)), canExecute);
+        }
+
+        public static ValueActionAggregator<TAction> Async(Func<TAction, Task<bool>> setAction, Func<bool> canExecute = null)
+        {
+            return new ValueActionAggregator<TAction>(setAction, canExecute);
+        }
+    }
+}

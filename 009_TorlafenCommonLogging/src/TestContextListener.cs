@@ -1,0 +1,9 @@
+namespace Torlafen.Common.Logging
+{
+	class TestContextListener
+	{
+		public TestContextListener()
+		{
+		}
+	}
+}

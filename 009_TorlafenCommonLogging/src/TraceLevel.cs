@@ -1,0 +1,11 @@
+namespace Torlafen.Common.Logging
+{
+    public enum TraceLevel
+    {
+        Critical,
+        Error,
+        Warning,
+        Information,
+        Verbose,
+    }
+}

@@ -1,0 +1,9 @@
+using Torlafen.Print.Connection;
+
+namespace Torlafen.Print.Connection.Commands
+{
+    internal interface ILabelFeedCommands
+    {
+        IPrinterCommand TopOfFormCommand(TopOfFormSensorMode mode);
+    }
+}

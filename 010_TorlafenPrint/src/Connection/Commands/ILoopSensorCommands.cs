@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Connection.Commands
+{
+	internal interface ILoopSensorCommands
+	{
+		IPrinterCommand LoopCalibrationCommand();
+	}
+}

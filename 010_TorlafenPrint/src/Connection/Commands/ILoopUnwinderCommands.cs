@@ -1,0 +1,9 @@
+using Torlafen.Print.Connection;
+
+namespace Torlafen.Print.Connection.Commands
+{
+    internal interface ILoopUnwinderCommands
+    {
+        IPrinterCommand SetEnableLoopCreation(bool enabled);
+    }
+}

@@ -1,0 +1,11 @@
+using Torlafen.Print.Connection;
+
+namespace Torlafen.Print.Connection.Commands
+{
+    internal interface IProductionCommands
+    {
+        IPrinterCommand CarrierMechanismTestCommand();
+        IPrinterCommand ClearChangeCountsCommand();
+        IPrinterCommand FeedMechanismTestCommand();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Torlafen.Print.Connection.Commands
+{
+	internal interface IRibbonCommands
+	{
+		PrinterCommand RibbonBurnColor2(int value);
+		PrinterCommand RibbonBurnMono2(int value);
+
+		PrinterCommand RibbonCalibration();
+	}
+}

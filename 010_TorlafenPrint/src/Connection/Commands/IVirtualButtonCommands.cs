@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Connection.Commands
+{
+	internal interface IVirtualButtonCommands
+	{
+		IPrinterCommand FeedButtonCommand();
+		IPrinterCommand PauseButtonCommand();
+		IPrinterCommand UnloadButtonCommand();
+	}
+}

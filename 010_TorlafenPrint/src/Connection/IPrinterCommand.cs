@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Connection
+{
+	public interface IPrinterCommand
+	{
+		bool WasSent { get; set; }
+
+		byte[] GetBytes();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Connection
+{
+	internal interface ISendCommands
+	{
+		bool ForceSendCommand(IPrinterCommand command);
+		bool SendCommand(IPrinterCommand command);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Connection.Status
+{
+    internal interface ILoopUnwinderStatus
+    {
+        bool EnableLoopCreation { get; }
+    }
+}

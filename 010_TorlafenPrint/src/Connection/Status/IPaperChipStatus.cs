@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Connection.Status
+{
+    internal interface IPaperChipStatus
+    {
+        byte MediaIdNumber { get; }
+        ushort MediaLengthFull { get; }
+        int MediaLengthRemaining { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Connection.Status
+{
+  internal interface IProductionStatus
+  {
+    byte AverageSpeed { get; }
+    byte NominalPWM { get; }
+    byte VariationPWM { get; }
+  }
+}

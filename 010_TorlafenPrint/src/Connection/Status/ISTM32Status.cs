@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Connection.Status
+{
+  internal interface ISTM32Status
+  {
+    ushort STM32Version { get; }
+  }
+}

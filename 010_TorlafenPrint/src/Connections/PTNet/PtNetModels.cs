@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Connections.PTNet
+{
+    public enum PtNetModels
+    {
+        Cassette,
+        Slide
+    }
+}

@@ -1,0 +1,7 @@
+namespace Torlafen.Print.DeviceInterface.CommandSafety
+{
+    public interface ICommandSafetyMonitor
+    {
+        bool ShouldAllowCommands();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace Torlafen.Print.DeviceInterface
+{
+    public interface IForwardReadData : IReadDevice
+    {
+        event EventHandler<IReadOnlyList<byte>> DataReceived;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Torlafen.Print
+{
+    public enum DnsSources
+    {
+        Bonjour = 0,
+        Server = 1,
+    }
+}

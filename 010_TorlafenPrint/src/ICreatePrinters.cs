@@ -1,0 +1,13 @@
+using Torlafen.Print.Registration;
+using Torlafen.Print.Connection;
+using System.Collections.Generic;
+
+namespace Torlafen.Print
+{
+    internal interface ICreatePrinters
+    {
+        IPrinterConnection CreateUsbConnection(string printerName, RegistryId vid, RegistryId pid);
+
+        IEnumerable<PrinterCreationObject> GetAllPrinterCreationObjects();
+    }
+}

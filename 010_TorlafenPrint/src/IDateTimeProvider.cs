@@ -1,0 +1,9 @@
+using System;
+
+namespace Torlafen.Print
+{
+    public interface IDateTimeProvider
+    {
+        DateTime Now { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Torlafen.Print {
+    public interface IPortInfo {
+        string PortName { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using Torlafen.Print.Registration;
+
+namespace Torlafen.Print
+{
+    public interface ISystemInformation
+    {
+        ComPortCollection GetComPortCollection();
+
+        MyPrintQueueCollection GetPrintQueueCollection();
+
+        UsbDeviceCollection GetUsbDeviceCollection();
+    }
+}

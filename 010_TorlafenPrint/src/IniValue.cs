@@ -1,0 +1,7 @@
+namespace Torlafen.Print
+{
+    public enum IniValue
+    {
+        RFID_ENABLED,
+    }
+}

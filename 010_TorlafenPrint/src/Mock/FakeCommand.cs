@@ -1,0 +1,24 @@
+using Torlafen.Print.Modules.Spindle;
+using Torlafen.Print.Printers.Networks.PrintSpool;
+using System.Threading.Tasks;
+
+namespace Torlafen.Print.Mock
+{
+	public class FakeCommand : IMatchedCommand
+	{
+		public Task<bool> ForceSendAsync()
+		{
+			return Task.FromResult(true);
+		}
+
+		public Task<bool> SendAsync()
+		{
+			return Task.FromResult(true);
+		}
+
+		public byte[] GetBytes()
+		{
+			return new byte[0];
+		}
+	}
+}

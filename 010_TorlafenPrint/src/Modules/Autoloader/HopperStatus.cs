@@ -1,0 +1,38 @@
+/*
+ * Reads a hopper's raw status byte: 128 means missing, 100 unknown, and any other value is a
+ * cassette count, also reported as a percentage of 40.
+ */
+namespace Torlafen.Print.Modules.Autoloader;
+
+public record HopperStatus
+{
+	public HopperStatus(byte rawBinValue)
+	{
+		RawBinValue = rawBinValue;
+	}
+
+	public byte RawBinValue { get; }
+
+	public byte GetCassettesRemaining()
+	{
+		byte count = this.State switch
+		{
+			HopperStates.Normal => RawBinValue,
+			_ => 0
+		};
+		return count;
+	}
+
+	public HopperStates State => RawBinValue switch
+	{
+		128 => HopperStates.Missing,
+		100 => HopperStates.Unknown,
+		_ => HopperStates.Normal
+	};
+
+	/// <summary>
+	/// Raw 30 gives 75; the cast truncates, so 33 gives 82, and counts above 40 exceed 100.
+	/// </summary>
+	public int GetPercentRemaining() => (int)((double)GetCassettesRemaining() 
+	                                          / 40d * 100d);
+}

@@ -1,0 +1,11 @@
+namespace Torlafen.Print.Modules
+{
+  public enum CartridgeState
+  {
+    Normal,
+    Invalid,
+    Missing,
+    InkLow,
+    InkEmpty
+  }
+}

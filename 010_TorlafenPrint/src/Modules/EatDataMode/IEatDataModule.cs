@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Modules.EatDataMode
+{
+    public interface IEatDataModule
+    {
+
+        void TryCancelJobs();
+    }
+}

@@ -1,0 +1,13 @@
+namespace Torlafen.Print.Modules
+{
+    public enum FirstTimeFeedStyle
+    {
+        FeedStockLength,
+        CutFirstLabel
+    }
+
+    public interface IFeedBehaviorSettings
+    {
+        IPrinterProperty<FirstTimeFeedStyle> FeedBehavior { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Modules
+{
+    public enum FeedDirection
+    {
+        Forward,
+        Reverse
+    }
+}

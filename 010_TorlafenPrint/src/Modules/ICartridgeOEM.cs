@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Modules
+{
+    public interface ICartridgeOEM
+    {
+        AllowedCartridgeID AllowedCartridgeOemID { get; }
+        AllowedCartridgeID InstalledCartridgeOemID { get; }
+    }
+}

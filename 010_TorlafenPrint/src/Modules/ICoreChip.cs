@@ -1,0 +1,8 @@
+namespace Torlafen.Print.Modules
+{
+    public interface ICoreChip
+    {
+        int PgaVersion { get; }
+        ChecksumDatedVersion FirmwareVersion { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using Torlafen.Print.Connection;
+using Torlafen.Print.Connection.Commands;
+
+namespace Torlafen.Print.Modules
+{
+	internal interface IEdgeScanCommands
+	{
+		IPrinterCommand HorizontalScanEnabled(bool enabled);
+		IPrinterCommand HorizontalScanSkipCount(int count);
+	}
+}

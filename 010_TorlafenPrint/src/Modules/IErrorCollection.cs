@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Torlafen.Print.Modules
+{
+    public interface IErrorCollection : IEnumerable<PrinterError>
+    {
+        bool HasFirmwareErrors { get; }
+    }
+}

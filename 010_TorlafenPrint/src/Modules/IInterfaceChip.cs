@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Modules
+{
+    public interface IInterfaceChip
+    {
+        DatedVersion FirmwareVersion { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using Torlafen.Print.Connection;
+using Torlafen.Print.Connection.Commands;
+
+namespace Torlafen.Print.Modules
+{
+	internal interface ILabelFeedCommands
+	{
+		IPrinterCommand TopOfFormCommand(TopOfFormSensorMode mode);
+	}
+}

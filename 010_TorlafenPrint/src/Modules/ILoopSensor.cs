@@ -1,0 +1,13 @@
+using Torlafen.Print.Printers.FauxIntegration;
+
+namespace Torlafen.Print.Modules
+{
+    public interface ILoopSensor
+    {
+        int MaxLoopCalibration { get; }
+        int MidLoopCalibration { get; }
+        int MinLoopCalibration { get; }
+
+        bool CalibrateLoop();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Modules
+{
+	internal interface ILoopUnwinderStatus
+	{
+		bool EnableLoopCreation { get; }
+	}
+}

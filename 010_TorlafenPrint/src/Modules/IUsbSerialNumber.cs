@@ -1,0 +1,11 @@
+using Torlafen.Common.Enums;
+using Torlafen.Print.Connection;
+
+namespace Torlafen.Print.Modules
+{
+    public interface IUsbSerialNumber
+    {
+        IPrinterProperty<string> StatusValue { get; }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Modules
+{
+    public enum InkJetType
+    {
+        Dye,
+        Pigment,
+        Edible
+    }
+}

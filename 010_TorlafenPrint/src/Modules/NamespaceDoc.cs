@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Modules
+{
+	/// <summary>
+	/// Operational and communications modules to printers.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using Torlafen.Print.Printers.OldRibbonDrive;
+
+namespace Torlafen.Print.Modules.OldRibbonDrive
+{
+    public interface IHaveOldRibbonDrive : Printers.IInteractDevice, Printers.IDevice
+    {
+        IOldRibbonDriveModule OldRibbonDrive { get; }
+
+    }
+}

@@ -1,0 +1,9 @@
+using Torlafen.Print.Printers.FullEngine;
+
+namespace Torlafen.Print.Modules.Puffer
+{
+    public interface IHavePuffer : Printers.IInteractDevice, Printers.IDevice
+    {
+        IPufferModule PufferSettings { get; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Torlafen.Print.Modules.Ribbon;
+/// <summary>
+/// Information about a flash chip
+/// </summary>
+public record FlashChipInfo(string Manf, string Description, string LotNumber);

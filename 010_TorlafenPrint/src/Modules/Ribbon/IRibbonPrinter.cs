@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Modules.Ribbon
+{
+    public interface IRibbonPrinter : Printers.ITorlafenPrinter
+    {
+        IRibbonModule Ribbon { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using Torlafen.Print.Printers.FullEngine;
+
+namespace Torlafen.Print.Modules.Slides
+{
+    public interface ISlidePrinter : Ribbon.IRibbonPrinter
+    {
+        ISlideProperties Settings { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Torlafen.Print.OEM.DrariLio
+{
+    using global::Torlafen.OEMSet.José;
+    using global::Torlafen.OEMSet.José.DrariLio;
+
+    public class DrariLioPlugAndPlay : ReflectionSwitcher<DrariLioDevices, UsbDeviceIdentifier>, IDrariLioSwitcher<UsbDeviceIdentifier>
+    {
+        public UsbDeviceIdentifier CIJ4800 { get; } = new UsbDeviceIdentifier(RegistryId.FromString("0F25"), RegistryId.FromString("0050"));
+    }
+}

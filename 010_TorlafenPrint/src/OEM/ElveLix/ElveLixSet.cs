@@ -1,0 +1,19 @@
+namespace Torlafen.Print.OEM.ElveLix
+{
+    using global::Torlafen.OEMSet.José;
+    using Modules;
+    using Registration.DeviceFactory;
+    using global::Torlafen.OEMSet.José.ElveLix;
+
+    public class ElveLixSet : IOemSwitcherSet<ElveLixDevices>
+    {
+        public IModelSwitch<ElveLixDevices, string> CodeNames { get; } = new ElveLixCodenames();
+
+        public IModelSwitch<ElveLixDevices, System.Type> ConcreteTypes { get; } = new ElveLixConcreteTypes();
+        public IModelSwitch<ElveLixDevices, IDriverInfo> Drivers { get; } = new ElveLixDrivers();
+
+        public IModelSwitch<ElveLixDevices, IDeviceFactory> Factories { get; } = new ElveLixFactories();
+
+        public IModelSwitch<ElveLixDevices, UsbDeviceIdentifier> PlugAndPlayIds { get; } = new ElveLixPlugAndPlay();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Torlafen.Print.OEM.Welvilin
+{
+    using global::Torlafen.OEMSet.José;
+    using global::Torlafen.OEMSet.José.Welvilin;
+    using Modules;
+
+    public class WelvilinDrivers : ReflectionSwitcher<WelvilinDevices, IDriverInfo>, IWelvilinSwitcher<IDriverInfo>
+    {
+        public IDriverInfo CLPv8 { get; } = new PrinterDriverInfo("CLP-V8", "LP_140_d.dll", "CLP-V8.inf", "LP_Catalyst.ini");
+    }
+}

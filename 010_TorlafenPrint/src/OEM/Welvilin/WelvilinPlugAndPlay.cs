@@ -1,0 +1,10 @@
+namespace Torlafen.Print.OEM.Welvilin
+{
+    using global::Torlafen.OEMSet.José;
+    using global::Torlafen.OEMSet.José.Welvilin;
+
+    public class WelvilinPlugAndPlay : ReflectionSwitcher<WelvilinDevices, UsbDeviceIdentifier>, IWelvilinSwitcher<UsbDeviceIdentifier>
+    {
+        public UsbDeviceIdentifier CLPv8 { get; } = new UsbDeviceIdentifier(RegistryId.FromString("0F25"), RegistryId.FromString("0046"));
+    }
+}

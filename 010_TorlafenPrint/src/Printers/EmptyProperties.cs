@@ -1,0 +1,5 @@
+namespace Torlafen.Print.Printers {
+    public class EmptyProperties : IPrinterProperties {
+        public EmptyProperties() { }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Torlafen.Print.Printers
+{
+    public interface ISendByteCommand<TByteCommand>
+    {
+        Task<bool> SendByteCommandAsync(TByteCommand command);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+namespace Torlafen.Print
+{
+    [Flags]
+    public enum RefreshTypes : byte
+    {
+        Installed = 1,
+        Detected = 2,
+        AllPrinters = 3
+    }
+}

@@ -1,0 +1,7 @@
+namespace Torlafen.Print.Registration 
+{
+	class NamespaceDoc
+	{
+
+	}
+}

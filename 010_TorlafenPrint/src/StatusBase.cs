@@ -1,0 +1,20 @@
+using Torlafen.Print.Modules;
+using Torlafen.Print.Utilities;
+using System.IO;
+
+namespace Torlafen.Print
+{
+    internal abstract class StatusBase<TStatus> : StateCache<TStatus>
+        where TStatus : struct
+    {
+        public byte[] GetStatusBytes() => ByteUtilities.StructToBytes(Value);
+
+        public void WriteStatusData(TextWriter writer) => StatusUtility.WriteStatusData(writer, Value);
+
+        public StatusDump GetStatusDump()
+        {
+            var array = ByteUtilities.StructToBytes(Value);
+            return StatusDump.FromStatusObject(Value, array);
+        }
+    }
+}

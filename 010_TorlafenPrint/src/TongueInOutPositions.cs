@@ -1,0 +1,8 @@
+namespace Torlafen.Print
+{
+    public enum TongueInOutPositions
+    {
+        AtHome,
+        AtCookie
+    }
+}

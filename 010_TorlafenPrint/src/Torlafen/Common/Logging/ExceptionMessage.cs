@@ -1,0 +1,55 @@
+using System;
+
+namespace Torlafen.Common.Logging
+{
+    internal class ExceptionMessage : IMessage
+    {
+        private ExceptionMessage() { }
+
+        public Exception Exception { get; private set; }
+
+        public string ExceptionDescription { get; private set; }
+
+        public string GetMessage()
+        {
+            return "Exception Encountered : " + ExceptionDescription + Environment.NewLine + GetExceptionString(Exception);
+        }
+
+        public static ExceptionMessage Handled(Exception ex, string description)
+        {
+            ExceptionMessage ret = new ExceptionMessage
+            {
+                Exception = ex,
+                ExceptionDescription = description
+            };
+            return ret;
+        }
+
+        public static ExceptionMessage Fatal(Exception ex)
+        {
+            ExceptionMessage ret = new ExceptionMessage
+            {
+                Exception = ex,
+                ExceptionDescription = "Unrecoverable Exception Occurred"
+            };
+            return ret;
+        }
+
+        private static string GetExceptionString(Exception ex)
+        {
+            return GetStackTraceString(ex, 0) ?? "";
+        }
+
+        private static string GetStackTraceString(Exception ex, int level)
+        {
+            string exStr = $"StackTrace Level {level} : {ex.GetType().FullName} : {ex.Message} {Environment.NewLine}{ex.StackTrace}";
+
+            if (ex.InnerException != null)
+            {
+                exStr += Environment.NewLine + GetStackTraceString(ex.InnerException, level + 1);
+            }
+
+            return exStr;
+        }
+    }
+}

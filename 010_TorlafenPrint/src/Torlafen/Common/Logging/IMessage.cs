@@ -1,0 +1,7 @@
+namespace Torlafen.Common.Logging
+{
+    public interface IMessage
+    {
+        string GetMessage();
+    }
+}

@@ -1,0 +1,6 @@
+namespace Torlafen.Common.Logging
+{
+    internal class TestContextListener
+    {
+    }
+}
