@@ -17,6 +17,8 @@ namespace Torlafen.Common.Logging
 
         public string Name { get; }
 
+        public string GetMessage() => this.Message;
+
         private static string DataString(object data) => data?.ToString() ?? "null";
     }
 }

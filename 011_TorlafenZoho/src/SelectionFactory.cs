@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 
@@ -14,5 +15,15 @@ namespace Torlafen.Zoho
                            .GetManifestResourceStream("Torlafen.Zoho.ProductRegistrationSelectionDefinitions.json");
         }
 
+        /// <summary>
+        /// The product families of the selection definitions, with their printer and industry keys.
+        /// </summary>
+        public IReadOnlyList<ProductFamily> GetProductFamilies()
+        {
+            using (var reader = new StreamReader(GetSelectionDefinitionJson()))
+            {
+                return JsonConvert.DeserializeObject<List<ProductFamily>>(reader.ReadToEnd());
+            }
+        }
     }
 }

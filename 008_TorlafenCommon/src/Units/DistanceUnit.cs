@@ -1,6 +1,6 @@
 namespace Torlafen.Common.Units
 {
-    internal enum DistanceUnit
+    public enum DistanceUnit
     {
         Millimeters = 0,
         Centimeters = 1,
