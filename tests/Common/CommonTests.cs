@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Torlafen.Common;
+using Torlafen.Common.Async;
+using Torlafen.Common.Collections;
+using Torlafen.Common.Ini;
+using Torlafen.Common.Logging;
+using Xunit;
+
+namespace Torlafen.Tests.Common
+{
+    public class CommonTests
+    {
+        [Fact]
+        public async Task ValueActionAggregatorRunsOnceWithTheLastValueAfterTheChangesStop()
+        {
+            var sent = new List<int>();
+            var aggregator = ValueActionAggregator<int>.Sync(v => { lock (sent) sent.Add(v); return true; });
+            aggregator.Interval = TimeSpan.FromMilliseconds(100);
+            var elapsed = new TaskCompletionSource<bool>();
+            aggregator.ActionElapsed += (s, e) => elapsed.TrySetResult(true);
+
+            aggregator.LastValue = 1;
+            aggregator.LastValue = 2;
+            aggregator.LastValue = 3;
+            Assert.Equal(AggregatorState.Editing, aggregator.State);
+
+            Assert.Same(elapsed.Task, await Task.WhenAny(elapsed.Task, Task.Delay(5000)));
+            Assert.Equal(new List<int> { 3 }, sent);
+            Assert.Equal(AggregatorState.AllChangesSaved, aggregator.State);
+        }
+
+        [Fact]
+        public async Task ValueActionAggregatorRetriesWhileItCannotExecute()
+        {
+            var canExecute = false;
+            var sent = 0;
+            var aggregator = ValueActionAggregator<int>.Sync(v => { sent = v; return true; }, () => canExecute);
+            aggregator.Interval = TimeSpan.FromMilliseconds(50);
+            aggregator.LastValue = 7;
+
+            await Task.Delay(300);
+            Assert.Equal(AggregatorState.WaitUntilExecuteAvailable, aggregator.State);
+            canExecute = true;
+            for (var i = 0; i < 100 && sent == 0; i++) await Task.Delay(20);
+            Assert.Equal(7, sent);
+        }
+
+        [Fact]
+        public void IniFileWritesAndReadsKeysOfItsSections()
+        {
+            using var folder = new TempFolder();
+            var path = folder.File("printer.ini", "[settings]\nSpeed=3\n[other]\nSpeed=9\n");
+            var ini = new IniFile(path);
+
+            ini.IniWriteValue("settings", "Darkness", "12");
+            ini.IniWriteValue("settings", "Speed", "4");
+
+            Assert.Equal("4", ini.IniReadValue("settings", "Speed"));
+            Assert.Equal("12", ini.IniReadValue("settings", "Darkness"));
+            Assert.Equal("9", ini.IniReadValue("other", "Speed"));
+            Assert.Equal("", ini.IniReadValue("missing", "Speed"));
+        }
+
+        [Fact]
+        public async Task TaskReentranceManagerSharesTheRunningTask()
+        {
+            var runs = 0;
+            var gate = new TaskCompletionSource<bool>();
+            var manager = new TaskReentranceManager<bool>(async () => { Interlocked.Increment(ref runs); return await gate.Task; }, new NullTracer(), "test");
+
+            var first = manager.ScheduleTask();
+            var second = manager.ScheduleTask();
+            gate.SetResult(true);
+
+            Assert.True(await first);
+            Assert.True(await second);
+            Assert.Equal(1, runs);
+            await manager.ScheduleTask();
+            Assert.Equal(2, runs);
+        }
+
+        [Fact]
+        public void SelectionManagerFallsBackToTheDefaultWhenTheSelectedElementLeaves()
+        {
+            var manager = new SelectionManager<string>();
+            manager.SetSelection(new[] { "a", "b" });
+            manager.SelectElement("b");
+            manager.SetSelection(new[] { "c", "d" });
+            Assert.Equal("c", manager.SelectedElement);
+            manager.SetSelection(null);
+            Assert.Null(manager.SelectedElement);
+        }
+
+        [Fact]
+        public void RecordCollectionsCompareByTheirItems()
+        {
+            Assert.Equal(RecordCollection.Create(new[] { 1, 2 }), RecordCollection.Create(new[] { 1, 2 }));
+            Assert.NotEqual(RecordCollection.Create(new[] { 1, 2 }), RecordCollection.Create(new[] { 2, 1 }));
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Ionic.Zip;
+using Torlafen.Common.Logging;
+using Torlafen.WEB;
+using Torlafen.WEB.Locations;
+using Xunit;
+
+namespace Torlafen.Tests.Web
+{
+    public class FileStoreTests
+    {
+        private static byte[] ZipOf(string entry, string content)
+        {
+            using var zip = new ZipFile();
+            zip.AddEntry(entry, content);
+            using var stream = new MemoryStream();
+            zip.Save(stream);
+            return stream.ToArray();
+        }
+
+        [Fact]
+        public async Task WebObjectDownloadsIntoTheSameRelativeLayoutAndExtractsAZip()
+        {
+            using var destination = new TempFolder();
+            var zip = ZipOf("setup.exe", "program");
+            using var server = new LoopbackHttpServer(r =>
+                r.Url.AbsolutePath == "/Drivers/LX500.zip" ? (200, zip) : (404, new byte[0]));
+            var store = new FileStore(new TorlafenFileStoreLocations { DownloadLocation = server.Root }, new NullTracer(), FileStoreTransferMode.Web)
+            {
+                CustomDestination = destination.Path
+            };
+
+            var package = await store.CreateFileStoreObject("Drivers/LX500.zip").ReceiveInLocalDirectoryAsync();
+
+            Assert.True(package.Result);
+            Assert.Equal(Path.Combine(destination.Path, "Drivers", "LX500"), (string)package);
+            Assert.Equal("program", File.ReadAllText(Path.Combine(package, "setup.exe")));
+            Assert.False(File.Exists(Path.Combine(destination.Path, "Drivers", "LX500.zip")));
+        }
+
+        [Fact]
+        public async Task WebObjectReportsAFailedDownload()
+        {
+            using var destination = new TempFolder();
+            using var server = new LoopbackHttpServer(r => (404, new byte[0]));
+            var store = new FileStore(new TorlafenFileStoreLocations { DownloadLocation = server.Root }, new NullTracer(), FileStoreTransferMode.Web)
+            {
+                CustomDestination = destination.Path
+            };
+
+            var package = await store.CreateFileStoreObject("InstallerManifest.json").ReceiveInLocalDirectoryAsync();
+
+            Assert.False(package.Result);
+            Assert.Equal(FileOperationError.Unknown, package.Error);
+        }
+
+        [Fact]
+        public async Task NetworkObjectCopiesAFileAndExtractsAZipFromItsFolder()
+        {
+            using var share = new TempFolder();
+            using var destination = new TempFolder();
+            share.File("InstallerManifest.json", "{}");
+            File.WriteAllBytes(Path.Combine(share.Path, "Software.zip"), ZipOf("app/readme.txt", "hello"));
+            var store = new FileStore(new TorlafenFileStoreLocations { NetworkLocation = share.Path }, new NullTracer(), FileStoreTransferMode.LocalNetwork)
+            {
+                CustomDestination = destination.Path
+            };
+
+            var manifest = await store.CreateFileStoreObject("InstallerManifest.json").ReceiveInLocalDirectoryAsync();
+            var software = await store.CreateFileStoreObject("Software.zip").ReceiveInLocalDirectoryAsync();
+
+            Assert.Equal("{}", File.ReadAllText(manifest));
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(software, "app", "readme.txt")));
+        }
+    }
+}
