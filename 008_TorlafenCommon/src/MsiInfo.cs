@@ -8,7 +8,7 @@ using System.Text;
 
 namespace Torlafen.Common
 {
-    internal class MsiInfo
+    public class MsiInfo
     {
         // https://stackoverflow.com/questions/1153265/how-can-you-get-external-strings-out-of-dlls-for-msiinstallerrormessages
         // https://gallery.technet.microsoft.com/Powershell-script-retrieve-284e6820/view/Discussions
