@@ -12,11 +12,11 @@ namespace Torlafen.Installer {
             this.Priority = priority;
             this.PrinterManifestEntry = manifestEntry;
             if (manifestEntry.Driver != null) {
-                DriverInstallInformation = new DeviceDriverInformation(manifestEntry?.HardwareID, model, manifestEntry.Driver, priority);
+                DriverInstallInformation = new PrinterDriverInformation(manifestEntry?.HardwareID, model, manifestEntry.Driver, priority);
             }
         }
 
-        public DeviceDriverInformation DriverInstallInformation {
+        public PrinterDriverInformation DriverInstallInformation {
             get;
         }
 
@@ -46,7 +46,7 @@ namespace Torlafen.Installer {
             return record.GetDriverInfo();
         }
 
-        public static Print.IRegistration<Print.ITorlafenPrinter> GetRegistration(this PrinterModel model) {
+        public static Print.Registration.PredicatedObject.PredicateAttributedObject<Print.Registration.DeviceFactory.IDeviceFactory> GetRegistration(this PrinterModel model) {
             var record = new PrinterModelRecord(model);
             return record.GetRegistration();
         }

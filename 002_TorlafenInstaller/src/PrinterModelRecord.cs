@@ -6,6 +6,11 @@
  * record and the bare enum stand in for each other.
  */
 using System;
+using Torlafen.Print;
+using Torlafen.Print.OEM;
+using Torlafen.Print.Registration;
+using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Print.Registration.PredicatedObject;
 
 namespace Torlafen.Installer
 {
@@ -15,66 +20,64 @@ namespace Torlafen.Installer
 		{
 			// Some models share a driver: Slide2 uses the Slide driver and RX500 the LX500 driver.
 			// DataLogicScanner is the only arm that builds a new driver info object on each call.
+			var torlafenDrivers = TorlafenDrivers.Instance;
 			return Value switch
 			{
-				PrinterModel.Catalyst => Print.Catalyst.DefaultDriver,
-				PrinterModel.Cassette => Print.Printers.Cassette.CassettePrinter.DefaultDriver,
-				PrinterModel.CassetteEvo => Print.CassetteEvo.DefaultDriver,
-				PrinterModel.Slide => Print.SlidePrinter.DefaultDriver,
-				PrinterModel.Slide2 => Print.SlidePrinter.DefaultDriver,
-				PrinterModel.SlideEvo => Print.SlideEvoPrinter.DefaultDriver,
-				PrinterModel.LX3000 => Print.LX3000.DefaultDriver,
-				PrinterModel.LX910 => Print.LX910.DefaultDriver,
-				PrinterModel.LX500 => Print.LX500.DefaultDriver,
-				PrinterModel.RX500 => Print.LX500.DefaultDriver,
-				PrinterModel.IP60 => Print.IP60.DefaultDriver,
-				PrinterModel.LX610 => Print.LX610.DefaultDriver,
-				PrinterModel.LX600 => Print.LX600.DefaultDriver,
-				PrinterModel.Eddie => Print.Eddie.DefaultDriver,
-				PrinterModel.CLPv8 => Print.OEM.Welvilin.CLPv8.DefaultDriver,
+				PrinterModel.Catalyst => torlafenDrivers.Catalyst,
+				PrinterModel.Cassette => torlafenDrivers.SignatureCassette,
+				PrinterModel.CassetteEvo => torlafenDrivers.SignatureCassetteEVO,
+				PrinterModel.Slide => torlafenDrivers.SignatureSlide,
+				PrinterModel.Slide2 => torlafenDrivers.SignatureSlide,
+				PrinterModel.SlideEvo => torlafenDrivers.SignatureSlideEVO,
+				PrinterModel.LX3000 => torlafenDrivers.LX3000,
+				PrinterModel.LX910 => torlafenDrivers.LX910,
+				PrinterModel.LX500 => torlafenDrivers.LX500,
+				PrinterModel.RX500 => torlafenDrivers.LX500,
+				PrinterModel.IP60 => torlafenDrivers.IP60,
+				PrinterModel.LX610 => torlafenDrivers.LX610,
+				PrinterModel.LX600 => torlafenDrivers.LX600,
+				PrinterModel.Eddie => torlafenDrivers.Eddie,
+				PrinterModel.CLPv8 => new Print.OEM.Welvilin.WelvilinDrivers().CLPv8,
 				PrinterModel.DataLogicScanner => new Print.Modules.DeviceDriverInfo("Barcode Scanner", "cdcacmpo.inf"),
-				PrinterModel.IColor200 => Print.OEM.IColor200.DefaultDriver,
-				PrinterModel.IColor250 => Print.OEM.IColor250.DefaultDriver,
-				PrinterModel.J2000 => Print.OEM.J2000.DefaultDriver,
-				PrinterModel.J4000 => Print.OEM.J4000.DefaultDriver,
-				PrinterModel.CIJ4800 => Print.OEM.DrariLio.CIJ4800.DefaultDriver,
-				PrinterModel.SmartWrite => Print.OEM.SmartWrite_Cassette.DefaultDriver,
+				PrinterModel.IColor200 => new Print.OEM.ElveLix.ElveLixDrivers().IColor200,
+				PrinterModel.IColor250 => new Print.OEM.ElveLix.ElveLixDrivers().IColor250,
+				PrinterModel.J2000 => new Print.OEM.Syranex.SyranexDrivers().J2000,
+				PrinterModel.J4000 => new Print.OEM.Syranex.SyranexDrivers().J4000,
+				PrinterModel.CIJ4800 => new Print.OEM.DrariLio.DrariLioDrivers().CIJ4800,
+				PrinterModel.SmartWrite => new Print.OEM.Sakura.SakuraDrivers().SmartWriteCassetteEvo,
 				_ => throw new ArgumentOutOfRangeException($"The model {Value} does not have a supported driver")
 			};
 		}
 
-		public Print.IRegistration<Print.ITorlafenPrinter> GetRegistration()
+		public PredicateAttributedObject<IDeviceFactory> GetRegistration()
 		{
-			// Both registries are created anew on every call.
-			var torlafenRegistry = new Print.TorlafenRegistry();
-			// RX500 is added as a subtype of LX500 before the switch runs, so the LX500
-			// registration returned for both LX500 and RX500 carries it.
-			torlafenRegistry.LX500.AddSubType(torlafenRegistry.RX500(false));
-			var oemRegistry = new Print.OEM.OemRegistry();
+			// The registration is the model's device factory, with its driver and plug-and-play id.
+			// The LX500 factory itself tells RX500 printers apart, so RX500 takes the LX500 one.
+			var factories = new FactoryBuilder(RegisteredSwitches.Instance);
 			// DataLogicScanner has a driver above but no arm here, so it reaches the throw.
 			return Value switch
 			{
-				PrinterModel.Catalyst => torlafenRegistry.Catalyst,
-				PrinterModel.Cassette => torlafenRegistry.Cassette,
-				PrinterModel.CassetteEvo => torlafenRegistry.CassetteEvo,
-				PrinterModel.Slide => torlafenRegistry.Slide,
-				PrinterModel.Slide2 => torlafenRegistry.Slide,
-				PrinterModel.SlideEvo => torlafenRegistry.SlideEvo,
-				PrinterModel.LX3000 => torlafenRegistry.LX3000,
-				PrinterModel.LX910 => torlafenRegistry.LX910,
-				PrinterModel.LX500 => torlafenRegistry.LX500,
-				PrinterModel.RX500 => torlafenRegistry.LX500,
-				PrinterModel.IP60 => torlafenRegistry.IP60,
-				PrinterModel.LX610 => torlafenRegistry.LX610,
-				PrinterModel.LX600 => torlafenRegistry.LX600,
-				PrinterModel.Eddie => torlafenRegistry.Eddie,
-				PrinterModel.CLPv8 => oemRegistry.CLPv8Registration,
-				PrinterModel.IColor200 => oemRegistry.IColor200Registration,
-				PrinterModel.IColor250 => oemRegistry.IColor250Registration,
-				PrinterModel.J2000 => oemRegistry.J2000Registration,
-				PrinterModel.J4000 => oemRegistry.J4000Registration,
-				PrinterModel.CIJ4800 => oemRegistry.CIJ4800Registration,
-				PrinterModel.SmartWrite => oemRegistry.SmartWriteRegistration,
+				PrinterModel.Catalyst => factories.GetEnumValue(TorlafenDevices.Catalyst),
+				PrinterModel.Cassette => factories.GetEnumValue(TorlafenDevices.SignatureCassette),
+				PrinterModel.CassetteEvo => factories.GetEnumValue(TorlafenDevices.SignatureCassetteEVO),
+				PrinterModel.Slide => factories.GetEnumValue(TorlafenDevices.SignatureSlide),
+				PrinterModel.Slide2 => factories.GetEnumValue(TorlafenDevices.SignatureSlide),
+				PrinterModel.SlideEvo => factories.GetEnumValue(TorlafenDevices.SignatureSlideEVO),
+				PrinterModel.LX3000 => factories.GetEnumValue(TorlafenDevices.LX3000),
+				PrinterModel.LX910 => factories.GetEnumValue(TorlafenDevices.LX910),
+				PrinterModel.LX500 => factories.GetEnumValue(TorlafenDevices.LX500),
+				PrinterModel.RX500 => factories.GetEnumValue(TorlafenDevices.LX500),
+				PrinterModel.IP60 => factories.GetEnumValue(TorlafenDevices.IP60),
+				PrinterModel.LX610 => factories.GetEnumValue(TorlafenDevices.LX610),
+				PrinterModel.LX600 => factories.GetEnumValue(TorlafenDevices.LX600),
+				PrinterModel.Eddie => factories.GetEnumValue(TorlafenDevices.Eddie),
+				PrinterModel.CLPv8 => factories.GetEnumValue(Print.OEM.Welvilin.WelvilinDevices.CLPv8),
+				PrinterModel.IColor200 => factories.GetEnumValue(Print.OEM.ElveLix.ElveLixDevices.IColor200),
+				PrinterModel.IColor250 => factories.GetEnumValue(Print.OEM.ElveLix.ElveLixDevices.IColor250),
+				PrinterModel.J2000 => factories.GetEnumValue(Print.OEM.Syranex.SyranexDevices.J2000),
+				PrinterModel.J4000 => factories.GetEnumValue(Print.OEM.Syranex.SyranexDevices.J4000),
+				PrinterModel.CIJ4800 => factories.GetEnumValue(Print.OEM.DrariLio.DrariLioDevices.CIJ4800),
+				PrinterModel.SmartWrite => factories.GetEnumValue(Print.OEM.Sakura.SakuraDevices.SmartWriteCassetteEvo),
 				_ => throw new ArgumentOutOfRangeException($"The model {Value} does not have a supported registration")
 			};
 		}

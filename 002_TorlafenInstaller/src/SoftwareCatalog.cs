@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Torlafen.Common.Net;
 using Torlafen.Installer.Implementations;
 using Torlafen.Installer.Manifest;
 using Torlafen.Print;

@@ -9,7 +9,7 @@ namespace Torlafen.Installer
         public static bool IsComponentRequired(this IInstallationInfo component, PrinterModel model) {
             var isRequired = component switch {
                 SoftwareInformation s => SoftwareInformationExtensions.IsSoftwareRequired(s.Title, model),
-                DeviceDriverInformation d    => d.Model == model,
+                PrinterDriverInformation d   => d.Model == model,
                 DotNetInformation _          => true,
                 FirmwareInformation _        => false,
                 _ => throw new InvalidOperationException()

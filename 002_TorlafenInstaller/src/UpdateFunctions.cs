@@ -4,7 +4,6 @@ using Torlafen.Installer.Implementations;
 using Torlafen.Installer.Manifest;
 using Torlafen.Installer.Win32Objects;
 using Torlafen.Print;
-using Torlafen.Print.Interop;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Autoloader;
 using Torlafen.Print.Printers;
@@ -23,9 +22,8 @@ namespace Torlafen.Installer
         {
             ITrace trace = new NullTracer();
             var locations = new TorlafenFileStoreLocations();
-            var fileStore = new FileStore(locations, trace, FileStoreTransferMode.HttpUpdate);
+            var fileStore = new FileStore(locations, trace, FileStoreTransferMode.Web);
             var priority = VersionPriority.Release;
-            var registry = new TorlafenRegistry();
             var registryManager = RegistryManager.WithTracing(trace.TraceSource);
 
             await printers.RefreshAllPrintersAsync();
@@ -33,7 +31,7 @@ namespace Torlafen.Installer
             var printerResources = new PrinterCatalog(manifest, priority);
             var softwareResources = new SoftwareCatalog(manifest, priority, trace);
 
-            IEnumerable<DeviceDriverInformation> driverInfo = GetDriverInstallationInfo(printerResources, registryManager.GetPrintQueueCollection());
+            IEnumerable<PrinterDriverInformation> driverInfo = GetDriverInstallationInfo(printerResources, registryManager.GetPrintQueueCollection());
             IEnumerable<FirmwareInformation> firmwareInfo = GetPrinterFirmwareInformation(printerResources, printers.GetCollection());
             IEnumerable<SoftwareInformation> softwareInfo = GetSoftwareInformation(softwareResources);
 
@@ -45,9 +43,9 @@ namespace Torlafen.Installer
             return allInfo.Where(i => i.GetInstalledVersion() < i.Version);
         }
 
-        public static IEnumerable<DeviceDriverInformation> GetDriverInstallationInfo(
+        public static IEnumerable<PrinterDriverInformation> GetDriverInstallationInfo(
             PrinterCatalog catalog,
-            PrintQueueCollection printQueues)
+            MyPrintQueueCollection printQueues)
         {
             var installedDrivers = printQueues.Select(pq => pq.DriverName);
             var allDrivers = catalog.PrinterInformationCollection

@@ -5,6 +5,8 @@ namespace Torlafen.Installer.Implementations
     using Torlafen.Installer.Extensions;
     using Torlafen.Print;
     using Torlafen.Print.Modules;
+    using Torlafen.Print.Registration.DeviceFactory;
+    using Torlafen.Print.Registration.PredicatedObject;
     using System;
     using System.IO;
     using System.Linq;
@@ -13,7 +15,7 @@ namespace Torlafen.Installer.Implementations
 
     public sealed class DriverInstaller : IInstaller<InstallDriverProgress>
     {
-        public DriverInstaller(string hardwareID, IRegistration<ITorlafenPrinter> registration, ITrace trace)
+        public DriverInstaller(string hardwareID, PredicateAttributedObject<IDeviceFactory> registration, ITrace trace)
         {
             HardwareID = hardwareID;
             Registration = registration;
@@ -23,15 +25,17 @@ namespace Torlafen.Installer.Implementations
 
         public string HardwareID { get; }
 
-        public IRegistration<ITorlafenPrinter> Registration { get; }
+        public PredicateAttributedObject<IDeviceFactory> Registration { get; }
 
         public ITrace Trace { get; }
 
-        public IDriverInfo DriverInfo => Registration.DriverInfo;
+        public IDriverInfo DriverInfo => Registration.Predicates.OfType<DriverInfoPredicate>().First().Expected;
 
-        public RegistryId Vid => Registration.Vid;
+        public RegistryId Vid => PlugAndPlayId.Vid;
 
-        public RegistryId Pid => Registration.Pid;
+        public RegistryId Pid => PlugAndPlayId.Pid;
+
+        private UsbDeviceIdentifier PlugAndPlayId => Registration.Predicates.OfType<PlugAndPlayPredicate>().First().Expected;
 
         public bool IsRestartRequired { get; set; }
 
@@ -88,7 +92,7 @@ namespace Torlafen.Installer.Implementations
 
         private DriverInstallType GetPrinterStatus()
         {
-            if (this.RegistryManager.GetUsbDeviceCollection().FilterModel(this.Registration.Vid, this.Registration.Pid).Any())
+            if (this.RegistryManager.GetUsbDeviceCollection().FilterModel(this.Vid, this.Pid).Any())
             {
                 return DriverInstallType.Upgrade;
             }

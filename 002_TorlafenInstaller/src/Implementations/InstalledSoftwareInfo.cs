@@ -45,10 +45,14 @@ namespace Torlafen.Installer.Implementations
             switch (this.ParsingMethod)
             {
                 case FileVersionParsingMethod.RawFileVersion:
+                case FileVersionParsingMethod.FileVersion:
                     version = new Version(fvi.FileVersion);
                     break;
                 case FileVersionParsingMethod.ExplicitlyDefined:
                     version = Version.Parse($"{fvi.FileMajorPart}.{fvi.FileMinorPart}.{fvi.FileBuildPart}.{fvi.FilePrivatePart}");
+                    break;
+                case FileVersionParsingMethod.ProductVersion:
+                    version = Version.Parse($"{fvi.ProductMajorPart}.{fvi.ProductMinorPart}.{fvi.ProductBuildPart}.{fvi.ProductPrivatePart}");
                     break;
                 default:
                     throw new NotSupportedException($"Unsupported parsing method: {this.ParsingMethod}");

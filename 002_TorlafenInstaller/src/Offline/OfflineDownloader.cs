@@ -1,7 +1,6 @@
 using Torlafen.Common.Logging;
 using Torlafen.Installer.Manifest;
 using Torlafen.Print;
-using Torlafen.Print.Interop;
 using Torlafen.WEB;
 using Torlafen.WEB.Locations;
 using System;

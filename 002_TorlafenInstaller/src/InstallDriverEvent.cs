@@ -1,0 +1,12 @@
+namespace Torlafen.Installer
+{
+    public enum InstallDriverEvent
+    {
+        Installing,
+        InstalledSuccessfully,
+        FailedToInstall,
+        Verified,
+        FailedToVerify,
+        ErrorEncountered,
+    }
+}

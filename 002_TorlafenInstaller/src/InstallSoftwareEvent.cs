@@ -1,0 +1,10 @@
+namespace Torlafen.Installer
+{
+    public enum InstallSoftwareEvent
+    {
+        RunProcess,
+        ProcessFailed,
+        SoftwareVerified,
+        VerificationError,
+    }
+}
