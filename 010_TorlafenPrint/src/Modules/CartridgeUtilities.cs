@@ -1,6 +1,5 @@
 using System;
 using Torlafen.Print.PrinterDefinitions;
-using Torlafen.Print.PrinterDefinitions.Status;
 
 namespace Torlafen.Print.Modules
 {

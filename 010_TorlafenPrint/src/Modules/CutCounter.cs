@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print.Connection.Status;
 using Torlafen.Print.PrinterDefinitions;
-using Torlafen.Print.PrinterDefinitions.Status;
 using Torlafen.Print.Printers;
 
 namespace Torlafen.Print.Modules

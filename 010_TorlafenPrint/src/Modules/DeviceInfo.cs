@@ -12,7 +12,7 @@ namespace Torlafen.Print.Modules
    /// Module for the <see cref="IDeviceInfoContract"/>.
    /// </summary>
    public class DeviceInfo<TStatus, TCommand> : CachedStateModule<TStatus, TCommand>, IDeviceInfo
-      where TCommand : IPrinterCommand
+      where TCommand : PrinterDefinitions.IPrinterCommand
    {
       /// <summary>
       /// Creates the device info status module

@@ -16,7 +16,7 @@ namespace Torlafen.Print.Modules
 {
     public class FlashPageNetworkSettings<TStatus, TCommand> : CachedStateModule<TStatus, TCommand>, INetworkConnection
         where TStatus : struct
-        where TCommand : IPrinterCommand
+        where TCommand : PrinterDefinitions.IPrinterCommand
     {
         public FlashPageNetworkSettings(INetworkContract<TStatus, TCommand> contract, IArbitraryFlashPage infoPage, IManagedInterface<TStatus, TCommand> printer, ITrace trace)
             : base(printer, trace)

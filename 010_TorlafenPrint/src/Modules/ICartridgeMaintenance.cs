@@ -4,6 +4,6 @@ namespace Torlafen.Print.Modules
     {
         IPrinterProperty<byte> PagesBetweenMaintenanceWipes { get; }
         IPrinterProperty<ushort> PenCapTimeout { get; }
-        IPrinterProperty<Units.TimeResolution<byte, Units.Count2>> SecondsBetweenMaintenanceSpits { get; }
+        IPrinterProperty<TimeResolution<byte, Count2>> SecondsBetweenMaintenanceSpits { get; }
     }
 }

@@ -2,6 +2,6 @@ namespace Torlafen.Print.Modules
 {
     public interface IContinuousFeed
     {
-        IPrinterProperty<Units.LengthResolution<byte, Units.Count300>> StripSize { get; }
+        IPrinterProperty<LengthResolution<byte, Count300>> StripSize { get; }
     }
 }

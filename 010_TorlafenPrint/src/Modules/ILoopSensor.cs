@@ -1,4 +1,3 @@
-using Torlafen.Print.Printers.FauxIntegration;
 
 namespace Torlafen.Print.Modules
 {

@@ -1,7 +1,4 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Intermediaries;
-using Torlafen.Print.Printers.ForwardedPrinters;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Utilities;
 

@@ -1,7 +1,5 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Connection;
 using Torlafen.Print.PrinterDefinitions;
-using Torlafen.Print.PrinterDefinitions.Virtual;
 using Torlafen.Print.Utilities;
 using System;
 using System.Threading.Tasks;

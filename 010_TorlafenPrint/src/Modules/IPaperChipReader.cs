@@ -1,10 +1,7 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Connection;
 using Torlafen.Print.Primitives.IntegerResolution;
 using Torlafen.Print.Primitives.IntegerResolution.Granularity;
-using Torlafen.Print.Printers.PrintEngine;
 using UnitsNet;
-using UnitsNet.Serialization.JsonNet;
 
 namespace Torlafen.Print.Modules
 {

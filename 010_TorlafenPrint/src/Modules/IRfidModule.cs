@@ -1,6 +1,4 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Printers.Rfid;
 using Torlafen.Print.Primitives.IntegerResolution;
 using Torlafen.Print.Primitives.IntegerResolution.Granularity;
 using Torlafen.Print.PrinterDefinitions;
@@ -8,12 +6,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnitsNet;
-using UnitsNet.Serialization.JsonNet;
 
 namespace Torlafen.Print.Modules
 {
     public enum Segment
     {
+        RESERVED = 0x00,
         EPC = 0x01,
         TID = 0x02,
         USER = 0x03

@@ -1,5 +1,3 @@
-using Torlafen.Common.Enums;
-using Torlafen.Print.Printers.ForwardedPrinters;
 
 namespace Torlafen.Print.Modules
 {

@@ -1,9 +1,5 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Primitives.IntegerResolution;
 using Torlafen.Print.Primitives.IntegerResolution.Granularity;
-using Torlafen.Print.Printers.ForwardedPrinters;
-using Torlafen.Print.Printers.FullEngine;
-using Torlafen.Print.Printers.PrintEngine;
 using Torlafen.Print.PrinterDefinitions;
 using System.Threading.Tasks;
 using UnitsNet;

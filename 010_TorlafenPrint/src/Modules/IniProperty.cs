@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
 using Optional;
-using Optional.Async;
-using Optional.Async.Extensions;
 using Torlafen.Common.Ini;
 using Torlafen.Common.Logging;
 

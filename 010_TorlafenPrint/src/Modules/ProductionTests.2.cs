@@ -1,6 +1,7 @@
 using System;
 using Torlafen.Print.Connection;
 using Torlafen.Print.Connection.Commands;
+using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {

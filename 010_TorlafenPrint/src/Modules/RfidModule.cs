@@ -5,8 +5,6 @@ using Torlafen.Print.Connection;
 using Torlafen.Print.Connection.Commands;
 using Torlafen.Print.Connection.Status;
 using Torlafen.Print.Printers;
-using Torlafen.Print.PrinterStatus;
-using Torlafen.Print.PrintJobs;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using System;

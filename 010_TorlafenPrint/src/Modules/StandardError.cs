@@ -110,7 +110,7 @@ namespace Torlafen.Print.Modules
         /// </summary>
         /// <param name="printer">printer to inspect.</param>
         /// <returns>Effective list of errors.</returns>
-        public static IEnumerable<StandardError> GetCoercedErrors(this ITorlafenPrinter printer) => printer.DeviceErrors.GetAggregateErrors().DoStandardCoersions(printer);
+        public static IEnumerable<StandardError> GetCoercedErrors(this ITorlafenPrinter printer) => printer.DeviceErrors.GetAggregateErrors<PrinterError>().DoStandardCoersions(printer);
 
         /// <summary>
         /// Source contains the target.
@@ -242,7 +242,7 @@ namespace Torlafen.Print.Modules
                  * During printing the cover would come open, it stays open during printing and auto cutting.
                  * It is because cutting is always performed with an opened cover.
                 */
-                if (device is ITorlafenPrinter { IsJobsInQueue: true })
+                if (device is ITorlafenPrinter torlafenPrinter && torlafenPrinter.IsJobsInQueue())
                 {
                     return;
                 }

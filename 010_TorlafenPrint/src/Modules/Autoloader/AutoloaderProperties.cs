@@ -15,7 +15,6 @@ using Optional;
 using Torlafen.Common;
 using Torlafen.Common.Collections;
 using Torlafen.Common.Logging;
-using Torlafen.Common.Option;
 using Torlafen.Common.Utilities;
 using Torlafen.Print.Cache;
 using Torlafen.Print.Connection;
@@ -30,7 +29,7 @@ namespace Torlafen.Print.Modules.Autoloader;
 ///     Creates a lot of properties for access to the autoloader module that can be shared across interfaces.
 /// </summary>
 public class AutoloaderProperties<TStatus, TCommand> : CachedStateModule<TStatus, TCommand>
-    where TStatus : struct where TCommand : IPrinterCommand
+    where TStatus : struct where TCommand : PrinterDefinitions.IPrinterCommand
 {
     /// <summary>
     /// Holds the last deserialized style table. It is reused only while flash page 2 is also cached
@@ -139,7 +138,7 @@ public class AutoloaderProperties<TStatus, TCommand> : CachedStateModule<TStatus
         // The page is always exactly 256 bytes. Longer text is cut after 256 bytes, and shorter
         // text is filled with 0xFF. For example, 100 characters become 100 ASCII bytes followed by
         // 156 bytes of 0xFF, which GetHopperTypeStringsFromFlash strips again.
-        var hopperBytesPage2 = new ByteSequence(hopperBytes.Take(256)).PadTo(256, 0xFF).ToArray();
+        var hopperBytesPage2 = new PrinterDefinitions.ByteSequence(hopperBytes.Take(256)).PadTo(256, 0xFF).ToArray();
 
         try
         {

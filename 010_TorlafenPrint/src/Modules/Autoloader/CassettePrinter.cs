@@ -1,30 +1,16 @@
 using System.Threading.Tasks;
 using Optional;
-using Optional.Async;
-using Torlafen.Utilities;
 using Torlafen.Print.Printers.Cassette;
-using Torlafen.Common.Enums;
-using Torlafen.Print.Printers.System;
-using Torlafen.Print.Printers.Virtual.SystemEvent;
-using Torlafen.Print.Printers.Virtual;
-using Torlafen.Print.Results;
-using Torlafen.SDKCommon;
-using Torlafen.Print.Intermediaries;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Errors;
 using Torlafen.Print.Printers.Autoloader;
 using Torlafen.Print.Printers;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.Autoloader;
-using Torlafen.Print.Contracts;
-using Torlafen.Print.Printers.Inventory;
-using Torlafen.Print.Printers.PrintEngine;
 using Torlafen.Print.Primitives.IntegerResolution;
 using Torlafen.Print.Utilities;
 using Torlafen.Print.Primitives.IntegerResolution.Granularity;
 using UnitsNet.Units;
 using UnitsNet;
-using Torlafen.Print.Debugging;
 
 namespace Torlafen.Print.Modules.Autoloader
 {

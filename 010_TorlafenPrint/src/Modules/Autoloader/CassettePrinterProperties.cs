@@ -5,6 +5,8 @@
  * a local StateCache instead of being read from the status. LoadAndEjectCassetteAsync sends its
  * command directly through the printer.
  */
+using System;
+using System.Threading.Tasks;
 using System.Text;
 using Torlafen.Common.Logging;
 using Torlafen.Print.Cache;
@@ -20,7 +22,7 @@ using TimeResolution = TimeResolution<byte, Primitives.IntegerResolution.Granula
 public class CassettePrinterProperties<TStatus, TCommand> : CachedStateModule<TStatus, TCommand>,
 	ICassettePrinterProperties
 	where TStatus : struct
-	where TCommand : IPrinterCommand
+	where TCommand : PrinterDefinitions.IPrinterCommand
 {
 	public CassettePrinterProperties(
 		ICassettePrinterContract<TStatus, TCommand> contract,
@@ -74,7 +76,7 @@ public class CassettePrinterProperties<TStatus, TCommand> : CachedStateModule<TS
 			displayString =>
 			{
 				// Encoding.ASCII replaces any character outside ASCII with '?'.
-				var payload = new ByteSequence(Encoding.ASCII.GetBytes(displayString.Value));
+				var payload = new PrinterDefinitions.ByteSequence(Encoding.ASCII.GetBytes(displayString.Value));
 				return Contract.DoSetRobotDisplay(payload);
 			},
 			Trace);

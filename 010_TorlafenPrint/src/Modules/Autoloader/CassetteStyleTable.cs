@@ -3,6 +3,9 @@
  * and back. InterpretProperty hands a byte-valued printer property to InterpretedProperty together
  * with both mappings, so callers can work with descriptions instead of raw indices.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Torlafen.Common.Collections;
 
 namespace Torlafen.Print.Modules.Autoloader;

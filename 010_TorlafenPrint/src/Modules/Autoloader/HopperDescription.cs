@@ -2,6 +2,9 @@
  * Wraps one hopper description string; Parse rejects text longer than 14 characters, while the
  * constructor accepts any length.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 namespace Torlafen.Print.Modules.Autoloader;
 
 public record HopperDescription

@@ -2,6 +2,9 @@
  * Converts between hopper bins and numbers: ParseBin maps 1 to 4 onto the bins, and the extensions
  * turn a bin, or a null bin, into an int or byte.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Torlafen.Common.Utilities;
 
 namespace Torlafen.Print.Modules.Autoloader;

@@ -3,6 +3,9 @@
  * builds a new HopperValue by transforming every bin, GetBinValue selects a single bin, and Parse
  * builds one from a sequence of exactly four items.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Collections;
 
 namespace Torlafen.Print.Modules.Autoloader;

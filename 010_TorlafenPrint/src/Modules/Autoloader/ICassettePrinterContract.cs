@@ -1,4 +1,3 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.PrinterDefinitions.Autoloader;
 using Torlafen.Print.PrinterDefinitions;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Torlafen.Print.Printers.EatDataMode;
-using Torlafen.Print.Printers.EatDataMode.VirtualParameters;
 
 namespace Torlafen.Print.Modules.EatDataMode
 {

@@ -4,7 +4,6 @@ using Torlafen.Common.Logging;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Utilities;
-using Torlafen.Utilities;
 
 namespace Torlafen.Print.Modules.Errors
 {

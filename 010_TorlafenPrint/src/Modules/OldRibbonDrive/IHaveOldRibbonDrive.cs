@@ -1,4 +1,3 @@
-using Torlafen.Print.Printers.OldRibbonDrive;
 
 namespace Torlafen.Print.Modules.OldRibbonDrive
 {

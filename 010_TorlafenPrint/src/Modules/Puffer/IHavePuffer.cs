@@ -1,4 +1,3 @@
-using Torlafen.Print.Printers.FullEngine;
 
 namespace Torlafen.Print.Modules.Puffer
 {

@@ -1,4 +1,3 @@
-using Torlafen.Print.Printers.Extensions;
 
 namespace Torlafen.Print.Modules.Puffer
 {

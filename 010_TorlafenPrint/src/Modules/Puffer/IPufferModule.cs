@@ -1,14 +1,9 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Primitives.IntegerResolution;
 using Torlafen.Print.Primitives.IntegerResolution.Granularity;
-using Torlafen.Print.Printers.ForwardedPrinters;
-using Torlafen.Print.Printers.FullEngine;
-using Torlafen.Print.Printers.Rfid;
 using Torlafen.Print.PrinterDefinitions;
 using System;
 using System.Threading.Tasks;
 using UnitsNet;
-using UnitsNet.Serialization.JsonNet;
 
 namespace Torlafen.Print.Modules.Puffer
 {

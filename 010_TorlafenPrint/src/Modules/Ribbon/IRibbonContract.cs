@@ -1,5 +1,3 @@
-using Torlafen.Print.Printers.FullEngine;
-using Torlafen.Print.Printers.Special.TestBoard;
 
 namespace Torlafen.Print.Modules.Ribbon
 {

@@ -1,6 +1,5 @@
 using Torlafen.Print.Modules.Cover;
 using Torlafen.Print.Printers;
-using Torlafen.Print.Printers.FullEngine;
 using Torlafen.Print.PrinterDefinitions;
 using System.Threading.Tasks;
 

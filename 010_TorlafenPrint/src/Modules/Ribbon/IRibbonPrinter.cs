@@ -1,6 +1,6 @@
 namespace Torlafen.Print.Modules.Ribbon
 {
-    public interface IRibbonPrinter : Printers.ITorlafenPrinter
+    public interface IRibbonPrinter : ITorlafenPrinter
     {
         IRibbonModule Ribbon { get; }
     }

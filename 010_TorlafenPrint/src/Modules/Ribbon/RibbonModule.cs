@@ -7,7 +7,6 @@ using Torlafen.Print.Modules.Cover;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Utilities;
-using Torlafen.Utilities;
 
 namespace Torlafen.Print.Modules.Ribbon
 {
@@ -15,7 +14,7 @@ namespace Torlafen.Print.Modules.Ribbon
               : CachedStateModule<TStatus, TByteCommand>
               , IRibbonModule
             where TStatus : struct
-            where TByteCommand : IPrinterCommand
+            where TByteCommand : PrinterDefinitions.IPrinterCommand
     {
         public RibbonModule(
             IRibbonContract<TStatus, TByteCommand>  contract,

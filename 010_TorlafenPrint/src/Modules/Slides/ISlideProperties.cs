@@ -1,4 +1,3 @@
-using Torlafen.Common.Enums;
 using Torlafen.Print.Connection;
 using System.Threading.Tasks;
 
