@@ -9,6 +9,7 @@ namespace Torlafen.Print
     using Modules;
     using Printers;
     using PrinterDefinitions.IP60;
+    using Printers.IP60Definitions;
     using DeviceInterface;
 
     /// <summary>

@@ -10,12 +10,10 @@
 namespace Torlafen.Print
 {
     using Common.Logging;
-    using CartridgeFW;
     using Connection;
     using DeviceInterface;
     using Modules;
     using Modules.Errors;
-    using Modules.Networking;
     using OEM;
     using Printers;
     using PrinterDefinitions;

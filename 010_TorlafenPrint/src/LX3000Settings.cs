@@ -3,7 +3,6 @@ using Torlafen.Print.Modules;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.LX3000;
 using Torlafen.Print.Printers;
-using Torlafen.Print.USB;
 using Torlafen.Print.Utilities;
 using System;
 

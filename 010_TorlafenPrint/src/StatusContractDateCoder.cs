@@ -3,7 +3,6 @@ using Torlafen.Print.PrinterDefinitions.DateCoder;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Errors;
-using Torlafen.Print.Printers.DateCoderDefinitions;
 using Torlafen.Print.Utilities;
 using Optional;
 using Optional.Collections;

@@ -1,5 +1,3 @@
-using Torlafen.Print.Modules.Spindle;
-using Torlafen.Print.Printers.Networks.PrintSpool;
 using System.Threading.Tasks;
 
 namespace Torlafen.Print.Mock

@@ -1,13 +1,10 @@
-using Optional.Async;
 using Torlafen.Common.Functional;
-using Torlafen.FileSystem.XmlBackedSettings;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Loading;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.PrinterDefinitions.IP60;
 using Torlafen.Print.Printers;
-using Torlafen.Print.Utility;
+using Torlafen.Print.Printers.IP60Definitions;
 
 namespace Torlafen.Print.Mock
 {

@@ -1,11 +1,8 @@
-using Torlafen.FileSystem.XmlBackedSettings;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Loading;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.PrinterDefinitions.LX3000;
 using Torlafen.Print.Printers;
-using Torlafen.Print.Utility;
 
 namespace Torlafen.Print.Mock
 {

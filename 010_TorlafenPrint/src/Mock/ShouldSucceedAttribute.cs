@@ -8,7 +8,6 @@ using Torlafen.Print.Modules.Slides;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.PrinterDefinitions.LX610;
 using Torlafen.Print.PrinterDefinitions.LX910;
-using Torlafen.Print.PrinterDefinitions.Torlafen;
 using Torlafen.Print.PrinterDefinitions.SlideEvo;
 using Torlafen.Print.Printers;
 using Torlafen.Print.StatusParsing;

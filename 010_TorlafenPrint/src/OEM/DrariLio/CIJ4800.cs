@@ -4,8 +4,6 @@ namespace Torlafen.Print.OEM.DrariLio
     using Printers;
     using Printers.LX500Definitions;
     using PrinterDefinitions.LX500;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.DrariLio;
 
     public class CIJ4800 : LX500Printer
     {

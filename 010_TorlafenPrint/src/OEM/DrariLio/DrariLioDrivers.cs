@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.DrariLio
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.DrariLio;
     using Modules;
 
     public class DrariLioDrivers : ReflectionSwitcher<DrariLioDevices, IDriverInfo>, IDrariLioSwitcher<IDriverInfo>

@@ -3,8 +3,6 @@ namespace Torlafen.Print.OEM.DrariLio
     using global::Torlafen.Print.PrinterDefinitions.LX500;
     using global::Torlafen.Print.Printers.LX500Definitions;
     using global::Torlafen.Print.Registration.DeviceFactory;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.DrariLio;
 
     public class DrariLioFactories : ReflectionSwitcher<DrariLioDevices, IDeviceFactory>, IDrariLioSwitcher<IDeviceFactory>
     {

@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.DrariLio
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.DrariLio;
 
     public class DrariLioPlugAndPlay : ReflectionSwitcher<DrariLioDevices, UsbDeviceIdentifier>, IDrariLioSwitcher<UsbDeviceIdentifier>
     {

@@ -1,5 +1,3 @@
-using Torlafen.OEMSet.José;
-using Torlafen.OEMSet.José.DrariLio;
 
 namespace Torlafen.Print.OEM.DrariLio
 {

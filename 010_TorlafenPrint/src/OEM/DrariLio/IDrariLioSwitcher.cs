@@ -4,8 +4,7 @@ namespace Torlafen.Print.OEM.DrariLio
     /// This interface implements access to the <see cref="CIJ4800"/> model enumeration variables.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface IDrariLioSwitcher<T> : IModelSwitch<DrariLioDevices, T>,
-        IModelSwitch<T>
+    public interface IDrariLioSwitcher<T> : IModelSwitch<DrariLioDevices, T>
     {
         /// <summary>
         /// <see cref="DrariLioDevices.CIJ4800"/> enumeration

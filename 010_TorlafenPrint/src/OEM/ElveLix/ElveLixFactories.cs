@@ -2,8 +2,6 @@ namespace Torlafen.Print.OEM.ElveLix
 {
     using global::Torlafen.Print.Printers.LX610Definitions;
     using global::Torlafen.Print.PrinterDefinitions.LX610;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.ElveLix;
     using global::Torlafen.Print.PrinterDefinitions.LX910;
     using global::Torlafen.Print.Printers.LX910Definitions;
     using global::Torlafen.Print.Registration.DeviceFactory;

@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.ElveLix
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.ElveLix;
 
     public class ElveLixPlugAndPlay : ReflectionSwitcher<ElveLixDevices, UsbDeviceIdentifier>, IElvelixSwitcher<UsbDeviceIdentifier>
     {

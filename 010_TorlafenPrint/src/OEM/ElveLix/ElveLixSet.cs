@@ -1,9 +1,7 @@
 namespace Torlafen.Print.OEM.ElveLix
 {
-    using global::Torlafen.OEMSet.José;
     using Modules;
     using Registration.DeviceFactory;
-    using global::Torlafen.OEMSet.José.ElveLix;
 
     public class ElveLixSet : IOemSwitcherSet<ElveLixDevices>
     {

@@ -4,8 +4,7 @@ namespace Torlafen.Print.OEM.ElveLix
     /// ElveLix IC250 and IC200 switcher.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface IElvelixSwitcher<T> : IModelSwitch<ElveLixDevices, T>,
-        IModelSwitch<T>
+    public interface IElvelixSwitcher<T> : IModelSwitch<ElveLixDevices, T>
     {
         /// <summary>
         /// Returns the <see cref="ElveLixDevices.IColor200"/> device's type.

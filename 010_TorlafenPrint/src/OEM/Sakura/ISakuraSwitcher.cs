@@ -4,8 +4,7 @@ namespace Torlafen.Print.OEM.Sakura
     /// This interface implements access to the Sakura model enumeration variables.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface ISakuraSwitcher<T> : IModelSwitch<SakuraDevices, T>,
-        IModelSwitch<T>
+    public interface ISakuraSwitcher<T> : IModelSwitch<SakuraDevices, T>
     {
         /// <summary>
         /// <see cref="SakuraDevices.SmartWriteCassetteEvo"/> enumeration

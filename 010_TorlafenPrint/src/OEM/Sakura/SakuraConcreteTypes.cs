@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Sakura
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Sakura;
 
     public class SakuraConcreteTypes : ReflectionSwitcher<SakuraDevices, System.Type>, ISakuraSwitcher<System.Type>
     {

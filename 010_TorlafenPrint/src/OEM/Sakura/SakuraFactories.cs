@@ -6,9 +6,7 @@ namespace Torlafen.Print.OEM.Sakura
     using global::Torlafen.Print.Printers.Cassette;
     using global::Torlafen.Print.Printers.CassetteEvo;
     using global::Torlafen.Print.Registration.DeviceFactory;
-    using global::Torlafen.Print.StatusParsing.LegacyStatusPacket;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Sakura;
+    using static global::Torlafen.Print.StatusParsing.LegacyStatusPacket;
 
     public class SakuraFactories : ReflectionSwitcher<SakuraDevices, IDeviceFactory>, ISakuraSwitcher<IDeviceFactory>
     {

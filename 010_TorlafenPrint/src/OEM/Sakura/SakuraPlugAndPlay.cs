@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Sakura
 {
-    using global::Torlafen.OEMSet.José.Sakura;
-    using global::Torlafen.OEMSet.José;
 
     public class SakuraPlugAndPlay : ReflectionSwitcher<SakuraDevices, UsbDeviceIdentifier>, ISakuraSwitcher<UsbDeviceIdentifier>
     {

@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Sakura
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Sakura;
     using Registration.DeviceFactory;
     using Modules;
 

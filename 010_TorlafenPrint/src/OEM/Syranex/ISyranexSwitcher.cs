@@ -4,7 +4,7 @@ namespace Torlafen.Print.OEM.Syranex
     /// Use this interface to access values in the model switch struct that only make sense for Syranex printers.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface ISyranexSwitcher<T> : IModelSwitch<SyranexDevices, T>, IModelSwitch<T>
+    public interface ISyranexSwitcher<T> : IModelSwitch<SyranexDevices, T>
     {
         /// <summary>
         /// Returns the <see cref="J2000"/> type.

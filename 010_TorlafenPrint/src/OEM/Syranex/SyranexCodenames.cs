@@ -1,8 +1,5 @@
 namespace Torlafen.Print.OEM.Syranex
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Syranex;
-    using J4000;
 
     internal class SyranexCodenames : ReflectionSwitcher<SyranexDevices, string>, ISyranexSwitcher<string>
     {

@@ -1,8 +1,5 @@
 namespace Torlafen.Print.OEM.Syranex
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Syranex;
-    using global::Torlafen.Print.OEM.J4000;
 
     internal class SyranexConcreteTypes : ReflectionSwitcher<SyranexDevices, System.Type>, ISyranexSwitcher<System.Type>
     {

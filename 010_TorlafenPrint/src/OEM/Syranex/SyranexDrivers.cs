@@ -1,9 +1,6 @@
 namespace Torlafen.Print.OEM.Syranex
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Syranex;
     using Modules;
-    using global::Torlafen.Print.OEM.J4000;    
 
     public class SyranexDrivers : ReflectionSwitcher<SyranexDevices, IDriverInfo>, ISyranexSwitcher<IDriverInfo>
     {

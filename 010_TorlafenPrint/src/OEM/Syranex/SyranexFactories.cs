@@ -1,8 +1,5 @@
 namespace Torlafen.Print.OEM.Syranex
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Syranex;
-    using global::Torlafen.Print.OEM.J4000;
     using global::Torlafen.Print.OEM.J4000Definitions;
     using global::Torlafen.Print.PrinterDefinitions.LX500;
     using global::Torlafen.Print.Printers.LX500Definitions;

@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Syranex
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Syranex;
 
     public class SyranexPlugAndPlayIds : ReflectionSwitcher<SyranexDevices, UsbDeviceIdentifier>, ISyranexSwitcher<UsbDeviceIdentifier>
     {

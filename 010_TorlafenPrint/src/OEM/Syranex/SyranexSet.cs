@@ -1,5 +1,3 @@
-using Torlafen.OEMSet.José;
-using Torlafen.OEMSet.José.Syranex;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Registration.DeviceFactory;
 

@@ -1,5 +1,3 @@
-using Torlafen.OEMSet.José;
-using Torlafen.OEMSet.José.Torlafen;
 
 namespace Torlafen.Print.OEM.Torlafen
 {

@@ -1,8 +1,6 @@
 namespace Torlafen.Print.OEM.Welvilin
 {
     using global::Torlafen.Common.Logging;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Welvilin;
     using Printers;
     using Printers.LX500Definitions;
     using PrinterDefinitions.Catalyst;

@@ -4,8 +4,7 @@ namespace Torlafen.Print.OEM.Welvilin
     /// Welvilin CLPv8 switcher
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface IWelvilinSwitcher<T> : IModelSwitch<WelvilinDevices, T>,
-        IModelSwitch<T>
+    public interface IWelvilinSwitcher<T> : IModelSwitch<WelvilinDevices, T>
     {
         /// <summary>
         /// <see cref="WelvilinDevices.CLPv8"/> type.

@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Welvilin
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Welvilin;
     using Modules;
 
     public class WelvilinDrivers : ReflectionSwitcher<WelvilinDevices, IDriverInfo>, IWelvilinSwitcher<IDriverInfo>

@@ -1,10 +1,7 @@
 namespace Torlafen.Print.OEM.Welvilin
 {
-    using global::Torlafen.Print.Printers.Catalyst;
     using global::Torlafen.Print.PrinterDefinitions.Catalyst;
     using global::Torlafen.Print.Registration.DeviceFactory;
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Welvilin;
 
     public class WelvilinFactories : ReflectionSwitcher<WelvilinDevices, IDeviceFactory>, IWelvilinSwitcher<IDeviceFactory>
     {

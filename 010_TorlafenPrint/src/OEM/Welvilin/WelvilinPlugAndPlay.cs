@@ -1,7 +1,5 @@
 namespace Torlafen.Print.OEM.Welvilin
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Welvilin;
 
     public class WelvilinPlugAndPlay : ReflectionSwitcher<WelvilinDevices, UsbDeviceIdentifier>, IWelvilinSwitcher<UsbDeviceIdentifier>
     {

@@ -1,6 +1,4 @@
 using System;
-using Torlafen.OEMSet.José;
-using Torlafen.OEMSet.José.Welvilin;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Registration.DeviceFactory;
 

@@ -1,8 +1,6 @@
-using Torlafen.OEMSet.José.Welvilin;
 
 namespace Torlafen.Print.OEM.Welvilin
 {
-    using global::Torlafen.OEMSet.José;
 
     public class WelvilinTypes : ReflectionSwitcher<WelvilinDevices, System.Type>, IWelvilinSwitcher<System.Type>
     {

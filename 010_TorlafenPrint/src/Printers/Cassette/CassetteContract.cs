@@ -5,7 +5,6 @@ namespace Torlafen.Print.Printers.Cassette
 	using Torlafen.Print.Modules.Autoloader;
 	using Torlafen.Print.Modules.Errors;
 	using Common.Logging;
-	using Common.PrintCore;
 	using PrinterDefinitions.Autoloader;
 	using Torlafen.Print.Modules.Ribbon;
 	using Torlafen.Print.Modules;

@@ -8,7 +8,6 @@ namespace Torlafen.Print.Printers.Cassette
 	using Torlafen.Print.Modules;
 	using Printers.Autoloader;
 	using Torlafen.Common.Logging;
-	using Common.PrintCore;
 	using PrinterDefinitions.Autoloader;
 	using Torlafen.Print.Modules.Ribbon;
 	using Modules;

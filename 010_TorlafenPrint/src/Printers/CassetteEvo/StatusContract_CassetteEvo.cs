@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using Torlafen.Print.Logging;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Autoloader;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.Modules.Ribbon;
-using Torlafen.Print.PrinterCommunication;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.Autoloader;
 using Torlafen.Print.PrinterDefinitions.CassetteEvo;

@@ -1,9 +1,7 @@
 using Torlafen.Print.Connection.Status;
-using Torlafen.Print.Logging;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.EatDataMode;
 using Torlafen.Print.Modules.Errors;
-using Torlafen.Print.PrinterCommunication;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.Eddie;
 using Torlafen.Print.Utilities;
@@ -12,7 +10,6 @@ namespace Torlafen.Print.Printers.EddieDefinitions
 {
     //==============================================================================
     public class StatusContractEddie :
-            IStatusEddie,
             IErrorContract<EddieStatus, ErrorFlags_Eddie>,
             ICartridgeContract<EddieStatus, EddieByteCommand>,
             ICoreContract<EddieStatus>,

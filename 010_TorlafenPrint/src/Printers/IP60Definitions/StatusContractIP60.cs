@@ -1,15 +1,12 @@
 using Torlafen.Print.Connection;
 using Torlafen.Print.Connection.Commands;
 using Torlafen.Print.Connection.Status;
-using Torlafen.Print.Hardware.DieCutter;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.IP60;
 using Torlafen.Print.Utilities;
-using Torlafen.Print.Utilities.PrinterCommunication;
 using System;
-using static Torlafen.Print.DirectPrintElements.PrintComposer;
 
 namespace Torlafen.Print.Printers.IP60Definitions
 {

@@ -3,6 +3,7 @@ using Torlafen.Print.Connection;
 using Torlafen.Print.Connection.Commands;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.Printers.LX500Definitions;
+using Torlafen.Print.PrinterDefinitions.LX500;
 
 namespace Torlafen.Print.Printers.LX520
 {

@@ -6,7 +6,6 @@ using Torlafen.Print.Modules;
 using Torlafen.Print.OEM.J4000Definitions;
 using Torlafen.Print.PrinterDefinitions.LX910;
 using Torlafen.Print.Printers;
-using Torlafen.Print.UserControls;
 using Torlafen.Print.Utilities;
 
 namespace Torlafen.Print.OEM
@@ -25,11 +24,14 @@ namespace Torlafen.Print.OEM
                 IStopPrintOnInkLow,
                 IPrinterProperties
     {
+        // Bit 6 of the system mode byte, the stop-print-on-ink-low flag of the sibling models.
+        private const SystemModeFlagsLX910 HaltMachineAndFlashStatusOnInkLow = (SystemModeFlagsLX910)(1 << 6);
+
         /// <summary>
         /// Reads status from the printer's status connection through the cached-state base class.
         /// </summary>
         internal J4000Settings(J4000 printer, Common.Logging.ITrace trace)
-            : base(printer.StatusConnection, trace)
+            : base(printer.DeviceInterface, trace)
         {
         }
 
@@ -56,7 +58,7 @@ namespace Torlafen.Print.OEM
                     // This is the empty case
                     return new SyranexMediaState(tag, units);
                 }
-                else if (tofMode == TopOfFormSensorModes.Length)
+                else if (tofMode == TopOfFormSensorModes.ContinuousMode)
                 {
                     return new LengthMediaState(tag, units);
                 }
@@ -80,12 +82,12 @@ namespace Torlafen.Print.OEM
         public int AutoAlignmentSensorValue => GetStatus().AutoAlignmentSensorValue;
 
         // NOTE - setters seem to be new to LX910 / J4000 2.0 as well, not in original J4000Settings
-        public bool SetEdgeScanEnabled(bool enabled) => Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP34_HorizontalEdgeScanEnabled(Convert.ToByte(enabled)))).Result;
+        public bool SetEdgeScanEnabled(bool enabled) => Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP34_HorizontalEdgeScanEnabled(Convert.ToByte(enabled)))).Result;
 
         /// <summary>
         /// Convert.ToByte throws OverflowException when skipCount is outside 0 to 255.
         /// </summary>
-        public bool SetEdgeScanSkipCount(int skipCount) => Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP29_HorizontalEdgeScanSkipCount(Convert.ToByte(skipCount)))).Result;
+        public bool SetEdgeScanSkipCount(int skipCount) => Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP29_HorizontalEdgeScanSkipCount(Convert.ToByte(skipCount)))).Result;
 
         /////////////////////////////////////////////////////////////////
         // IInkCartridge
@@ -119,7 +121,7 @@ namespace Torlafen.Print.OEM
         {
             // The decoded value is stored only when the send succeeds, so on failure the old value
             // stays.
-            if (Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP39_InkLowLevel0(dyeLowValue.Encoded))).Result)
+            if (Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP39_InkLowLevel0(dyeLowValue.Encoded))).Result)
             {
                 this.DyeLowValue = dyeLowValue.Decoded;
                 return true;
@@ -129,7 +131,7 @@ namespace Torlafen.Print.OEM
 
         public bool SetPigmentLowValue(InkLowValue pigmentLowValue)
         {
-            if (Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP41_InkLowLevel1(pigmentLowValue.Encoded))).Result)
+            if (Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.SP41_InkLowLevel1(pigmentLowValue.Encoded))).Result)
             {
                 this.PigmentLowValue = pigmentLowValue.Decoded;
                 return true;
@@ -148,7 +150,7 @@ namespace Torlafen.Print.OEM
         /// </summary>
         /// <returns>true if the command sends to the printer; false, otherwise.</returns>
         /// <exception cref="OperationCanceledException"> upon timeout or Connection closure.</exception>
-        public bool CalibrateLoop() => Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C27_ForceLoopCalibration())).Result;
+        public bool CalibrateLoop() => Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C27_ForceLoopCalibration())).Result;
 
         /// <summary>
         /// The test results are filled by CopyCarrierResults and CopyFeedResults from shared
@@ -189,11 +191,11 @@ namespace Torlafen.Print.OEM
         /// Each .Result blocks the caller until the send finishes. Per the CalibrateLoop doc, it
         /// can throw on timeout or when the connection closes.
         /// </summary>
-        public bool ResetTotalPrints() => Printer.SendByteCommandAsync(J4000ByteCommand.C14_ClearPrintCounter()).Result;
+        public bool ResetTotalPrints() => Printer.SafeSendByteCommandAsync(J4000ByteCommand.C14_ClearPrintCounter()).Result;
 
-        public bool StartCarrierTest() => Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C29_CarrierMotorTestFunction())).Result;
+        public bool StartCarrierTest() => Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C29_CarrierMotorTestFunction())).Result;
 
-        public bool StartFeedTest() => Printer.SendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C30_FeedMechanismTestFunction())).Result;
+        public bool StartFeedTest() => Printer.SafeSendByteCommandAsync(new J4000ByteCommand(LX910ByteCommand.C30_FeedMechanismTestFunction())).Result;
 
         public byte AmbientTemperature => GetStatus().AmbientTemp;
 
@@ -201,6 +203,6 @@ namespace Torlafen.Print.OEM
         /// Each read builds a new property object. Its setter writes the whole system mode byte
         /// taken from the status passed in, with only the halt-on-ink-low bit changed.
         /// </summary>
-        public IPrinterProperty<bool> StopPrintOnInkLowEnabled => new FlagProperty<J4000Status, J4000ByteCommand, bool>("Stop Print on Ink Low", Printer, s => (s.SystemMode & SystemModeFlagsLX910.HaltMachineAndFlashStatusOnInkLow) > 0, (s, v) => new J4000ByteCommand(LX910ByteCommand.SP27_SystemModeControl(FlagUtilities.SetFlag((byte)s.SystemMode, (byte)SystemModeFlagsLX910.HaltMachineAndFlashStatusOnInkLow, v))), this.Trace);
+        public IPrinterProperty<bool> StopPrintOnInkLowEnabled => new FlagProperty<J4000Status, J4000ByteCommand, bool>("Stop Print on Ink Low", Printer, s => (s.SystemMode & HaltMachineAndFlashStatusOnInkLow) > 0, (s, v) => new J4000ByteCommand(LX910ByteCommand.SP27_SystemModeControl(FlagUtilities.SetFlag((byte)s.SystemMode, (byte)HaltMachineAndFlashStatusOnInkLow, v))), this.Trace);
     }
 }
