@@ -45,7 +45,7 @@ namespace Torlafen.Print
 
             DeviceErrors = new DeviceErrors<CatalystStatus, ErrorFlags_Catalyst, CatalystByteCommand>(DeviceInterface, contract, Trace);
 
-            FlashPage = new ArbitraryFlashPage<CatalystStatus, CatalystByteCommand>(DeviceInterface, DeviceErrors, contract, flashPageNumber: 2, Trace);
+            FlashPage = new ArbitraryFlashPage<CatalystStatus, CatalystByteCommand>(DeviceInterface, DeviceErrors, contract, infoPageId: 2, Trace);
 
             NetworkSettings = new FlashPageNetworkSettings<CatalystStatus, CatalystByteCommand>(contract, FlashPage, DeviceInterface, Trace);
             Settings = new CatalystSettings(this, Trace);

@@ -15,15 +15,15 @@ namespace Torlafen.Print
 
         public IPrinterProperty<LengthResolution<byte, Count10>> CarrierCuttingSpeed => CreateProperty(
             name: "Carrier Cutting Speed",
-            getter: status => new LengthResolution<byte, Count10>(status.CutterCarrierSpeed),
-            setter: length => CatalystByteCommand.SP43_CarrierCuttingSpeed(length.Count)
+            getValue: status => new LengthResolution<byte, Count10>(status.CutterCarrierSpeed),
+            setValue: length => CatalystByteCommand.SP43_CarrierCuttingSpeed(length.Count)
             ).WithValidation(value => value.Count >= 10 && value.Count <= 100);
 
         public IPrinterProperty<bool> EnableUniDirectionalPrinting => new FlagProperty<CatalystStatus, CatalystByteCommand, bool>(
             name: "Do Uni-directional Printing",
             printer: Printer,
-            flagExtractor: status => status.SystemMode.HasFlag(SystemModeFlags_Catalyst.DoUniDirectionalPrinting),
-            commandPacker: (status, value) =>
+            getValue: status => status.SystemMode.HasFlag(SystemModeFlags_Catalyst.DoUniDirectionalPrinting),
+            getCommand: (status, value) =>
             {
                 var newMode = (byte)status.SystemMode.SetByteEnumFlag(SystemModeFlags_Catalyst.DoUniDirectionalPrinting, value);
                 return CatalystByteCommand.SP23_SystemModeControl(newMode);
@@ -35,27 +35,27 @@ namespace Torlafen.Print
 
         public IPrinterProperty<byte> LaserBiDiOffset => CreateProperty(
             name: "Laser Bi-Di Offset",
-            getter: status => status.LaserBidiAlignment,
-            setter: value => CatalystByteCommand.SP26_LaserBiDiOffset(value)
+            getValue: status => status.LaserBidiAlignment,
+            setValue: value => CatalystByteCommand.SP26_LaserBiDiOffset(value)
             );
 
         public IPrinterProperty<byte> LaserCalibrationCurrentTarget => CreateProperty(
             name: "Laser Calibration Current Target",
-            getter: status => status.LaserCalibrationCurrent,
-            setter: value => CatalystByteCommand.SP66_TargetCurrentForLaserCalibration(value)
+            getValue: status => status.LaserCalibrationCurrent,
+            setValue: value => CatalystByteCommand.SP66_TargetCurrentForLaserCalibration(value)
             );
 
         public IPrinterProperty<byte> LaserCountUsed => CreateProperty(
             name: "Laser Count Used",
-            getter: status => status.NumberOfLasersUsed,
-            setter: value => CatalystByteCommand.SP65_LaserCountOverride(value)
+            getValue: status => status.NumberOfLasersUsed,
+            setValue: value => CatalystByteCommand.SP65_LaserCountOverride(value)
             );
 
         public IPrinterProperty<LaserAssignments> LaserDiodeAssignments => new CompoundProperty<CatalystStatus, CatalystByteCommand, LaserAssignments>(
             name: "Laser Assignments Bank A and B",
             printer: Printer,
-            extractor: status => LaserAssignments.Decode(status.LaserBankAAssignments, status.LaserBankBAssignments),
-            packer: value => new List<CatalystByteCommand>() {
+            getValue: status => LaserAssignments.Decode(status.LaserBankAAssignments, status.LaserBankBAssignments),
+            getCommands: value => new List<CatalystByteCommand>() {
                  CatalystByteCommand.SP61_LaserBankAAssignments(value.BankAEncoded),
                  CatalystByteCommand.SP63_LaserBankBAssignments(value.BankBEncoded),
             },
@@ -64,15 +64,15 @@ namespace Torlafen.Print
 
         public IPrinterProperty<LaserAlignmentValue> LaserDotAlignment => CreateProperty(
             name: "Laser Dot Alignment",
-            getter: status => LaserAlignmentValue.FromByte(status.LaserDotAlignment[0]),
-            setter: dot => CatalystByteCommand.SP51_LaserDotDelayTiming(dot.ByteValue)
+            getValue: status => LaserAlignmentValue.FromByte(status.LaserDotAlignment[0]),
+            setValue: dot => CatalystByteCommand.SP51_LaserDotDelayTiming(dot.ByteValue)
             );
 
 
         public IPrinterProperty<LaserOnTimeValues> LaserOnTime => CreateProperty(
             name: "Laser On Time",
-            getter: status => new LaserOnTimeValues(status.LaserOnTime),
-            setter: b => CatalystByteCommand.SP59_LaserOnTime(b.Encoded)
+            getValue: status => new LaserOnTimeValues(status.LaserOnTime),
+            setValue: b => CatalystByteCommand.SP59_LaserOnTime(b.Encoded)
             );
 
         public LaserCount ModelLaserCount => LaserCount.FromModelNumber(GetStatus().ModelNumber);
@@ -80,8 +80,8 @@ namespace Torlafen.Print
         public IPrinterProperty<LaserAdjustmentValues> LaserOnTimeAdjustments => new CompoundProperty<CatalystStatus, CatalystByteCommand, LaserAdjustmentValues>(
             name: "Laser On Time Adjustments",
             printer: Printer,
-            extractor: status => LaserAdjustmentValues.GetLaserAdjustmentValues(status.LaserOnTimeAdjusters),
-            packer: value => new[] {
+            getValue: status => LaserAdjustmentValues.GetLaserAdjustmentValues(status.LaserOnTimeAdjusters),
+            getCommands: value => new[] {
                  CatalystByteCommand.SP67_LaserOnTimeAdjustment(value.EncodedAdjustmentArray[0], value.EncodedAdjustmentArray[1]),
                  CatalystByteCommand.SP69_LaserOnTimeAdjustment(value.EncodedAdjustmentArray[2], value.EncodedAdjustmentArray[3]),
                  CatalystByteCommand.SP71_LaserOnTimeAdjustment(value.EncodedAdjustmentArray[4], value.EncodedAdjustmentArray[5]),
@@ -92,8 +92,8 @@ namespace Torlafen.Print
 
         public IPrinterProperty<byte> LaserPower => CreateProperty(
             name: "Laser Power",
-            getter: s => s.LaserPower,
-            setter: b => CatalystByteCommand.SP60_LaserPower(b)
+            getValue: s => s.LaserPower,
+            setValue: b => CatalystByteCommand.SP60_LaserPower(b)
             );
 
         public byte AmbientTemperature => GetStatus().AmbientTemp;

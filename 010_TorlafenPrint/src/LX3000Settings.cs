@@ -98,10 +98,10 @@ namespace Torlafen.Print
                 if (status.CyanTankId == 0) { return null; }
                 else
                     return new(
-                    tagNumber: status.CyanTankTagNumber, tankId: status.CyanTankId,
-                    gasGauge: status.CyanTankGasGauge, spitsConsumed: status.CyanAccumulatedSpits * 16L,
-                    tankEmpty: status.CyanTankChanges == 0, tankErrors: status.CyanGeneralErrorCount,
-                    maxSpits: MaxSpitsInfo);
+                    tagnumber: status.CyanTankTagNumber, tankID: status.CyanTankId,
+                    gasGauge: status.CyanTankGasGauge, accumulatedSpits: status.CyanAccumulatedSpits * 16L,
+                    isFirstBottle: status.CyanTankChanges == 0, errorCount: status.CyanGeneralErrorCount,
+                    maxSpitsInfo: MaxSpitsInfo);
             }
 
         }
@@ -118,10 +118,10 @@ namespace Torlafen.Print
                 if (status.MagentaTankId == 0) { return null; }
                 else
                     return new(
-                    tagNumber: status.MagentaTankTagNumber, tankId: status.MagentaTankId,
-                    gasGauge: status.MagentaTankGasGauge, spitsConsumed: status.MagentaAccumulatedSpits * 16L,
-                    tankEmpty: status.MagentaTankChanges == 0, tankErrors: status.MagentaGeneralErrorCount,
-                    maxSpits: MaxSpitsInfo);
+                    tagnumber: status.MagentaTankTagNumber, tankID: status.MagentaTankId,
+                    gasGauge: status.MagentaTankGasGauge, accumulatedSpits: status.MagentaAccumulatedSpits * 16L,
+                    isFirstBottle: status.MagentaTankChanges == 0, errorCount: status.MagentaGeneralErrorCount,
+                    maxSpitsInfo: MaxSpitsInfo);
             }
         }
         /// <inheritdoc />
@@ -134,10 +134,10 @@ namespace Torlafen.Print
                 if (status.YellowTankId == 0) { return null; }
                 else
                     return new(
-                    tagNumber: status.YellowTankTagNumber, tankId: status.YellowTankId,
-                    gasGauge: status.YellowTankGasGauge, spitsConsumed: status.YellowAccumulatedSpits * 16L,
-                    tankEmpty: status.YellowTankChanges == 0, tankErrors: status.YellowGeneralErrorCount,
-                    maxSpits: MaxSpitsInfo);
+                    tagnumber: status.YellowTankTagNumber, tankID: status.YellowTankId,
+                    gasGauge: status.YellowTankGasGauge, accumulatedSpits: status.YellowAccumulatedSpits * 16L,
+                    isFirstBottle: status.YellowTankChanges == 0, errorCount: status.YellowGeneralErrorCount,
+                    maxSpitsInfo: MaxSpitsInfo);
             }
         }
         /// <inheritdoc />
@@ -149,8 +149,8 @@ namespace Torlafen.Print
             {
                 var status = GetStatus();
                 return new(
-                    spitsPerBit: status.SpitsPerGasGaugeBit,
-                    bitsPerFullTank: status.GasGaugeBitsPerFullTank);
+                    spitsPerBitCount: status.SpitsPerGasGaugeBit,
+                    bitsAtFull: status.GasGaugeBitsPerFullTank);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace Torlafen.Print
             //There's multiple checks because depending on the mode it is in, some of these checks will fail to detect the RX module
             if (lx500.HasRfid)
                 return true;
-            if (lx500.CurrentState == Printers.SystemStatus.Offline)
+            if (lx500.CurrentState == SystemStatus.Offline)
             {
                 if (lx500.PrintQueue.Behavior == null)
                     return false; //Could be missing driver

@@ -32,7 +32,7 @@ public class FakeCatalystSettings : ICatalystSettings
     /// Assigns Laser1 to Laser8 in order, one entry per laser, matching the eight adjustment values
     /// below and ModelLaserCount.
     /// </summary>
-    public IPrinterProperty<LaserAssignments> LaserDiodeAssignments { get; } = new FakePrinterProperty<LaserAssignments>(new LaserAssignments(LaserID.Laser1, LaserID.Laser2, LaserID.Laser3, LaserID.Laser4, LaserID.Laser5, LaserID.Laser6, LaserID.Laser7, LaserID.Laser8));
+    public IPrinterProperty<LaserAssignments> LaserDiodeAssignments { get; } = new FakePrinterProperty<LaserAssignments>(new LaserAssignments(1, 2, 3, 4, 5, 6, 7, 8));
 
     public IPrinterProperty<LaserAlignmentValue> LaserDotAlignment { get; } = new FakePrinterProperty<LaserAlignmentValue>(new LaserAlignmentValue(0b1000, 0b111));
 

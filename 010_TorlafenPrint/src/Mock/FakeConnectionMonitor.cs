@@ -2,6 +2,9 @@
  * A test connection monitor that starts online. Each UpdateStatusAsync raises DataReceived with
  * the current Payload and then reports success without doing any I/O.
  */
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Torlafen.Print.Connection;
 using Torlafen.Print.DeviceInterface;
 using Torlafen.Print.Printers;

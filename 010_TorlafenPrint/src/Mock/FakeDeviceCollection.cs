@@ -4,7 +4,11 @@
  * then updates the status of every refreshed device. The TCP-IP, USB and single-device refreshes
  * return no devices.
  */
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
+using System.Threading.Tasks;
 using Torlafen.Print.Connection;
 using Torlafen.Print.Printers;
 

@@ -187,7 +187,7 @@ namespace Torlafen.Print.Mock
 		public int TopOfFormSensorLow { get; set; } = 10;
 
 		public IPrinterProperty<TopOfFormSensorModes> TopOfFormSensorMode { get; }
-			= new FakePrinterProperty<TopOfFormSensorModes>(TopOfFormSensorModes.ContinuousIrOn);
+			= new FakePrinterProperty<TopOfFormSensorModes>(TopOfFormSensorModes.ContinuousMode);
 	}
 
 	public class FakeLoopSensor : ILoopSensor

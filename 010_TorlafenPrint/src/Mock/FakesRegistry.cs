@@ -10,6 +10,11 @@ namespace Torlafen.Print.Mock
     public partial class FakesRegistry : ITorlafenRegistry
     {
         /// <summary>
+        /// No fake of the legacy cassette printer exists, so this registration stays null.
+        /// </summary>
+        public PrinterRegistration<Printers.Cassette.CassettePrinter> Cassette { get; }
+
+        /// <summary>
         /// Constructs a mocked printer registry for a Cassette Evo printer using a fake Cassette Evo printer
         /// </summary>
         public PrinterRegistration<ICassetteEvoPrinter> CassetteEvo { get; }
@@ -54,6 +59,16 @@ namespace Torlafen.Print.Mock
         /// </summary>
         public PrinterRegistration<ILX910Printer> LX910 { get; }
 
+        /// <summary>
+        /// No fake of the slide printer exists, so this registration stays null.
+        /// </summary>
+        public PrinterRegistration<SlidePrinter> Slide { get; }
+
+        /// <summary>
+        /// FakeSlideEvoPrinter is not a SlideEvoPrinter, so this registration stays null.
+        /// </summary>
+        public PrinterRegistration<SlideEvoPrinter> SlideEvo { get; }
+
         /// <inheritdoc/>
         public SubTypeRegistration<IRX500Printer, ILX500Printer> RX500(bool shouldCheckIni)
         {
@@ -66,7 +81,7 @@ namespace Torlafen.Print.Mock
         public FakesRegistry()
         {
             var cassetteEvoCtor = new PrinterConstructor<ICassetteEvoPrinter>((s, name, trace) => new FakeCassetteEvoPrinter(name.QueueName, "Cassette Evo"));
-            CassetteEvo = new PrinterRegistration<ICassetteEvoPrinter>(cassetteEvoCtor, new FakeDriverInfo() { DriverName = "Catalyst" }, RegistryId.Vendor_Torlafen, RegistryId.Product_Catalyst);
+            CassetteEvo = new PrinterRegistration<ICassetteEvoPrinter>(cassetteEvoCtor, new FakeDriverInfo() { DriverName = "Cassette Evo" }, RegistryId.Vendor_Torlafen, RegistryId.Product_CassetteEvo);
 
             var catalystCtor = new PrinterConstructor<ICatalystPrinter>((s, name, trace) => new FakeCatalystPrinter(name.QueueName, "Catalyst"));
             Catalyst = new PrinterRegistration<ICatalystPrinter>(catalystCtor, new FakeDriverInfo() { DriverName = "Catalyst" }, RegistryId.Vendor_Torlafen, RegistryId.Product_Catalyst);

@@ -26,9 +26,9 @@ namespace Torlafen.Print.Printers.Autoloader
 			this.Trace = trace;
 
 			this.DeviceInterface.UpdateDeviceDetail(this);
-			this.CoreFirmware = new CoreChip<ForwardedAutoloaderStatus, AutoloaderByteCommand>(contract: contract, deviceInterface: this.DeviceInterface, trace: this.Trace);
+			this.CoreFirmware = new CoreChip<ForwardedAutoloaderStatus, AutoloaderByteCommand>(contract: contract, printer: this.DeviceInterface, trace: this.Trace);
 			this.FactoryDefaults = new FactoryDefaultsModule<ForwardedAutoloaderStatus, AutoloaderByteCommand>(this.DeviceInterface, contract, this.Trace);
-			this.Settings = new AutoloaderProperties<ForwardedAutoloaderStatus, AutoloaderByteCommand>(contract: contract, deviceInterface: this.DeviceInterface, flashPage: this.SourcePrinter.FlashPage, trace: this.Trace);
+			this.Settings = new AutoloaderProperties<ForwardedAutoloaderStatus, AutoloaderByteCommand>(contract: contract, printer: this.DeviceInterface, flashPage: this.SourcePrinter.FlashPage, trace: this.Trace);
 			this.DeviceErrors = new DeviceErrors<ForwardedAutoloaderStatus, ErrorFlags_Autoloader, AutoloaderByteCommand>(this.DeviceInterface, contract, this.Trace);
 		}
 

@@ -85,16 +85,16 @@ namespace Torlafen.Print.Printers.LX500Definitions
 
         public ushort PenCapTimeout(LX500Status status) => status.CapTimer;
 
-        public LX500ByteCommand SetMaintenanceSpitsFrequency(byte secondFrequency) => LX500ByteCommand.SystemPageBuilder().Build(page: 20, secondFrequency);
+        public LX500ByteCommand SetMaintenanceSpitsFrequency(byte secondFrequency) => LX500ByteCommand.SystemPageBuilder().Build(offset: 20, secondFrequency);
 
-        public LX500ByteCommand SetMaintenanceWipesFrequency(byte pageFrequency) => LX500ByteCommand.SystemPageBuilder().Build(page: 31, pageFrequency);
+        public LX500ByteCommand SetMaintenanceWipesFrequency(byte pageFrequency) => LX500ByteCommand.SystemPageBuilder().Build(offset: 31, pageFrequency);
 
-        public LX500ByteCommand SetPenCapTimeout(ushort secondTimeout) => LX500ByteCommand.SystemPageBuilder().Build(page: 17, secondTimeout);
+        public LX500ByteCommand SetPenCapTimeout(ushort secondTimeout) => LX500ByteCommand.SystemPageBuilder().Build(offset: 17, secondTimeout);
 
         public LX500ByteCommand SetSuppressAlignment(LX500Status status, bool enabled)
         {
             var systemMode = FlagUtilities.SetByteEnumFlag(status.SystemMode, SystemModeFlagsLX500.SuppressAlignmentNeededFlag, enabled);
-            return LX500ByteCommand.SystemPageBuilder().Build(page: 27, (byte)systemMode);
+            return LX500ByteCommand.SystemPageBuilder().Build(offset: 27, (byte)systemMode);
         }
 
         public bool SuppressAlignmentNeeded(LX500Status status) => status.SystemMode.HasFlag(SystemModeFlagsLX500.SuppressAlignmentNeededFlag);
