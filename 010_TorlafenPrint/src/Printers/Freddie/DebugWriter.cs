@@ -45,7 +45,7 @@ namespace Torlafen.Print.Printers.Freddie
 		public bool EnableLogging(string logLocation = null)
 		{
 			var conn = ConnectionMonitor.Connection;
-			if (logLocation == null) logLocation = TorlafenLocations.ProgramFolder("Devices");
+			if (logLocation == null) logLocation = Path.Combine(ConfigRoot.Locations.TorlafenPrintFolder, "Devices");
 			var classUri = conn.DeviceInstance.ClassUri;
 			var instanceUri = conn.DeviceInstance.InstanceUri;
 

@@ -158,9 +158,9 @@ namespace Torlafen.Print.Printers.Freddie
         }
 
         public IPrinterProperty<ushort> ZSensorHeightOffset => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Z Sensor Height Offset",
-                parent: Parent.DeviceInterface,
-                getProperty: status => status.StatusA.ZSensorOffsetForZTracking,
-                usingCommand: FreddieByteCommand.EE30_ZSensorExtrusionPositionAdder,
+                printer: Parent.DeviceInterface,
+                getValue: status => status.StatusA.ZSensorOffsetForZTracking,
+                getCommand: FreddieByteCommand.EE30_ZSensorExtrusionPositionAdder,
                 trace: Trace);
 
 
@@ -189,35 +189,35 @@ namespace Torlafen.Print.Printers.Freddie
         #region settings
         //motor settings
         public IPrinterProperty<byte> XMotorMaxPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM X Max",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.XMotorMaxPwm,
-        usingCommand: FreddieByteCommand.EE09_XMotorMaxPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.XMotorMaxPwm,
+        getCommand: FreddieByteCommand.EE09_XMotorMaxPWM,
         trace: Trace);
 
         public IPrinterProperty<byte> XMotorMinPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM X Min",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.XMotorMinPwm,
-        usingCommand: FreddieByteCommand.EE12_XMotorMinPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.XMotorMinPwm,
+        getCommand: FreddieByteCommand.EE12_XMotorMinPWM,
         trace: Trace);
         public IPrinterProperty<byte> YMotorMaxPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM Y Max",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.YMotorMaxPwm,
-        usingCommand: FreddieByteCommand.EE10_YMotorMaxPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.YMotorMaxPwm,
+        getCommand: FreddieByteCommand.EE10_YMotorMaxPWM,
         trace: Trace);
         public IPrinterProperty<byte> YMotorMinPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM Y Min",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.YMotorMinPwm,
-        usingCommand: FreddieByteCommand.EE13_YMotorMinPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.YMotorMinPwm,
+        getCommand: FreddieByteCommand.EE13_YMotorMinPWM,
         trace: Trace);
         public IPrinterProperty<byte> ZMotorMaxPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM Z Max",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.ZMotorMaxPwm,
-        usingCommand: FreddieByteCommand.EE11_ZMotorMaxPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.ZMotorMaxPwm,
+        getCommand: FreddieByteCommand.EE11_ZMotorMaxPWM,
         trace: Trace);
         public IPrinterProperty<byte> ZMotorMinPwm => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("PWM Z Min",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.ZMotorMinPwm,
-        usingCommand: FreddieByteCommand.EE14_ZMotorMinPWM,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.ZMotorMinPwm,
+        getCommand: FreddieByteCommand.EE14_ZMotorMinPWM,
         trace: Trace);
         #endregion
 
@@ -323,35 +323,35 @@ namespace Torlafen.Print.Printers.Freddie
 
         #region carousel
         public IPrinterProperty<ushort> CarouselPickPositionX => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Carousel Pick Position X",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.XCarouselPickPosition,
-        usingCommand: FreddieByteCommand.EE31_TrayPickXOutPickPosition,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.XCarouselPickPosition,
+        getCommand: FreddieByteCommand.EE31_TrayPickXOutPickPosition,
         trace: Trace);
 
         public IPrinterProperty<ushort> CarouselPickPositionY => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Carousel Pick Position Y",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.YCarouselPickPosition,
-        usingCommand: FreddieByteCommand.EE29_TrayPickYOutPickPosition,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.YCarouselPickPosition,
+        getCommand: FreddieByteCommand.EE29_TrayPickYOutPickPosition,
         trace: Trace);
         public IPrinterProperty<ushort> CarouselPickPositionZ => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Carousel Pick Position Z",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.ZPositionPickPosition,
-        usingCommand: FreddieByteCommand.EE26_ZPositionPickHeight,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.ZPositionPickPosition,
+        getCommand: FreddieByteCommand.EE26_ZPositionPickHeight,
         trace: Trace);
         public IPrinterProperty<byte> CarouselRotationOffset => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, byte>("Carousel Rotation Offset",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.CarouselOffset,
-        usingCommand: FreddieByteCommand.EE23_CarouselOffset,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.CarouselOffset,
+        getCommand: FreddieByteCommand.EE23_CarouselOffset,
         trace: Trace);
         public IPrinterProperty<ushort> CarouselSpeed => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Carousel Speed",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.CarouselSpeed,
-        usingCommand: FreddieByteCommand.EE20_CarouselSpeed,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.CarouselSpeed,
+        getCommand: FreddieByteCommand.EE20_CarouselSpeed,
         trace: Trace);
         public IPrinterProperty<FreddieCarouselPositionCount> EnabledCarouselPositions => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, FreddieCarouselPositionCount>("Enabled Carousel Positions",
-        parent: Parent.DeviceInterface,
-        getProperty: status => new FreddieCarouselPositionCount(status.StatusA.NumberOfCookieTrayPositions),
-        usingCommand: value => FreddieByteCommand.EE24_CarouselPositions(value),
+        printer: Parent.DeviceInterface,
+        getValue: status => new FreddieCarouselPositionCount(status.StatusA.NumberOfCookieTrayPositions),
+        getCommand: value => FreddieByteCommand.EE24_CarouselPositions(value),
         trace: Trace);
 
         #region commands
@@ -376,21 +376,21 @@ namespace Torlafen.Print.Printers.Freddie
 
         #region Valve
         public IPrinterProperty<sbyte> ValveBigOffset => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, sbyte>("Valve Big Offset",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.BigValveOffset,
-        usingCommand: FreddieByteCommand.EE16_ValveBigOffset,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.BigValveOffset,
+        getCommand: FreddieByteCommand.EE16_ValveBigOffset,
         trace: Trace);
 
         public IPrinterProperty<sbyte> ValveSmallOffset => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, sbyte>("Valve Small Offset",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.SmallValveOffset,
-        usingCommand: FreddieByteCommand.EE15_ValveSmallOffset,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.SmallValveOffset,
+        getCommand: FreddieByteCommand.EE15_ValveSmallOffset,
         trace: Trace);
 
         public IPrinterProperty<ushort> ValveSpeed => new PrinterProperty<FreddieCombinedStatus, FreddieByteCommand, ushort>("Valve Speed",
-        parent: Parent.DeviceInterface,
-        getProperty: status => status.StatusA.ValveMovingSpeed,
-        usingCommand: FreddieByteCommand.EE17_ValveSpeed,
+        printer: Parent.DeviceInterface,
+        getValue: status => status.StatusA.ValveMovingSpeed,
+        getCommand: FreddieByteCommand.EE17_ValveSpeed,
         trace: Trace);
 
         public FreddieValvePositions ValvePosition

@@ -8,8 +8,8 @@ namespace Torlafen.Print.Printers.Freddie
     {
 
         public FreddieDebugDevice(IForwardReadData connectionMonitor, ITrace trace)
-            : base(id: TorlafenDevices.FreddieDebug.WrapId(),
-                  connectionMonitor: connectionMonitor,
+            : base(deviceEnum: TorlafenDevices.FreddieDebug.WrapId(),
+                  genericInterface: connectionMonitor,
                   trace: trace)
         {
             ConnectionMonitor = connectionMonitor;
