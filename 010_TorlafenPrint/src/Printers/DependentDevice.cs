@@ -1,6 +1,6 @@
 namespace Torlafen.Print.Printers {
     using Torlafen.Common.Logging;
-    using Torlafen.Print.Connection;
+    using IConnectToDevice = Torlafen.Print.Connection.IConnectToDevice;
     using Torlafen.Print.DeviceInterface;
     using Torlafen.Print.DeviceInterface.DataViews;
     using Torlafen.Print.PrinterDefinitions;

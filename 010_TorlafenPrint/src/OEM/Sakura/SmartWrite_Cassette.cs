@@ -9,7 +9,7 @@ using Torlafen.Print.Printers.Cassette;
 
 namespace Torlafen.Print.OEM
 {
-    public class SmartWrite_Cassette : CassettePrinter
+    public class SmartWrite_Cassette : Printers.Cassette.CassettePrinter
     {
         public SmartWrite_Cassette(CassetteContract contract, IManagedInterface<CassettePrinterStatus, CassettePrinterByteCommand> deviceInterface, PrintQueueMonitor printQueue, ITrace trace)
             : base(contract, deviceInterface, printQueue, trace)
