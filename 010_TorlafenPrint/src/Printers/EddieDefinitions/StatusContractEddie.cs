@@ -10,6 +10,7 @@ namespace Torlafen.Print.Printers.EddieDefinitions
 {
     //==============================================================================
     public class StatusContractEddie :
+            IStatusEddie,
             IErrorContract<EddieStatus, ErrorFlags_Eddie>,
             ICartridgeContract<EddieStatus, EddieByteCommand>,
             ICoreContract<EddieStatus>,

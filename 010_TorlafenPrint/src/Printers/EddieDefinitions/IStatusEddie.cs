@@ -1,0 +1,9 @@
+namespace Torlafen.Print.Printers.EddieDefinitions
+{
+    /// <summary>
+    /// Marks the Eddie status contract; it names no members of its own.
+    /// </summary>
+    public interface IStatusEddie
+    {
+    }
+}
