@@ -1,11 +1,9 @@
 namespace Torlafen.Print.OEM.Sakura
 {
-    using global::Torlafen.OEMSet.José;
-    using global::Torlafen.OEMSet.José.Sakura;
 
     public class SakuraCodeNames : ReflectionSwitcher<SakuraDevices, string>, ISakuraSwitcher<string>
     {
-        public string SmartWriteCassetteEvo { get; } = "Cassette Printer";
+        public string SmartWriteCassetteEvo { get; } = "SmartWrite Cassette Printer";
 
         public string SmartWriteCassette { get; } = "Cassette Printer";
 
