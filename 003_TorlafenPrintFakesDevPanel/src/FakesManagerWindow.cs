@@ -44,6 +44,7 @@ namespace Torlafen.Print.FakesDevPanel
 
         private void SelectErrors_Click(object sender, RoutedEventArgs e)
         {
+            (DataContext as FakesPanelViewModel)?.SelectErrors();
             ViewErrorsPanel.Visibility = Visibility.Visible;
             SetErrorsPanel.Visibility = Visibility.Collapsed;
         }

@@ -19,7 +19,7 @@ namespace Torlafen.Print.PRN
                    printer is ILX500Printer ||
                    printer is ILX600Printer ||
                    printer is ILX610Printer ||
-                   printer is ILX910PrinterBase ||
+                   printer is ILX910Printer ||
                    printer is ILX3000Printer;
         }
 
@@ -47,7 +47,7 @@ namespace Torlafen.Print.PRN
                     return new PrnInfo("Rushmore_Align.prn",
                         new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2)));
                 case PenModels.Lotus:
-                case PenModels.Leda:
+                case PenModels.DXL:
                     return new PrnInfo("Lotus_Align.prn",
                         new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2)));
                 case PenModels.Juno:

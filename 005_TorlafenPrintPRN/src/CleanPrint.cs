@@ -20,7 +20,7 @@ namespace Torlafen.Print.PRN
                    printer is ILX500Printer ||
                    printer is ILX600Printer ||
                    printer is ILX610Printer ||
-                   printer is ILX910PrinterBase ||
+                   printer is ILX910Printer ||
                    printer is ILX3000Printer;
         }
 
@@ -46,7 +46,7 @@ namespace Torlafen.Print.PRN
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(3))),
                 PenModels.Lotus => new PrnInfo("Lotus_Purge.prn",
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(3))),
-                PenModels.Leda => new PrnInfo("Lotus_Purge.prn",
+                PenModels.DXL => new PrnInfo("Lotus_Purge.prn",
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(3))),
                 PenModels.Juno => new PrnInfo("Juno_Purge.prn",
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(3))),

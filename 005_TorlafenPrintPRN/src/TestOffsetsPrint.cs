@@ -18,7 +18,7 @@ namespace Torlafen.Print.PRN
                    printer is ILX500Printer ||
                    printer is ILX600Printer ||
                    printer is ILX610Printer ||
-                   printer is ILX910PrinterBase ||
+                   printer is ILX910Printer ||
                    printer is ILX3000Printer;
         }
 
@@ -32,7 +32,7 @@ namespace Torlafen.Print.PRN
                     new PrintSize(UnitsNet.Length.FromInches(6), UnitsNet.Length.FromInches(2))),
                 ILX600Printer _ or ILX610Printer _ => new PrnInfo("Juno_OffsetPrint_RightJustify.prn",
                     new PrintSize(UnitsNet.Length.FromInches(3), UnitsNet.Length.FromInches(3))),
-                ILX910PrinterBase _ or ILX3000Printer _ => new PrnInfo("Juno_OffsetPrint.prn",
+                ILX910Printer _ or ILX3000Printer _ => new PrnInfo("Juno_OffsetPrint.prn",
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2))),
                 ILX500Printer lx500 => new PrnInfo(GetLx500String(lx500),
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2))),
@@ -49,7 +49,7 @@ namespace Torlafen.Print.PRN
             {
                 PenModels.Rushmore => "Rushmore_OffsetPrint.prn",
                 PenModels.Lotus => "Lotus_OffsetPrint.prn",
-                PenModels.Leda => "Lotus_OffsetPrint.prn",
+                PenModels.DXL => "Lotus_OffsetPrint.prn",
                 _ => ""
             };
         }

@@ -1,0 +1,1 @@
+Placeholder for the maintenance print Catalyst_XyCutPressure.plt. This is not a real print.
