@@ -3,7 +3,6 @@
  */
 namespace Torlafen.Print
 {
-    using Torlafen.Print.Exceptions;
     using System;
 
     public record BottleMaxSpitsInfo

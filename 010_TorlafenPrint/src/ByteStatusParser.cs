@@ -81,7 +81,7 @@ namespace Torlafen.Print
             if (!Validation(bytes, Trace))
                 return null;
 
-            return ByteUtilities.BytesToStruct<TStatus>(bytes);
+            return ByteUtilities.BytesToManagedObject<TStatus>(bytes);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Torlafen.Print
             try
             {
                 Trace.Verbose($"Attempting to connect for status update. [Connection: {connector}]");
-                byte[] statusBytes = await connector.ReadStatusOutputAsync(Size).ConfigureAwait(false);
+                byte[] statusBytes = (await connector.ReadStatusOutputAsync(Size).ConfigureAwait(false)).Fold(issue => null, bytes => bytes);
                 return statusBytes;
             }
             catch (InvalidStatusException e)

@@ -4,7 +4,6 @@
  */
 namespace Torlafen.Print
 {
-    using Torlafen.Print.Exceptions;
     using Torlafen.Print.Modules;
     using System.Resources;
 

@@ -140,7 +140,7 @@ namespace Torlafen.Print
             {
                 int wholeValue = i;
                 double nominatorValue = wholeValue * nominatorStep;
-                firings[i] = SplitFractionValue.Convert(nominatorValue, base_: 8);
+                firings[i] = SplitFractionValue.Convert(nominatorValue, fraction: 8);
             }
 
             return firings;

@@ -5,6 +5,7 @@ namespace Torlafen.Print
 
     using Common.Logging;
 
+    using Torlafen.Print.Cache;
     using Torlafen.Print.Printers;
     using Torlafen.Print.PrinterDefinitions;
 

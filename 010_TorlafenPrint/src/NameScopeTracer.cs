@@ -1,6 +1,5 @@
 using Torlafen.Common.Logging;
 using Optional;
-using static Torlafen.Common.Logging.LogLevel;
 
 namespace Torlafen.Print
 {

@@ -16,7 +16,6 @@ namespace Torlafen.Print
     using System.Diagnostics;
     using System.Linq;
     using Utilities;
-    using Win32.Programs;
     using FileSystem;
     using Cache;
     using Microsoft.Win32;

@@ -53,7 +53,7 @@ namespace Torlafen.Print
 
             return printer switch
             {
-                TorlafenDevices.SignatureCassetteEVO or TorlafenDevices.SignatureSlideEVO or SakuraDevices.SignatureIdCardHD =>
+                TorlafenDevices.SignatureCassetteEVO or TorlafenDevices.SignatureSlideEVO =>
                     dynamicValidPages.Contains(pageNumber),
                 _ => false
             };

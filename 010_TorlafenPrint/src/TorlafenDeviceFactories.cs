@@ -35,7 +35,7 @@ using Torlafen.Print.Printers.LX610Definitions;
 using Torlafen.Print.Printers.LX910Definitions;
 using Torlafen.Print.Registration;
 using Torlafen.Print.Registration.DeviceFactory;
-using Torlafen.Print.StatusParsing.LegacyStatusPacket;
+using static Torlafen.Print.StatusParsing.LegacyStatusPacket;
 
 namespace Torlafen.Print
 {

@@ -3,16 +3,10 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print.Connection;
-using Torlafen.Print.Ini;
-using Torlafen.Print.Linkage;
 using Torlafen.Print.Modules;
 using Torlafen.Print.Printers;
-using Torlafen.Print.Printers.Add_Ons;
-using Torlafen.Print.Printers.CassetteEncoder;
 using Torlafen.Print.PrinterDefinitions;
-using Torlafen.Print.PTNet.Devices;
 using Torlafen.Print.Utilities;
-using Ini;
 
 namespace Torlafen.Print
 {

@@ -6,7 +6,7 @@ using System.Collections.Specialized;
 using Torlafen.Common.Collections;
 
 namespace Torlafen.Common.Collections {
-    internal class SynchronizedList<T> : INotifyCollectionChanged, IList<T> {
+    public class SynchronizedList<T> : INotifyCollectionChanged, IList<T> {
         public SynchronizedList() : this(false) {
         }
 

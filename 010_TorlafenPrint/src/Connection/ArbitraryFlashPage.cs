@@ -397,7 +397,7 @@ namespace Torlafen.Print.Connection
 			{
 				// Invalidate cache when the printer goes offline.
 				Trace.Info("Printer went offline. Invalidating all caches.");
-				foreach (var (pageNum, flashPageCache) in FlashPageCache)
+				foreach (var flashPageCache in FlashPageCache.Values)
 				{
 					flashPageCache.Invalidate();
 				}

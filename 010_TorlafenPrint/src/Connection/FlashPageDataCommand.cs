@@ -34,7 +34,7 @@ namespace Torlafen.Print.Connection
                 .ConcatChecksum();
 
             var commandSequence = new ByteSequence()
-                .Append(sendCommand.Bytes)
+                .Append(sendCommand.GetBytes())
                 .Append((byte)Ascii.StartOfHeading)
                 .AppendSequence(messageSequence)
                 .Append((byte)Ascii.EndOfTransmission);

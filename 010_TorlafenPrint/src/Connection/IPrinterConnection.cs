@@ -1,3 +1,4 @@
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Connection.Status;
 using System.Diagnostics;
 using System.IO;

@@ -36,18 +36,18 @@ namespace Torlafen.Print.Connection
 
 	public class DirectFileSender : ISendFilesToPrinter
 	{
-		public DirectFileSender(TorlafenPrinter printer)
+		public DirectFileSender(ITorlafenPrinter printer)
 		{
 			Printer = printer;
 		}
 
-		private TorlafenPrinter Printer { get; }
+		private ITorlafenPrinter Printer { get; }
 
 		public Task<bool> SendFileAsync(string path, bool skipStatusCheck) =>
-			skipStatusCheck ? Printer.ForceSendFileAsync(path) : Printer.SendFileAsync(path);
+			skipStatusCheck ? Printer.InteractionInterface.ForceSendFileAsync(path) : Printer.InteractionInterface.SafeSendFileAsync(path);
 
 		public Task<bool> SendStreamAsync(Stream stream, bool skipStatusCheck) =>
-			skipStatusCheck ? Printer.ForceSendStreamAsync(stream) : Printer.SendStreamAsync(stream);
+			skipStatusCheck ? Printer.InteractionInterface.ForceSendStreamAsync(stream) : Printer.InteractionInterface.SafeSendStreamAsync(stream);
 	}
 
 	public interface ISendFilesToPrinter

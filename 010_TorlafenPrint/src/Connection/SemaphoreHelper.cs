@@ -7,7 +7,7 @@ using Torlafen.Common.Logging;
 
 namespace Torlafen.Print.Connection {
 public static class SemaphoreHelper {
-  public static async Task<Either<ConnectionIssues, Semaphore>> AcquireSemaphoreAsync(string semaphoreName, ITrace trace) {
+  public static async Task<Either<ConnectionIssues, Semaphore>> AcquireSemaphoreAsync(this string semaphoreName, ITrace trace) {
     var logDetail = $" [Name: {semaphoreName}]";
     try {
       var semaphore = new Semaphore(1, 1, semaphoreName);

@@ -1,3 +1,4 @@
+using Torlafen.Print.PrinterDefinitions;
 using System;
 
 namespace Torlafen.Print.Connection

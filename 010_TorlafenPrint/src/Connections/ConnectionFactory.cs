@@ -24,7 +24,7 @@ namespace Torlafen.Print.Connections
                 case TcpIpPortInfo tcp:
                     return TcpCalviTiaPI.FromPortInfo(tcp, trace);
                 case PTNetPortInfo pt:
-                    return new PtNetApi(pt.GetPrinterName(), pt.GetPtNetModel());
+                    return new PtNetApi(pt.GetHostName(), pt.GetPtNetModel());
                 default:
                     return null;
             }

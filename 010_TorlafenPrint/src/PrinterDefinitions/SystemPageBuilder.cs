@@ -20,5 +20,17 @@ namespace Torlafen.Print.PrinterDefinitions
 
 		public TCommand Build(byte offset, byte singleByte)
 			=> SystemPageMaker(offset, 1, singleByte, 0);
+
+		/// <summary>
+		/// Builds with the overload for the value's type (byte, sbyte, short or ushort).
+		/// </summary>
+		public TCommand Build<T>(byte sp, T value) => value switch
+		{
+			byte singleByte => Build(sp, singleByte),
+			sbyte signedByte => Build(sp, signedByte),
+			short twoBytes => Build(sp, twoBytes),
+			ushort twoBytes => Build(sp, twoBytes),
+			_ => throw new System.ArgumentException($"No system page format for {typeof(T).Name}", nameof(value))
+		};
 	}
 }

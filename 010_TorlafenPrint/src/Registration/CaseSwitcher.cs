@@ -41,5 +41,20 @@ namespace Torlafen.Print.Registration
 			value = GetEnumValue((TEnum)deviceId.Value);
 			return true;
 		}
+
+		TEnum OEM.IModelSwitch<TEnum>.GetValue(OEM.IDeviceId deviceId) =>
+			DoesDeviceMatch(deviceId)
+				? (TEnum)deviceId.Value
+				: throw new InvalidOperationException(
+					$"Failed to access value of switcher for device ID = {deviceId}");
+
+		bool OEM.IModelSwitch<TEnum>.TryGetValue(OEM.IDeviceId deviceId, out TEnum value)
+		{
+			value = DoesDeviceMatch(deviceId) ? (TEnum)deviceId.Value : default;
+			return DoesDeviceMatch(deviceId);
+		}
+
+		IEnumerable<TEnum> OEM.IModelSwitch<TEnum>.GetAllValues() =>
+			Enum.GetValues(typeof(TEnum)).Cast<TEnum>();
 	}
 }

@@ -53,7 +53,7 @@ namespace Torlafen.Print.StatusParsing
                 }
 
                 var crc = statusBytes[statusBytes.Length - 2];
-                var crcTrue = ByteSequence.SimpleAdditionChecksum(statusBytes, 1, startBytes);
+                var crcTrue = ByteSequence.SimpleAdditionChecksum(statusBytes, 1, startBytes - 1);
 
                 if (crc != crcTrue)
                 {

@@ -4,7 +4,7 @@ namespace Torlafen.Print.Utilities
 {
     public static class FlagUtilities
     {
-        public static TFlags SetByteEnumFlag<TFlags>(TFlags current, TFlags flag, bool enabled)
+        public static TFlags SetByteEnumFlag<TFlags>(this TFlags current, TFlags flag, bool enabled)
             where TFlags : Enum
         {
             return (TFlags)(object)SetFlag((byte)(object)current,

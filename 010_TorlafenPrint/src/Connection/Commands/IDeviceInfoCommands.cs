@@ -1,3 +1,4 @@
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Connection;
 
 namespace Torlafen.Print.Connection.Commands

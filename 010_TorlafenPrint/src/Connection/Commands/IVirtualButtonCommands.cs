@@ -1,3 +1,4 @@
+using Torlafen.Print.PrinterDefinitions;
 namespace Torlafen.Print.Connection.Commands
 {
 	internal interface IVirtualButtonCommands

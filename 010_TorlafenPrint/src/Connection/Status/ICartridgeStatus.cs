@@ -1,5 +1,4 @@
 using Torlafen.Print.Connection.Status;
-using Torlafen.Print.Utils;
 
 namespace Torlafen.Print.Connection.Status
 {

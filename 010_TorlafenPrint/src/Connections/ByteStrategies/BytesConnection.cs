@@ -1,3 +1,4 @@
+using Torlafen.Print.PrinterDefinitions;
 using System.Threading.Tasks;
 using Torlafen.Print.Connection;
 using Torlafen.Print.Printers;

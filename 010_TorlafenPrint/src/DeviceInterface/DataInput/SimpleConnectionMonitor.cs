@@ -26,7 +26,7 @@ namespace Torlafen.Print.DeviceInterface.DataInput
         public int ReadBufferSize { get; set; } = 1024;
 
         public IConnectToDevice Connection { get; }
-        public SystemStatus CurrentState => IsOnline ? SystemStatus.Ready : SystemStatus.Fault;
+        public SystemStatus CurrentState => IsOnline ? SystemStatus.Idle : SystemStatus.Offline;
 
         public IDevice DeviceDetail { get; private set; }
         public TimeSpan DeviceOnTime { get; }

@@ -5,7 +5,7 @@ using System.Text;
 using Torlafen.Common.Logging;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.StatusParsing;
-using Torlafen.Print.StatusParsing.StandardStatusPacket;
+using static Torlafen.Print.StatusParsing.StandardStatusPacket;
 using Optional;
 using Optional.Unsafe;
 

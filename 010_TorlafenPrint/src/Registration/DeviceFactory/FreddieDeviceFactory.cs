@@ -10,7 +10,7 @@ using Torlafen.Print.PrinterDefinitions.Freddie;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Printers.Freddie;
 using Torlafen.Print.StatusParsing;
-using Torlafen.Print.StatusParsing.HeaderStatusPacket;
+using static Torlafen.Print.StatusParsing.HeaderStatusPacket;
 
 namespace Torlafen.Print.Registration.DeviceFactory
 {

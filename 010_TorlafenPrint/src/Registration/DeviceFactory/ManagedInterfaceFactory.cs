@@ -11,7 +11,7 @@ using Torlafen.Print.DeviceInterface.StatusCache;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Printers;
 using Torlafen.Print.StatusParsing;
-using Torlafen.Print.StatusParsing.StandardStatusPacket;
+using static Torlafen.Print.StatusParsing.StandardStatusPacket;
 
 namespace Torlafen.Print.Registration.DeviceFactory
 {

@@ -1,0 +1,28 @@
+// Stub of the RJCP SerialPortStream package (not served): the native serial settings that
+// ComPortApi sets before opening a port. Replaces RJCP.IO.Ports.Serial.WinNativeSerial.
+namespace RJCP.IO.Ports.Serial
+{
+    public interface INativeSerial
+    {
+        string PortName { get; set; }
+
+        int BaudRate { get; set; }
+    }
+
+    public class WinNativeSerial : INativeSerial
+    {
+        public string PortName { get; set; }
+
+        public int BaudRate { get; set; }
+
+        public WinNativeSettings Settings { get; } = new WinNativeSettings();
+    }
+
+    /// <summary>
+    /// Windows timeout settings; kept for the callers, the framework port does not use them.
+    /// </summary>
+    public class WinNativeSettings
+    {
+        public int WriteTotalTimeoutConstant { get; set; }
+    }
+}
