@@ -1,4 +1,3 @@
-using Torlafen.Print.PrinterDefinitions;
 namespace Torlafen.Print.Connection
 {
 	internal class InvisibleValue<T>

@@ -1,6 +1,8 @@
+using Torlafen.Common.CompilerConstants;
+using Torlafen.Common.Extensions;
 using Torlafen.Common.Logging;
+using Torlafen.Print.Ini;
 using Torlafen.Print.Modules;
-using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.Printers;
 using Torlafen.Print.PrinterDefinitions;
 using System;

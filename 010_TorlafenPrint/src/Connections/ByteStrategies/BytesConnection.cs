@@ -1,4 +1,3 @@
-using Torlafen.Print.PrinterDefinitions;
 using System.Threading.Tasks;
 using Torlafen.Print.Connection;
 using Torlafen.Print.Printers;
