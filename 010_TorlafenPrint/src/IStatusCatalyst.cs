@@ -23,10 +23,10 @@ namespace Torlafen.Print
 		IUsbSerialStatus, 
 		IXyCutterStatus
 	{
-		Catalyst.SystemModeFlags SystemMode { get; }
-		Catalyst.ErrorFlags ErrorFlags { get; }
-		Catalyst.SystemStatus_Catalyst SystemStatus { get; }
-		Catalyst.MediaStatus MediaStatus { get; }
+		PrinterDefinitions.Catalyst.SystemModeFlags_Catalyst SystemMode { get; }
+		PrinterDefinitions.Catalyst.ErrorFlags_Catalyst ErrorFlags { get; }
+		SystemStatus SystemStatus { get; }
+		PrinterDefinitions.Catalyst.MediaStatus_Catalyst MediaStatus { get; }
 	}
 
 	#region Summary/Print Queue Related Top-Level Enumeration types

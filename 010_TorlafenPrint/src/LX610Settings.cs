@@ -104,8 +104,8 @@ namespace Torlafen.Print
                 Printer,
                 status => status.SystemMode.HasFlag(SystemModeFlagsLX610.StopPrintOnInkLowError),
                 (status, value) => LX610ByteCommand.SP27_SystemModeControl(
-                    (byte)SetByteEnumFlag(
-                        status.SystemMode, SystemModeFlagsLX610.StopPrintOnInkLowError, value)),
+                    (byte)status.SystemMode.SetByteEnumFlag(
+                        SystemModeFlagsLX610.StopPrintOnInkLowError, value)),
                 Trace);
     }
 }

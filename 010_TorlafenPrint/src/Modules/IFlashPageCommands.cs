@@ -1,5 +1,6 @@
 using Torlafen.Common.Logging;
 using Torlafen.Print.Connection;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Connection.Commands;
 
 namespace Torlafen.Print.Modules
