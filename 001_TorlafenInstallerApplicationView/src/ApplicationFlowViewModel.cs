@@ -16,7 +16,6 @@ using Torlafen.Common.LifeCycle;
 using Torlafen.Common.Logging;
 using Torlafen.Common.UI.WPF;
 using Torlafen.Common.UI.WPF.Command;
-using Torlafen.Installer.Exceptions;
 using Torlafen.Installer.Manifest;
 using Torlafen.WEB;
 

@@ -26,7 +26,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
             // The driver always comes first, followed by the software in the order
             // PrinterInstallationInfo built it.
-            AllComponents = new[] { InstallationInfo.DriverComponent }.Concat(InstallationInfo.SoftwareComponents);
+            AllComponents = new IInstallationInfo[] { InstallationInfo.DriverComponent }.Concat(InstallationInfo.SoftwareComponents);
 
             SoftwareInformation? pTCreateGui = null;
             SoftwareInformation? pTCreateDll = null;

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using Torlafen.Common.LifeCycle;
 using Torlafen.Common.UI.WPF;
 using Torlafen.Common.UI.WPF.Command;
 
@@ -61,7 +62,7 @@ namespace Torlafen.Installer.Application.ViewModel
         public Common.Logging.ITrace Trace { get; }
 
         public ICommand CloseCommand { get; }
-        public ICommand LaunchAndCloseCommand { get; }
+        public RelayCommand LaunchAndCloseCommand { get; }
         public ICommand PreviousPageCommand { get; }
 
         /// <summary>

@@ -13,6 +13,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print;
+using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Print.Registration.PredicatedObject;
 
 namespace Torlafen.Installer.Application.ViewModel
 {
@@ -31,7 +33,7 @@ namespace Torlafen.Installer.Application.ViewModel
             // Network discovery is enabled, so refreshing the collection also searches for
             // printers on the network.
             Printers = PrinterCollection.Builder.FromRegistrations(DriverComponent.Model.GetRegistration())
-                .EnableNetworkDiscovery(new NetworkExplorer(Trace))
+                .EnableNetworkPrinters()
                 .WithTracing(Trace.TraceSource)
                 .Build();
 
@@ -120,7 +122,7 @@ namespace Torlafen.Installer.Application.ViewModel
         public SoftwareInformation? OptionalSoftware => SoftwareComponents.FirstOrDefault(s => !s.Title.IsSoftwareRequired(Model));
 
         public IPrinterCollection Printers { get; private set;  }
-        public IRegistration<ITorlafenPrinter> Registration { get; }
+        public PredicateAttributedObject<IDeviceFactory> Registration { get; }
         public PTCreateVersion SelectedPTCreateVersion { get; set; }
         public IEnumerable<SoftwareInformation> SoftwareComponents => SoftwareList;
         private PrinterCatalog PrinterCatalog { get; }

@@ -1,0 +1,10 @@
+namespace Torlafen.Installer.Application.ViewModel
+{
+    /// <summary>
+    /// Starts an installed application.
+    /// </summary>
+    public interface ILaunch
+    {
+        void Launch();
+    }
+}

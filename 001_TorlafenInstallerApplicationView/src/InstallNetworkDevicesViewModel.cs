@@ -1,0 +1,121 @@
+/*
+ * Backs the page for a printer connected over the network. Searching looks for printers of the
+ * model's registration on the network; a printer can also be reached by its address. Found
+ * printers are listed in Printers. The printer collection is built on the first search.
+ */
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Torlafen.Common.Logging;
+using Torlafen.Common.UI.WPF;
+using Torlafen.Common.UI.WPF.Command;
+using Torlafen.Print;
+using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Print.Registration.PredicatedObject;
+
+namespace Torlafen.Installer.Application.ViewModel
+{
+    public class InstallNetworkDevicesViewModel : ViewModelBase
+    {
+        private bool _isSearching;
+
+        public InstallNetworkDevicesViewModel(PredicateAttributedObject<IDeviceFactory> registration, INavigatePages pages, ITrace trace)
+        {
+            Registration = registration;
+            PageNavigator = pages;
+            Trace = trace;
+
+            SearchCommand = new RelayCommand(_ => SearchAsync());
+            ConnectCommand = new RelayCommand(_ => ConnectAsync(Address), _ => !string.IsNullOrWhiteSpace(Address));
+        }
+
+        public PredicateAttributedObject<IDeviceFactory> Registration { get; }
+        public INavigatePages PageNavigator { get; }
+        public ITrace Trace { get; }
+        public ICommand SearchCommand { get; }
+        public RelayCommand ConnectCommand { get; }
+        public ObservableCollection<ITorlafenPrinter> Printers { get; } = new ObservableCollection<ITorlafenPrinter>();
+
+        private string _address;
+
+        /// <summary>
+        /// The IP address or host name typed by the user.
+        /// </summary>
+        public string Address
+        {
+            get => _address;
+            set
+            {
+                _address = value;
+                OnPropertyChanged();
+                ConnectCommand.RaiseCanExecuteChanged();
+            }
+        }
+
+        public bool IsSearching
+        {
+            get => _isSearching;
+            private set
+            {
+                _isSearching = value;
+                OnPropertyChanged();
+            }
+        }
+
+        private IPrinterCollection Collection { get; set; }
+
+        public async Task SearchAsync()
+        {
+            Trace.Info("Searching for network printers.");
+            IsSearching = true;
+            try
+            {
+                var found = await GetCollection().RefreshTcpIpPrintersAsync();
+                foreach (var printer in found.Where(p => !Printers.Contains(p)))
+                {
+                    Printers.Add(printer);
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.Warning(ExceptionMessage.Handled(ex, "Exception encountered while searching for network printers."));
+            }
+            finally
+            {
+                IsSearching = false;
+            }
+        }
+
+        public async Task ConnectAsync(string address)
+        {
+            Trace.Info($"Connecting to network printer. [Address: {address}]");
+            IsSearching = true;
+            try
+            {
+                var printer = await GetCollection().RefreshTcpPrinter(address);
+                if (printer != null && !Printers.Contains(printer))
+                {
+                    Printers.Add(printer);
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.Warning(ExceptionMessage.Handled(ex, "Exception encountered while connecting to a network printer."));
+            }
+            finally
+            {
+                IsSearching = false;
+            }
+        }
+
+        private IPrinterCollection GetCollection()
+        {
+            return Collection ??= PrinterCollection.Builder.FromRegistrations(Registration)
+                .EnableNetworkPrinters()
+                .WithTracing(Trace.TraceSource)
+                .Build();
+        }
+    }
+}
