@@ -398,7 +398,9 @@ namespace Torlafen.Installer.Application.ViewModel
           CurrentPage = SetupPrinter;
           break;
         case InstallerPage.MissingConnection:
-          MissingConnection = new MissingConnectionViewModel(FileStore.GetManifestFileObject(), lastPage, this, Oem, ShutdownService, Trace);
+          // Next on MissingConnection itself keeps the page it was first reached from, so that the
+          // flow can still move on once the manifest arrives.
+          MissingConnection = new MissingConnectionViewModel(FileStore.GetManifestFileObject(), lastPage == InstallerPage.MissingConnection ? MissingConnection.ContinuePage : lastPage, this, Oem, ShutdownService, Trace);
           // Stores the parsed manifest so that PeekNextPage, evaluated through ContinuePage, can
           // move on to Choose.
           MissingConnection.DownloadComplete += (s, a) => { Manifest = ManifestParser.ParseManifest(a); };
