@@ -18,6 +18,11 @@ namespace Torlafen.Print {
         /// </summary>
         PrintQueueMonitor PrintQueue { get; }
 
+        /// <summary>
+        /// Sends print files straight to the printer through its interaction interface.
+        /// </summary>
+        ISendFilesToPrinter FileSender { get; }
+
         [Obsolete]
         event EventHandler StatusChanged;
     }

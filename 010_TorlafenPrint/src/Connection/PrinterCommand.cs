@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Torlafen.Print.DeviceInterface;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Printers;
 
@@ -36,18 +37,18 @@ namespace Torlafen.Print.Connection
 
 	public class DirectFileSender : ISendFilesToPrinter
 	{
-		public DirectFileSender(ITorlafenPrinter printer)
+		public DirectFileSender(IInteractionInterface printer)
 		{
 			Printer = printer;
 		}
 
-		private ITorlafenPrinter Printer { get; }
+		private IInteractionInterface Printer { get; }
 
 		public Task<bool> SendFileAsync(string path, bool skipStatusCheck) =>
-			skipStatusCheck ? Printer.InteractionInterface.ForceSendFileAsync(path) : Printer.InteractionInterface.SafeSendFileAsync(path);
+			skipStatusCheck ? Printer.ForceSendFileAsync(path) : Printer.SafeSendFileAsync(path);
 
 		public Task<bool> SendStreamAsync(Stream stream, bool skipStatusCheck) =>
-			skipStatusCheck ? Printer.InteractionInterface.ForceSendStreamAsync(stream) : Printer.InteractionInterface.SafeSendStreamAsync(stream);
+			skipStatusCheck ? Printer.ForceSendStreamAsync(stream) : Printer.SafeSendStreamAsync(stream);
 	}
 
 	public interface ISendFilesToPrinter

@@ -31,6 +31,7 @@ namespace Torlafen.Print.Mock
         {
             this.DeviceName = printerName;
             this.InteractionInterface = interactionInterface;
+            this.FileSender = new DirectFileSender(interactionInterface);
             this.ReadInterface = interactionInterface;
 
             this.Driver_Fake.DriverName = driverName;
@@ -40,6 +41,8 @@ namespace Torlafen.Print.Mock
         public virtual IDeviceId DeviceEnum { get; set; } = TorlafenDevices.LX500.WrapId();
 
         public IInteractionInterface InteractionInterface { get; }
+
+        public ISendFilesToPrinter FileSender { get; }
 
         public IConnectToDevice Connection { get; } = new FakeConnectionStrategy();
 

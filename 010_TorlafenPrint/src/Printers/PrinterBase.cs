@@ -8,6 +8,7 @@
 using System;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
+using Torlafen.Print.Connection;
 using Torlafen.Print.DeviceInterface;
 using Torlafen.Print.OEM;
 
@@ -35,6 +36,7 @@ namespace Torlafen.Print.Printers
             // The same instance fills both roles, so interaction requests go to the object whose
             // state is read.
             this.InteractionInterface = stateInterface;
+            this.FileSender = new DirectFileSender(stateInterface);
             this.PrintQueue = printQueue;
 
             // StatusChanged fires only through this subscription, and it runs on whichever thread
@@ -67,6 +69,8 @@ namespace Torlafen.Print.Printers
         /// Set to the same object instance as the StateInterface property.
         /// </summary>
         public IInteractionInterface InteractionInterface { get; }
+
+        public ISendFilesToPrinter FileSender { get; }
 
         /// <summary>
         /// Updates the printer status. Should contain the required I/O calls that make up a full device status update. 
