@@ -64,6 +64,30 @@ namespace Torlafen.Tests.Print.Models
         }
 
         [Fact]
+        public async Task AFrameWithABadChecksumEndByteOrSizeLeavesTheLastStatus()
+        {
+            var device = new StatusFrameDevice(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
+            var printer = await ConstructJ2000(device);
+
+            var badChecksum = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            badChecksum[126]++;
+            var badEnd = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            badEnd[127] = 0x03;
+            var wrongSize = StatusFrameDevice.StandardFrame(130, (33, (byte)'P'), (76, 9));
+            foreach (var frame in new[] { badChecksum, badEnd, wrongSize })
+            {
+                device.Frame = frame;
+                await printer.UpdateStatusAsync();
+                Assert.Equal(SystemStatus.Idle, printer.CurrentState);
+                Assert.Equal(7, printer.StockFeed.FeedSpeed.Value);
+            }
+
+            device.Frame = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            await printer.UpdateStatusAsync();
+            Assert.Equal(SystemStatus.Printing, printer.CurrentState);
+        }
+
+        [Fact]
         public async Task ASettingSendsItsSystemPageCommandOnlyWhenThePrinterIsNotBusy()
         {
             var device = new StatusFrameDevice(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
