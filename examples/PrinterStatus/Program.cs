@@ -1,9 +1,8 @@
 /*
- * SDK example: builds the printer collection from the registrations of every OEM set, asks the
+ * SDK example: builds the printer collection from the registrations of one OEM set, asks the
  * printer at the given host name or address for its status over TCP, and prints what it reports.
  */
 using System;
-using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Torlafen.Print;
@@ -20,21 +19,25 @@ namespace Torlafen.Examples
     {
         public static async Task<int> Main(string[] args)
         {
-            if (args.Length != 1)
+            if (args.Length < 1 || args.Length > 2)
             {
-                Console.WriteLine("Usage: PrinterStatus <host name or IP address of the printer>");
+                Console.WriteLine("Usage: PrinterStatus <host name or IP address of the printer> [Torlafen|Sakura|Syranex|DrariLio|ElveLix|Welvilin]");
                 return 2;
             }
 
+            // The OEM sets share driver names and USB ids, so one set is registered at a time.
             var builder = new FactoryBuilder(RegisteredSwitches.Instance);
-            var registrations = builder.GetAll<TorlafenDevices>()
-                .Concat(builder.GetAll<SakuraDevices>())
-                .Concat(builder.GetAll<SyranexDevices>())
-                .Concat(builder.GetAll<DrariLioDevices>())
-                .Concat(builder.GetAll<ElveLixDevices>())
-                .Concat(builder.GetAll<WelvilinDevices>())
-                .ToArray();
-            Console.WriteLine($"{registrations.Length} printer models registered.");
+            var oem = args.Length == 2 ? args[1] : "Torlafen";
+            var registrations = oem switch
+            {
+                "Sakura" => builder.GetAll<SakuraDevices>(),
+                "Syranex" => builder.GetAll<SyranexDevices>(),
+                "DrariLio" => builder.GetAll<DrariLioDevices>(),
+                "ElveLix" => builder.GetAll<ElveLixDevices>(),
+                "Welvilin" => builder.GetAll<WelvilinDevices>(),
+                _ => builder.GetAll<TorlafenDevices>()
+            };
+            Console.WriteLine($"{registrations.Length} printer models of {oem} registered.");
 
             var printers = PrinterCollection.Builder.FromRegistrations(registrations).EnableNetworkPrinters().Build();
             var printer = IPAddress.TryParse(args[0], out var address)
