@@ -1,19 +1,30 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Torlafen.Print.Modules;
+using Torlafen.Print.OEM.DrariLio;
+using Torlafen.Print.OEM.ElveLix;
+using Torlafen.Print.OEM.Sakura;
+using Torlafen.Print.OEM.Syranex;
+using Torlafen.Print.OEM.Torlafen;
+using Torlafen.Print.OEM.Welvilin;
 using Torlafen.Print.Registration.DeviceFactory;
 
 namespace Torlafen.Print.OEM
 {
     /// <summary>
-    /// The model switches of every <see cref="IOemSwitcherSet{TEnum}"/> in this assembly, joined so a
+    /// The model switches of every <see cref="IOemSwitcherSet{TEnum}"/>, joined so a
     /// value can be looked up by any OEM's device id.
     /// </summary>
     public class RegisteredSwitches
     {
-        public static RegisteredSwitches Instance { get; } = FromAssembly(typeof(RegisteredSwitches).Assembly);
+        public static RegisteredSwitches Instance { get; } = new RegisteredSwitches()
+            .AddSet(new TorlafenSet())
+            .AddSet(new SakuraSet())
+            .AddSet(new SyranexSet())
+            .AddSet(new DrariLioSet())
+            .AddSet(new ElveLixSet())
+            .AddSet(new WelvilinSet());
 
         public RegisteredSwitchCollection<string> CodeNames { get; } = new RegisteredSwitchCollection<string>();
 
@@ -34,23 +45,6 @@ namespace Torlafen.Print.OEM
             Factories.Add(set.Factories);
             PlugAndPlayIds.Add(set.PlugAndPlayIds);
             return this;
-        }
-
-        /// <summary>
-        /// Creates every concrete OEM switcher set of the assembly and adds it.
-        /// </summary>
-        public static RegisteredSwitches FromAssembly(Assembly assembly)
-        {
-            var switches = new RegisteredSwitches();
-            var addSet = typeof(RegisteredSwitches).GetMethod(nameof(AddSet));
-            foreach (var type in assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition))
-            {
-                var setInterface = type.GetInterfaces()
-                    .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IOemSwitcherSet<>));
-                if (setInterface == null) continue;
-                addSet.MakeGenericMethod(setInterface.GetGenericArguments()).Invoke(switches, new[] { Activator.CreateInstance(type) });
-            }
-            return switches;
         }
     }
 
