@@ -1,0 +1,128 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Torlafen.Print;
+using Torlafen.Print.Modules;
+using Torlafen.Print.PrinterDefinitions.LX500;
+using Torlafen.Print.Printers.LX500Definitions;
+using Xunit;
+
+namespace Torlafen.Tests.Print.Modules
+{
+    public class PrinterModuleTests
+    {
+        private static StatusFrameDevice<LX500Status> IdleLX500() =>
+            new StatusFrameDevice<LX500Status>(bigEndian: true)
+                .Set("ModelNumber", 10)
+                .Set("SystemStatus", 'I');
+
+        private static Task<LX500Printer> ConnectLX500(StatusFrameDevice<LX500Status> device) =>
+            device.ConnectAsync<LX500Printer, LX500ByteCommand, StatusContractLX500>((a, b, c, d) => new LX500Printer(a, b, c, d));
+
+        [Fact]
+        public async Task ModulesReadTheirValuesFromTheStatusFrameOfTheDevice()
+        {
+            var device = IdleLX500()
+                .Set("TOFOffset", unchecked((byte)-7))
+                .Set("FactoryCutterOffset", 0x0123, 2)
+                .Set("TotalPrints", 70000, 4)
+                .Set("FeedSpeed", 6)
+                .SetBytes("USBSerialNum", (byte)'1', (byte)'A', (byte)'2', (byte)'B');
+
+            var printer = await ConnectLX500(device);
+
+            Assert.Equal(SystemStatus.Idle, printer.CurrentState);
+            Assert.Equal(10, printer.DeviceInfo.ModelNumber);
+            Assert.Equal(70000, printer.DeviceInfo.TotalPrints);
+            Assert.Equal(-7, printer.Alignment.UserTopOfFormOffset.Value.Count);
+            Assert.Equal(0x0123, printer.Alignment.FactoryCutterOffset.Value.Count);
+            Assert.Equal(6, printer.StockFeed.FeedSpeed.Value);
+            Assert.Equal("1A2B", printer.UsbSerialNumber.StatusValue.Value);
+        }
+
+        [Fact]
+        public async Task SettingsSendTheirCommandBytesAndAnUnchangedValueSendsNothing()
+        {
+            var device = IdleLX500().Set("TOFOffset", 5).Set("FeedSpeed", 6);
+            var printer = await ConnectLX500(device);
+
+            Assert.True(await printer.Alignment.UserTopOfFormOffset.SetValueAsync(new LengthResolution<sbyte, Count300>(-3)));
+            Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
+            Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(6));
+
+            Assert.Equal(new[]
+            {
+                new byte[] { 0x1B, 0x04, 0x00, 0x0D, 0x01, 0xFD, 0x00, 0x2A },
+                new byte[] { 0x1B, 0x04, 0x00, 0x15, 0x01, 0x08, 0x00, 0x3D },
+            }, device.Sent);
+        }
+
+        [Fact]
+        public async Task SafeSendsWaitForAnIdleDeviceWhileForcedButtonPressesGoOut()
+        {
+            var device = IdleLX500().Set("SystemStatus", 'B');
+            var printer = await ConnectLX500(device);
+
+            Assert.Equal(SystemStatus.Busy, printer.CurrentState);
+            Assert.False(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
+            Assert.True(printer.VirtualButtons.Feed());
+            Assert.Equal(new[] { new byte[] { 27, 42, 109, 4, 6, 2 } }, device.Sent);
+
+            device.Set("SystemStatus", 'W');
+            await printer.UpdateStatusAsync();
+            Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
+            Assert.Equal(2, device.Sent.Count);
+        }
+
+        [Fact]
+        public async Task CartridgeInkStateFollowsTheMostUsedColourOfTheSpitCounts()
+        {
+            var device = IdleLX500()
+                .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
+                .Set("CyanMonoSpits", 100_000_000, 4);
+            var printer = await ConnectLX500(device);
+
+            Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
+            Assert.Equal(PenModels.Lotus, printer.CartridgeInfo.Cartridge.Brand);
+            Assert.Equal(0.923, printer.CartridgeInfo.Cartridge.CyanPercentRemaining(), 3);
+
+            device.Set("MagentaSpits", 1_200_000_000, 4);
+            await printer.UpdateStatusAsync();
+            Assert.Equal(InkStates.InkLow, printer.CartridgeInfo.InkState);
+
+            device.Set("YellowSpits", 1_300_000_000, 4);
+            await printer.UpdateStatusAsync();
+            Assert.Equal(InkStates.InkEmpty, printer.CartridgeInfo.InkState);
+
+            device.Set("LogIDCart1", (byte)LogicalCartridgeID.MissingCartridge);
+            await printer.UpdateStatusAsync();
+            Assert.Null(printer.CartridgeInfo.Cartridge);
+            Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
+        }
+
+        [Fact]
+        public async Task FirmwareErrorsAreCoercedForDisplayAndAnOfflinePrinterShowsNone()
+        {
+            var device = IdleLX500()
+                .Set("CartridgeType", (byte)LogicalCartridgeID.MissingCartridge)
+                .SetBytes("ErrorFlag", 0x50, 0x01, 0x00)
+                .Set("AlignNeededCart", 1)
+                .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
+                .Set("CyanMonoSpits", 1_200_000_000, 4);
+            var printer = await ConnectLX500(device);
+
+            Assert.Equal(new[]
+            {
+                new StandardError(PrinterError.CarrierStall, ErrorTypes.FirmwareError),
+                new StandardError(PrinterError.InvalidCartridge, ErrorTypes.GeneratedError),
+                new StandardError(PrinterError.AlignmentNeeded, ErrorTypes.Warning),
+                new StandardError(PrinterError.DisplayInkLow, ErrorTypes.Warning),
+                new StandardError(PrinterError.FeedPaper, ErrorTypes.Warning),
+            }, printer.GetCoercedErrors());
+
+            device.Silent = true;
+            await printer.UpdateStatusAsync();
+            Assert.Equal(SystemStatus.Offline, printer.CurrentState);
+            Assert.Empty(printer.GetCoercedErrors());
+        }
+    }
+}
