@@ -34,7 +34,7 @@ namespace Torlafen.Print.PRN
                     new PrintSize(UnitsNet.Length.FromInches(3), UnitsNet.Length.FromInches(3))),
                 ILX910Printer _ or ILX3000Printer _ => new PrnInfo("Juno_OffsetPrint.prn",
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2))),
-                ILX500Printer lx500 => new PrnInfo(GetLx500String(lx500),
+                ILX500Printer lx500 when !string.IsNullOrEmpty(GetLx500String(lx500)) => new PrnInfo(GetLx500String(lx500),
                     new PrintSize(UnitsNet.Length.FromInches(4), UnitsNet.Length.FromInches(2))),
                 _ => null
             };

@@ -79,7 +79,7 @@ namespace Torlafen.Tests.SmallParts
         }
 
         [Fact]
-        public async Task TestOffsetsPrintPicksTheLX500FileByCartridgeBrand()
+        public async Task TestOffsetsPrintPicksTheLX500FileByCartridgeBrandAndNoneWithoutACartridge()
         {
             var connection = new RecordingConnection { Status = RecordingConnection.StatusOf<LX500Status>(("SystemStatus", (byte)'I'), ("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)) };
             // Factories.LX500 is wrapped for the RX500 subtype; this is the factory it wraps.
@@ -89,6 +89,7 @@ namespace Torlafen.Tests.SmallParts
             Assert.True(await TestOffsetsPrint.Create(lx500).SendPrnFileAsync(true));
 
             Assert.Equal(new[] { ResourceBytes("Lotus_OffsetPrint.prn") }, connection.Streams);
+            Assert.False(TestOffsetsPrint.Create(RealPrinter.Connect<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500>(factory, new RecordingConnection())).CanSend());
         }
 
         [Fact]
