@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Torlafen.Common.LifeCycle;
+using Torlafen.Common.Logging;
+using Torlafen.Installer;
+using Torlafen.Installer.Application.ViewModel;
+using Torlafen.Installer.Implementations;
+using Torlafen.Installer.Manifest;
+using Torlafen.WEB;
+using Torlafen.Zoho;
+using Xunit;
+
+namespace Torlafen.Tests.Installer
+{
+    [Collection("Installer")]
+    public class ApplicationFlowTests
+    {
+        private sealed class NoShutdown : IShutdownApplication
+        {
+            public void Shutdown() { }
+        }
+
+        private sealed class Messages : List<string>, IWindowService
+        {
+            public void ShowMessage(string title, string message) => Add(title + ": " + message);
+        }
+
+        /// <summary>Sends the API's requests to the loopback server, keeping path and query.</summary>
+        private sealed class ToLoopback : DelegatingHandler
+        {
+            private readonly int _port;
+            public ToLoopback(int port) : base(new HttpClientHandler()) => _port = port;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+            {
+                request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = "http", Host = "127.0.0.1", Port = _port }.Uri;
+                return base.SendAsync(request, token);
+            }
+        }
+
+        private static readonly string PrintHubPath =
+            new InstalledSoftwareInfo(true, "Torlafen Technology", "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, new NullTracer()).InstallationPath;
+
+        /// <summary>A store with the manifest (unless left out), the LX500 driver package and a PrintHub setup program that exits with setupExit.</summary>
+        private static InstallerStore NewStore(bool withManifest = true, int setupExit = 0)
+        {
+            var store = new InstallerStore();
+            if (withManifest)
+            {
+                store.WriteManifest(InstallerStore.FileVersion, InstallerStore.ProductVersion);
+            }
+
+            store.Package($"Drivers/LX500/{InstallerStore.FileVersion}.zip", ("pt_Label500.inf", new byte[1]));
+            store.Package($"Software/PrintHub/{InstallerStore.ProductVersion}.zip", ("setup.exe", store.SetupProgram(setupExit == 0 ? PrintHubPath : null, setupExit)));
+            return store;
+        }
+
+        private static ApplicationFlowViewModel NewFlow(InstallerStore store, Messages messages = null) =>
+            new ApplicationFlowViewModel(new ViewModelFactory(new NullTracer()), true, new ManifestFileParser(), new NoShutdown(), new[] { PrinterModel.LX500 },
+                VersionPriority.Release, Vendor.General, messages ?? new Messages(), new NullTracer(), store.NewFileStore());
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 500 && !condition(); i++)
+            {
+                await Task.Delay(20);
+            }
+
+            Assert.True(condition());
+        }
+
+        /// <summary>Waits for the manifest, picks LX500 and goes on to Choose.</summary>
+        private static async Task ToChoose(ApplicationFlowViewModel flow)
+        {
+            await Until(() => flow.Manifest != null);
+            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
+            flow.NextPage(false);
+            flow.NextPage(false);
+            Assert.Equal(InstallerPage.Choose, flow.CurrentPageEnum);
+        }
+
+        private static async Task Next(ApplicationFlowViewModel flow, InstallerPage expected)
+        {
+            flow.NextPage(false);
+            Assert.Equal(expected, flow.CurrentPageEnum);
+            await Until(() => flow.InstallComponents?.IsInstalling != true);
+        }
+
+        [Fact]
+        public async Task ThePrinterModelGoesThroughTheInstallPagesToFinish()
+        {
+            using var store = NewStore();
+            var flow = NewFlow(store);
+            Assert.Equal(InstallerPage.Select, flow.CurrentPageEnum);
+            Assert.Null(flow.PeekNextPage);
+            await Until(() => flow.Manifest != null);
+
+            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
+            await Next(flow, InstallerPage.Setup);
+            await Next(flow, InstallerPage.Choose);
+            Assert.Equal(InstallerPage.Setup, flow.PeekPreviousPage);
+            await Next(flow, InstallerPage.InstallDriver);
+            Assert.Null(flow.PeekPreviousPage);
+            await Next(flow, InstallerPage.UsbPrinterInstallation);
+            await Next(flow, InstallerPage.InstallSoftware);
+            await Next(flow, InstallerPage.Register);
+            await Next(flow, InstallerPage.Finish);
+            Assert.Null(flow.PeekNextPage);
+            Assert.Equal(new[] { "LX500 Driver", "PrintHub" }, flow.InstallComponents.Components.Select(c => c.Name));
+        }
+
+        [Fact]
+        public async Task AMissingManifestShowsMissingConnectionUntilARetryReceivesIt()
+        {
+            using var store = NewStore(withManifest: false);
+            var flow = NewFlow(store);
+            await Until(() => flow.ManifestError != FileOperationError.None);
+            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
+            flow.NextPage(false);
+            Assert.Equal(InstallerPage.MissingConnection, flow.PeekNextPage);
+
+            flow.NextPage(false);
+            await ((MissingConnectionViewModel)flow.CurrentPage).RetryAsync();
+            Assert.NotEqual(FileOperationError.None, ((MissingConnectionViewModel)flow.CurrentPage).Error);
+            Assert.Equal(InstallerPage.MissingConnection, flow.PeekNextPage);
+            flow.NextPage(false);
+
+            store.WriteManifest(InstallerStore.FileVersion, InstallerStore.ProductVersion);
+            await ((MissingConnectionViewModel)flow.CurrentPage).RetryAsync();
+            Assert.NotNull(flow.Manifest);
+            Assert.Equal(InstallerPage.Choose, flow.PeekNextPage);
+            flow.NextPage(false);
+            Assert.Equal(InstallerPage.Choose, flow.CurrentPageEnum);
+        }
+
+        [Fact]
+        public async Task ChooseListsTheModelsComponentsFromTheManifestAndTheirChoiceSetsTheNextPage()
+        {
+            using var store = NewStore();
+            InstallerStore.AddToDriverStore("pt_Label500.inf", "PT_500_d.dll");
+            var flow = NewFlow(store);
+            await ToChoose(flow);
+
+            var components = flow.ChooseComponents.AllComponentVMs.ToList();
+            Assert.Equal(new Enum[] { PrinterModel.LX500, SoftwareTitle.PrintHub }, components.Select(c => c.ComponentNameEnum));
+            Assert.Equal(new[] { InstallerStore.FileVersion, InstallerStore.ProductVersion }, components.Select(c => c.ReleaseVersion));
+            Assert.True(components[0].IsUpToDate);
+            Assert.False(components[0].ShouldInstall);
+            Assert.True(components[1].ShouldInstall);
+            Assert.Equal(InstallerPage.UsbPrinterInstallation, flow.PeekNextPage);
+
+            components[0].ShouldInstall = true;
+            Assert.Equal(InstallerPage.InstallDriver, flow.PeekNextPage);
+            await Next(flow, InstallerPage.InstallDriver);
+            Assert.True(flow.InstallComponents.Components.Single().Succeeded);
+        }
+
+        [Fact]
+        public async Task InstallSoftwareRunsThePackagesSetupProgramAndReportsItsResult()
+        {
+            using var store = NewStore();
+            var flow = NewFlow(store);
+            await ToChoose(flow);
+            flow.ChooseComponents.AllComponentVMs.First().ShouldInstall = false;
+            await Next(flow, InstallerPage.UsbPrinterInstallation);
+
+            await Next(flow, InstallerPage.InstallSoftware);
+
+            var printHub = flow.InstallComponents.Components.Single();
+            Assert.Equal("PrintHub", printHub.Name);
+            Assert.True(printHub.Succeeded);
+            Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), printHub.Status);
+            Assert.True(File.Exists(PrintHubPath));
+
+            using var failing = NewStore(setupExit: 2);
+            var second = NewFlow(failing);
+            await ToChoose(second);
+            second.ChooseComponents.AllComponentVMs.First().ShouldInstall = false;
+            await Next(second, InstallerPage.UsbPrinterInstallation);
+            await Next(second, InstallerPage.InstallSoftware);
+            Assert.False(second.InstallComponents.Components.Single().Succeeded);
+            Assert.Equal("Unknown Exit Code: 2", second.InstallComponents.Components.Single().Status);
+        }
+
+        [Fact]
+        public async Task TheRegistrationPageSubmitsTheRecordAndReportsARejection()
+        {
+            var accept = false;
+            using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text(
+                "{\"formname\":[\"Registration_Details\",{\"operation\":[\"add\",{\"values\":{},\"status\":\"" + (accept ? "Success" : "Failure") + "\"}]}]}"));
+            using var store = NewStore();
+            var messages = new Messages();
+            var flow = NewFlow(store, messages);
+            await ToChoose(flow);
+            foreach (var component in flow.ChooseComponents.AllComponentVMs)
+            {
+                component.ShouldInstall = false;
+            }
+
+            await Next(flow, InstallerPage.UsbPrinterInstallation);
+            await Next(flow, InstallerPage.Register);
+            var register = flow.GenericRegister;
+            register.ZohoApi = new ZohoCreatorApi(new HttpClient(new ToLoopback(server.Port)));
+            register.Record.SerialNumber.Value = "SN1";
+
+            await register.RegisterAsync();
+            Assert.False(register.IsRegistered);
+            Assert.Single(messages);
+
+            accept = true;
+            await register.RegisterAsync();
+            Assert.True(register.IsRegistered);
+            Assert.Single(messages);
+            Assert.All(server.Requests, r => Assert.Contains("/form/Registration_Details/record/add", r));
+            Assert.Contains("Serial_Number=SN1", server.Requests.Last());
+            Assert.Contains("Label_Printers=LX500", server.Requests.Last());
+        }
+    }
+}

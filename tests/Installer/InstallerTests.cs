@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Immutable;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using Torlafen.Common.Logging;
+using Torlafen.Installer;
+using Torlafen.Installer.Implementations;
+using Torlafen.Installer.Manifest;
+using Torlafen.Installer.Offline;
+using Torlafen.WEB;
+using Torlafen.WEB.Locations;
+using Xunit;
+
+namespace Torlafen.Tests.Installer
+{
+    [Collection("Installer")]
+    public class InstallerTests
+    {
+        private const string HardwareId = @"USB\VID_0F25&PID_0021";
+        private static readonly ITrace Trace = new NullTracer();
+
+        private static InstalledSoftwareInfo PrintHubInstallation() =>
+            new InstalledSoftwareInfo(true, "Torlafen Technology", "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, Trace);
+
+        [Fact]
+        public async Task TheManifestIsReadFromInstallerManifestJsonInTheFileStore()
+        {
+            using var store = new InstallerStore();
+            store.WriteManifest(new Version(1, 4, 2, 0), new Version(3, 2, 1, 0));
+
+            var manifest = await InstallerManifest.FromFileStoreAsync(store.NewFileStore());
+
+            var lx500 = manifest.Printers.First();
+            Assert.Equal(new[] { "LX500", "NoSuchPrinter" }, manifest.Printers.Select(p => p.CodeName));
+            Assert.Equal(HardwareId, lx500.HardwareID);
+            Assert.Equal(new Version(1, 4, 2, 0), lx500.Driver.GetVersion(VersionPriority.Release));
+            Assert.Equal("driver", lx500.Driver.VersionInfoCollection.Single().Notes);
+            Assert.Null(lx500.STM32);
+            Assert.Equal(new Version(3, 2, 1, 0), manifest.Software.Entries.First().GetVersion(VersionPriority.Release));
+            Assert.Equal(new[] { "4.8" }, manifest.GetDotNetDependencies(ImmutableArray.Create(SoftwareTitle.PrintHub)));
+
+            using var empty = new TempFolder();
+            using var nothing = new TempFolder();
+            var emptyStore = new FileStore(new TorlafenFileStoreLocations { NetworkLocation = empty.Path }, Trace, FileStoreTransferMode.LocalNetwork) { CustomDestination = nothing.Path };
+            await Assert.ThrowsAsync<InvalidOperationException>(() => InstallerManifest.FromFileStoreAsync(emptyStore));
+        }
+
+        [Fact]
+        public void TheCatalogsOfferTheModelsDriverAndTheKnownSoftwareAtTheReleaseVersion()
+        {
+            using var store = new InstallerStore();
+            var manifest = InstallerManifest.FromStream(new MemoryStream(Encoding.UTF8.GetBytes(InstallerStore.Manifest(InstallerStore.FileVersion, new Version(3, 2, 1, 0)))));
+
+            var software = new SoftwareCatalog(manifest, VersionPriority.Release, Trace);
+            var printers = new PrinterCatalog(manifest, VersionPriority.Release);
+
+            var printHub = software.SoftwareInformationCollection.Single();
+            Assert.Same(printHub, software.FromTitle(SoftwareTitle.PrintHub));
+            Assert.Equal(new Version(3, 2, 1, 0), printHub.Version);
+            Assert.Null(printHub.GetInstalledVersion());
+            Assert.True(printHub.ShouldInstall);
+            var driver = printers.FromModel(PrinterModel.LX500).DriverInstallInformation;
+            Assert.Single(printers.PrinterInformationCollection);
+            Assert.Equal(HardwareId, driver.HardwareID);
+            Assert.Equal(InstallerStore.FileVersion, driver.Version);
+            Assert.True(driver.ShouldInstall);
+
+            InstallerStore.AddToDriverStore("pt_Label500.inf", "PT_500_d.dll");
+            var installed = new PrinterCatalog(manifest, VersionPriority.Release).FromModel(PrinterModel.LX500).DriverInstallInformation;
+            Assert.Equal(InstallerStore.FileVersion, installed.GetInstalledVersion());
+            Assert.False(installed.ShouldInstall);
+        }
+
+        [Fact]
+        public async Task ExeInstallerRunsTheSetupProgramAndVerifiesTheInstalledVersion()
+        {
+            using var store = new InstallerStore();
+            var installation = PrintHubInstallation();
+            using var package = new TempFolder();
+            File.WriteAllBytes(Path.Combine(package.Path, "setup.exe"), store.SetupProgram(installation.InstallationPath, 0));
+            var installer = new ExeInstaller(SoftwareTitle.PrintHub, installation, "/quiet /norestart", Trace);
+
+            var reports = new Reports<InstallSoftwareProgress>();
+            Assert.True(await installer.InstallAsync(package.Path, InstallerStore.ProductVersion, reports));
+            Assert.Equal(InstallSoftwareEvent.SoftwareVerified, reports.Last().InstallEvent);
+            Assert.Equal(InstallerStore.ProductVersion, installation.GetInstalledVersion());
+
+            var newer = new Version(InstallerStore.ProductVersion.Major + 1, 0, 0);
+            Assert.False(await installer.InstallAsync(package.Path, newer, reports));
+            Assert.Equal(InstallSoftwareEvent.VerificationError, reports.Last().InstallEvent);
+
+            File.WriteAllBytes(Path.Combine(package.Path, "setup.exe"), store.SetupProgram(null, 3));
+            Assert.False(await installer.InstallAsync(package.Path, InstallerStore.ProductVersion, reports));
+            Assert.Equal("Unknown Exit Code: 3", reports.Last().ErrorMessage);
+        }
+
+        [Fact]
+        public async Task MsiInstallerHandsTheMsiToMsiexecAndVerifiesTheInstalledVersion()
+        {
+            using var store = new InstallerStore();
+            var installation = PrintHubInstallation();
+            using var package = new TempFolder();
+            var msi = package.File("PrintHub.msi", "msi");
+            using var bin = new TempFolder();
+            var log = Path.Combine(bin.Path, "msiexec.log");
+            var msiexec = bin.File("msiexec.exe", $"#!/bin/sh\necho \"$@\" > '{log}'\n" + InstallerStore.Place(installation.InstallationPath) + "exit ${MSI_EXIT:-0}\n");
+            InstallerStore.Sh($"chmod +x '{msiexec}'");
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin.Path + Path.PathSeparator + path);
+            try
+            {
+                var installer = new MsiInstaller(installation, SoftwareTitle.PrintHub, Trace);
+                var reports = new Reports<InstallSoftwareProgress>();
+
+                Assert.True(await installer.InstallAsync(package.Path, InstallerStore.ProductVersion, reports));
+                Assert.Equal($"/i {msi} /quiet /norestart", File.ReadAllText(log).Trim());
+                Assert.Equal(InstallSoftwareEvent.SoftwareVerified, reports.Last().InstallEvent);
+
+                Environment.SetEnvironmentVariable("MSI_EXIT", "67");
+                Assert.False(await installer.InstallAsync(package.Path, InstallerStore.ProductVersion, reports));
+                Assert.Equal(InstallSoftwareEvent.ProcessFailed, reports.Last().InstallEvent);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Environment.SetEnvironmentVariable("MSI_EXIT", null);
+            }
+        }
+
+        [Fact]
+        public async Task DriverInstallerPreInstallsTheInfAndVerifiesTheDriverStore()
+        {
+            using var store = new InstallerStore();
+            using var package = new TempFolder();
+            package.File("readme.txt", "driver");
+            package.File("pt_Label500.inf", "[Version]");
+            var installer = new DriverInstaller(HardwareId, PrinterModel.LX500.GetRegistration(), Trace);
+            var reports = new Reports<InstallDriverProgress>();
+
+            Assert.False(await installer.InstallAsync(package.Path, InstallerStore.FileVersion, reports));
+            Assert.Equal(DriverInstallationMethod.Preload, reports.First().InstallationMethod);
+            Assert.Equal(InstallDriverEvent.FailedToVerify, reports.Last().InstallEvent);
+
+            InstallerStore.AddToDriverStore("pt_Label500.inf", "PT_500_d.dll");
+            reports.Clear();
+            Assert.True(await installer.InstallAsync(package.Path, InstallerStore.FileVersion, reports));
+            Assert.Equal(new[] { InstallDriverEvent.Installing, InstallDriverEvent.InstalledSuccessfully, InstallDriverEvent.Verified }, reports.Select(r => r.InstallEvent).ToArray());
+        }
+
+        [Fact]
+        public async Task OfflineDownloaderMirrorsTheChosenPackagesOfTheFileStoreUnextracted()
+        {
+            using var store = new InstallerStore();
+            store.WriteManifest(new Version(1, 4, 2, 0), new Version(3, 2, 1, 0));
+            store.Package("Drivers/LX500/1.4.2.0.zip", ("pt_Label500.inf", new byte[1]));
+            store.Package("Software/PrintHub/3.2.1.0.zip", ("setup.exe", new byte[1]));
+            store.Package("DotNet/4.8.zip", ("ndp48.exe", new byte[1]));
+            using var offline = new TempFolder();
+            OfflineDownloader Downloader(string destination, params SoftwareTitle[] titles) =>
+                new OfflineDownloader(destination, ImmutableArray.Create(PrinterModel.LX500), VersionPriority.Release, ImmutableArray.Create(titles),
+                    new TorlafenFileStoreLocations { NetworkLocation = store.Store.Path }, FileStoreTransferMode.LocalNetwork);
+
+            Assert.True(await Downloader(offline.Path, SoftwareTitle.PrintHub).DownloadFilestoreAsync());
+
+            var files = Directory.GetFiles(offline.Path, "*", SearchOption.AllDirectories).Select(f => f.Substring(offline.Path.Length + 1).Replace('\\', '/'));
+            Assert.Equal(new[] { "DotNet/4.8.zip", "Drivers/LX500/1.4.2.0.zip", "InstallerManifest.json", "Software/PrintHub/3.2.1.0.zip" }, files.OrderBy(f => f, StringComparer.Ordinal));
+
+            File.Delete(Path.Combine(store.Store.Path, "Drivers/LX500/1.4.2.0.zip"));
+            using var second = new TempFolder();
+            Assert.False(await Downloader(second.Path).DownloadFilestoreAsync());
+        }
+    }
+}
