@@ -47,8 +47,7 @@ namespace Torlafen.Tests.Installer
 
         public InstallerStore()
         {
-            RemoveMachineFolders();
-            Sh($"mkdir -p '{DriverStore}'");
+            Sh(RemoveMachineFolders + $"mkdir -p '{DriverStore}'\n");
         }
 
         public TempFolder Store { get; } = new TempFolder();
@@ -145,20 +144,12 @@ namespace Torlafen.Tests.Installer
             Assert.True(process.ExitCode == 0, error);
         }
 
-        private static void RemoveMachineFolders()
-        {
-            // Only the relative stand-ins off Windows, never the machine's own folders.
-            if (Path.DirectorySeparatorChar == '\\')
-            {
-                return;
-            }
-
-            Sh($"rm -rf 'C:' '{DriverStore}' 'C:\\Program Files' 'C:\\Program Files (x86)'");
-        }
+        /// <summary>Removes the relative stand-ins in the working directory (the shell runs off Windows only).</summary>
+        private static string RemoveMachineFolders => $"rm -rf 'C:' '{DriverStore}' 'C:\\Program Files' 'C:\\Program Files (x86)'\n";
 
         public void Dispose()
         {
-            RemoveMachineFolders();
+            Sh(RemoveMachineFolders);
             Store.Dispose();
             Destination.Dispose();
         }
