@@ -1,8 +1,9 @@
 /*
  * The installer's settings, read from InstallerSettings.json beside the program; command-line
  * arguments of the form name=value (models=LX500,RX500 vendor=General registration=true
- * mode=LocalNetwork location=D:\Store settings=path) take their place. Location is the file store
- * folder or address for the transfer mode; when empty, the vendor's own location is used.
+ * mode=LocalNetwork location=D:\Store logs=folder settings=path) take their place. Location is
+ * the file store folder or address for the transfer mode; when empty, the vendor's own location
+ * is used.
  */
 using System;
 using System.Collections.Generic;
@@ -17,7 +18,7 @@ namespace Torlafen.Installer.Application
 {
     public class InstallerSettings
     {
-        public const string FileName = "InstallerSettings.json";
+        private const string FileName = "InstallerSettings.json";
 
         public List<PrinterModel> Models { get; set; } = new List<PrinterModel>();
         public Vendor Vendor { get; set; } = Vendor.General;

@@ -43,11 +43,6 @@ namespace Torlafen.Installer.Application.ViewModel
         public INavigatePages PageNavigator { get; }
         public ITrace Trace { get; }
 
-        /// <summary>
-        /// Set by the driver installer when Windows needs a restart to finish the driver update.
-        /// </summary>
-        public bool IsRestartRequired { get; private set; }
-
         public bool IsInstalling
         {
             get => _isInstalling;
@@ -57,8 +52,6 @@ namespace Torlafen.Installer.Application.ViewModel
                 OnPropertyChanged();
             }
         }
-
-        private CancellationTokenSource Cancellation { get; } = new CancellationTokenSource();
 
         public async Task InstallDriver()
         {
@@ -76,8 +69,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
                 var installer = new DriverInstaller(driver.HardwareID, Info.Registration, Trace);
                 var progress = new ReportProgress<InstallDriverProgress>(p => status.Status = p.ErrorMessage ?? p.InstallEvent.ToString());
-                status.Succeeded = await installer.InstallAsync(folder, driver.Version, progress, Cancellation.Token);
-                IsRestartRequired = installer.IsRestartRequired;
+                status.Succeeded = await installer.InstallAsync(folder, driver.Version, progress);
             }
             catch (Exception ex)
             {
@@ -110,7 +102,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
                         var installer = GetSoftwareInstaller(software, folder);
                         var progress = new ReportProgress<InstallSoftwareProgress>(p => status.Status = p.ErrorMessage ?? p.InstallEvent.ToString());
-                        status.Succeeded = await installer.InstallAsync(folder, software.Version, progress, Cancellation.Token);
+                        status.Succeeded = await installer.InstallAsync(folder, software.Version, progress);
                     }
                     catch (Exception ex)
                     {
@@ -124,12 +116,6 @@ namespace Torlafen.Installer.Application.ViewModel
             {
                 IsInstalling = false;
             }
-        }
-
-        public override void Dispose()
-        {
-            Cancellation.Cancel();
-            Cancellation.Dispose();
         }
 
         private SoftwareInstaller GetSoftwareInstaller(SoftwareInformation software, string folder)
@@ -154,7 +140,7 @@ namespace Torlafen.Installer.Application.ViewModel
             Trace.Info($"Receiving package. [Resource: {package.ResourcePath}]");
             status.Status = "Downloading";
             var downloadProgress = new ReportProgress<DownloadProgress>(p => status.Percent = p.PercentDownloaded);
-            var result = await package.ReceiveInLocalDirectoryAsync(downloadProgress, null, Cancellation.Token);
+            var result = await package.ReceiveInLocalDirectoryAsync(downloadProgress, null, CancellationToken.None);
             if (result.Result == false)
             {
                 Trace.Warning($"Package not received. [Resource: {package.ResourcePath}] [Error: {result.Error}]");

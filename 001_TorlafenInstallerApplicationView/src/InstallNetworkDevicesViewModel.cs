@@ -19,7 +19,7 @@ namespace Torlafen.Installer.Application.ViewModel
 {
     public class InstallNetworkDevicesViewModel : ViewModelBase
     {
-        private bool _isSearching;
+        private string _address;
 
         public InstallNetworkDevicesViewModel(PredicateAttributedObject<IDeviceFactory> registration, INavigatePages pages, ITrace trace)
         {
@@ -38,8 +38,6 @@ namespace Torlafen.Installer.Application.ViewModel
         public RelayCommand ConnectCommand { get; }
         public ObservableCollection<ITorlafenPrinter> Printers { get; } = new ObservableCollection<ITorlafenPrinter>();
 
-        private string _address;
-
         /// <summary>
         /// The IP address or host name typed by the user.
         /// </summary>
@@ -54,22 +52,11 @@ namespace Torlafen.Installer.Application.ViewModel
             }
         }
 
-        public bool IsSearching
-        {
-            get => _isSearching;
-            private set
-            {
-                _isSearching = value;
-                OnPropertyChanged();
-            }
-        }
-
         private IPrinterCollection Collection { get; set; }
 
         public async Task SearchAsync()
         {
             Trace.Info("Searching for network printers.");
-            IsSearching = true;
             try
             {
                 var found = await GetCollection().RefreshTcpIpPrintersAsync();
@@ -82,16 +69,11 @@ namespace Torlafen.Installer.Application.ViewModel
             {
                 Trace.Warning(ExceptionMessage.Handled(ex, "Exception encountered while searching for network printers."));
             }
-            finally
-            {
-                IsSearching = false;
-            }
         }
 
         public async Task ConnectAsync(string address)
         {
             Trace.Info($"Connecting to network printer. [Address: {address}]");
-            IsSearching = true;
             try
             {
                 var printer = await GetCollection().RefreshTcpPrinter(address);
@@ -103,10 +85,6 @@ namespace Torlafen.Installer.Application.ViewModel
             catch (Exception ex)
             {
                 Trace.Warning(ExceptionMessage.Handled(ex, "Exception encountered while connecting to a network printer."));
-            }
-            finally
-            {
-                IsSearching = false;
             }
         }
 

@@ -8,13 +8,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Common.UI.WPF;
-using Torlafen.Print;
 
 namespace Torlafen.Installer.Application.ViewModel
 {
     public class InstallUsbDevicesViewModel : ViewModelBase, IPageViewModel
     {
-        private ITorlafenPrinter _printer;
+        private bool _isPrinterFound;
 
         public InstallUsbDevicesViewModel(IPrinterInstallationInfo info, INavigatePages pages, ITrace trace)
         {
@@ -27,28 +26,18 @@ namespace Torlafen.Installer.Application.ViewModel
         public INavigatePages PageNavigator { get; }
         public ITrace Trace { get; }
         public PrinterModel Model => Info.Model;
-        public TimeSpan PollingInterval { get; set; } = TimeSpan.FromSeconds(2);
-        public bool IsPrinterFound => Printer != null;
 
-        /// <summary>
-        /// The printer found by polling; null until then.
-        /// </summary>
-        public ITorlafenPrinter Printer
+        public bool IsPrinterFound
         {
-            get => _printer;
+            get => _isPrinterFound;
             private set
             {
-                _printer = value;
+                _isPrinterFound = value;
                 OnPropertyChanged();
-                OnPropertyChanged(nameof(IsPrinterFound));
             }
         }
 
-        /// <summary>
-        /// Completes when polling stops: the printer was found or polling was stopped.
-        /// </summary>
-        public Task PollingTask { get; private set; } = Task.CompletedTask;
-
+        private TimeSpan PollingInterval { get; } = TimeSpan.FromSeconds(2);
         private CancellationTokenSource Polling { get; set; }
 
         /// <summary>
@@ -63,13 +52,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
             Trace.Info($"Start polling for USB printer. [Model: {Model}]");
             Polling = new CancellationTokenSource();
-            PollingTask = PollAsync(Polling.Token);
-        }
-
-        public void StopPolling()
-        {
-            Polling?.Cancel();
-            Polling = null;
+            PollAsync(Polling.Token);
         }
 
         public void OnNavigateTo()
@@ -86,6 +69,12 @@ namespace Torlafen.Installer.Application.ViewModel
             StopPolling();
         }
 
+        private void StopPolling()
+        {
+            Polling?.Cancel();
+            Polling = null;
+        }
+
         private async Task PollAsync(CancellationToken token)
         {
             while (!token.IsCancellationRequested)
@@ -96,7 +85,7 @@ namespace Torlafen.Installer.Application.ViewModel
                     if (printer != null && !token.IsCancellationRequested)
                     {
                         Trace.Info($"Found USB printer. [Model: {Model}]");
-                        Printer = printer;
+                        IsPrinterFound = true;
                         Polling = null;
                         return;
                     }

@@ -5,7 +5,6 @@
  * once it has one.
  */
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Torlafen.Common.LifeCycle;
@@ -20,7 +19,6 @@ namespace Torlafen.Installer.Application.ViewModel
     {
         private FileOperationError _error;
         private bool _isDownloading;
-        private bool _isDownloaded;
 
         public MissingConnectionViewModel(IFileStoreObject manifestObj, InstallerPage lastPage, INavigatePages pages, Vendor oem, IShutdownApplication shutdown, ITrace trace)
         {
@@ -47,24 +45,12 @@ namespace Torlafen.Installer.Application.ViewModel
         public ICommand CloseCommand { get; }
         public RelayCommand RetryCommand { get; }
 
-        private CancellationTokenSource Cancellation { get; } = new CancellationTokenSource();
-
         public FileOperationError Error
         {
             get => _error;
             private set
             {
                 _error = value;
-                OnPropertyChanged();
-            }
-        }
-
-        public bool IsDownloaded
-        {
-            get => _isDownloaded;
-            private set
-            {
-                _isDownloaded = value;
                 OnPropertyChanged();
             }
         }
@@ -82,7 +68,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
         /// <summary>
         /// Receives the manifest again. On failure only Error is set; on success DownloadComplete
-        /// is raised before IsDownloaded turns true.
+        /// is raised.
         /// </summary>
         public async Task RetryAsync()
         {
@@ -90,7 +76,7 @@ namespace Torlafen.Installer.Application.ViewModel
             IsDownloading = true;
             try
             {
-                var result = await ManifestObject.ReceiveInLocalDirectoryAsync(null, null, Cancellation.Token);
+                var result = await ManifestObject.ReceiveInLocalDirectoryAsync();
                 if (result.Result == false)
                 {
                     Trace.Warning($"Manifest retry failed. [Error: {result.Error}]");
@@ -100,7 +86,6 @@ namespace Torlafen.Installer.Application.ViewModel
 
                 Error = FileOperationError.None;
                 DownloadComplete?.Invoke(this, result);
-                IsDownloaded = true;
             }
             catch (Exception ex)
             {
@@ -111,12 +96,6 @@ namespace Torlafen.Installer.Application.ViewModel
             {
                 IsDownloading = false;
             }
-        }
-
-        public override void Dispose()
-        {
-            Cancellation.Cancel();
-            Cancellation.Dispose();
         }
     }
 }

@@ -1,9 +1,7 @@
 /*
  * Backs the first page, where the user picks the printer model to install from the models the
- * installer was started with. Choosing a model raises PrinterSelected; the flow reads
- * SelectedPrinter to decide whether Next is possible.
+ * installer was started with; the flow reads SelectedPrinter to decide whether Next is possible.
  */
-using System;
 using System.Collections.Generic;
 using Torlafen.Common.Logging;
 using Torlafen.Common.UI.WPF;
@@ -20,8 +18,6 @@ namespace Torlafen.Installer.Application.ViewModel
             PageNavigator = pages;
             Trace = trace;
         }
-
-        public event EventHandler<PrinterSelectedEventArgs> PrinterSelected;
 
         public INavigatePages PageNavigator { get; }
         public IEnumerable<PrinterModel> Printers { get; }
@@ -40,11 +36,6 @@ namespace Torlafen.Installer.Application.ViewModel
                 _selectedPrinter = value;
                 Trace.Info($"Printer selected. [Model: {value}]");
                 OnPropertyChanged();
-
-                if (value.HasValue)
-                {
-                    PrinterSelected?.Invoke(this, new PrinterSelectedEventArgs(value.Value));
-                }
             }
         }
     }

@@ -18,11 +18,11 @@ namespace Torlafen.Installer
             Level = level;
         }
 
-        public ITorlafenPrinter Printer { get; }
+        private ITorlafenPrinter Printer { get; }
 
-        public FirmwareUpdateTypes UpdateType { get; }
+        private FirmwareUpdateTypes UpdateType { get; }
 
-        public DeviceLevel Level { get; }
+        private DeviceLevel Level { get; }
 
         public Version GetVersion()
         {

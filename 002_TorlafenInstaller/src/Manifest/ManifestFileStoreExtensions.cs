@@ -9,7 +9,7 @@ namespace Torlafen.Installer.Manifest
     /// </summary>
     public static class ManifestFileStoreExtensions
     {
-        public const string ManifestFile = "InstallerManifest.json";
+        private const string ManifestFile = "InstallerManifest.json";
 
         public static IFileStoreObject GetManifestFileObject(this IFileStore fileStore)
         {

@@ -5,7 +5,5 @@ namespace Torlafen.Installer.Win32Objects
     /// </summary>
     public enum PrintingProtocols
     {
-        Raw = 1,
-        Lpr = 2,
     }
 }
