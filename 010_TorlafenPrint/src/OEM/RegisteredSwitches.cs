@@ -28,8 +28,6 @@ namespace Torlafen.Print.OEM
 
         public RegisteredSwitchCollection<string> CodeNames { get; } = new RegisteredSwitchCollection<string>();
 
-        public RegisteredSwitchCollection<Type> ConcreteTypes { get; } = new RegisteredSwitchCollection<Type>();
-
         public RegisteredSwitchCollection<IDriverInfo> Drivers { get; } = new RegisteredSwitchCollection<IDriverInfo>();
 
         public RegisteredSwitchCollection<IDeviceFactory> Factories { get; } = new RegisteredSwitchCollection<IDeviceFactory>();
@@ -40,7 +38,6 @@ namespace Torlafen.Print.OEM
             where TEnum : Enum
         {
             CodeNames.Add(set.CodeNames);
-            ConcreteTypes.Add(set.ConcreteTypes);
             Drivers.Add(set.Drivers);
             Factories.Add(set.Factories);
             PlugAndPlayIds.Add(set.PlugAndPlayIds);

@@ -44,12 +44,6 @@ namespace Torlafen.Print.Utilities
         }
 
         /// <summary>
-        /// The flag byte with one flag set or cleared.
-        /// </summary>
-        public static byte GetFlagValue(byte flag, bool value, byte current) =>
-            value ? (byte)(current | flag) : (byte)(current & ~flag);
-
-        /// <summary>
         /// Joins error flag bytes into one value, the first byte lowest.
         /// </summary>
         public static int CoallesceFlags(this byte[] flags)
