@@ -16,10 +16,7 @@ namespace Torlafen.Print.Connections.Proxy
             InteractionInterface = interactionInterface;
             Trace = trace;
             Server.CommandReceived += Server_CommandReceived;
-            if (InteractionInterface.ConnectionMonitor != null)
-            {
-                InteractionInterface.ConnectionMonitor.DataReceived += ConnectionMonitor_DataReceived;
-            }
+            InteractionInterface.ConnectionMonitor.DataReceived += ConnectionMonitor_DataReceived;
         }
 
         public IInteractionInterface InteractionInterface { get; }
