@@ -150,7 +150,7 @@ namespace Torlafen.Print.Modules
             }
         }
 
-        byte[] GetDevModeBytes(IntPtr pDevMode, string printerName)
+        unsafe byte[] GetDevModeBytes(IntPtr pDevMode, string printerName)
         {
             //DWORD WINAPI DocumentProperties(_In_opt_ HWND hWnd, _In_ HANDLE hPrinter, _In_opt_ LPTSTR pDeviceName, _Out_opt_ PDEVMODE pDevModeOutput, _In_opt_ PDEVMODE pDevModeInput, _In_ DWORD fMode);
             int sizeNeeded = Printing.DevModeUtils.DocumentProperties(IntPtr.Zero, IntPtr.Zero, printerName, IntPtr.Zero, pDevMode, 0);

@@ -10,6 +10,5 @@ namespace Torlafen.Print.OEM
         IHaveInkCartridge, IHaveInkLowValues, IHaveInterfaceChip, IHaveLabelSensor, IHaveLoopSensor,
         IHaveNetworkConnection, IHavePrintHead, IHaveProductionTests, IHaveStockFeed
     {
-        J4000Settings J4000Settings { get; }
     }
 }

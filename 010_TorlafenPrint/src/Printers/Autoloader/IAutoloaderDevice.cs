@@ -1,4 +1,3 @@
-using Torlafen.Print.Modules.Autoloader;
 using Torlafen.Print.Modules.Errors;
 using Torlafen.Print.Printers;
 using Torlafen.Print.PrinterDefinitions.Autoloader;
@@ -11,8 +10,5 @@ namespace Torlafen.Print
     public interface IAutoloaderDevice:
         IInteractDevice, IHaveErrors, IPrinterStateManager<ForwardedAutoloaderStatus, AutoloaderByteCommand>
     {
-        ICassettePrinter SourcePrinter { get; }
-
-        string GetLogString();
     }
 }

@@ -12,6 +12,5 @@ namespace Torlafen.Print
         ITorlafenPrinter, IPrinterStateManager<CassettePrinterStatus, CassettePrinterByteCommand>,
         ICassettePrinter, IHaveCoreChip, IHaveFactoryDefaults
     {
-        string GetLogString();
     }
 }

@@ -1,5 +1,6 @@
 namespace Torlafen.Print.Printers.IP60Definitions
 {
+    using Connection;
     using PrinterDefinitions;
     using Utilities;
 
@@ -9,7 +10,7 @@ namespace Torlafen.Print.Printers.IP60Definitions
     /// </summary>
     public class IP60ByteCommand : IPrinterCommand
     {
-        private static ByteSequence ToHC11 { get; } = new ByteSequence(new byte[] { 0x1B, 0x04 });
+        private static ByteSequence ToHC11 { get; } = new ByteSequence(27, 04);
 
         private IP60ByteCommand(ByteSequence bytes)
         {
@@ -29,7 +30,7 @@ namespace Torlafen.Print.Printers.IP60Definitions
         public static IP60ByteCommand C00_SystemPage(byte offset, byte numberBytes,
                                                       byte byte1, byte byte2)
         {
-            return new IP60ByteCommand(ToHC11.Append(new byte[] { 0x00, offset, numberBytes, byte1, byte2 }).ConcatChecksum());
+            return new IP60ByteCommand(ToHC11.Append(0, offset, numberBytes, byte1, byte2).AppendChecksum());
         }
 
         public static IP60ByteCommand C0C_SetUsbSerialNumber(byte ascii1, byte ascii2, byte ascii3) =>
