@@ -86,7 +86,7 @@ namespace Torlafen.Print
         private static TorlafenDeviceFactories Factories { get; } = new TorlafenDeviceFactories();
 
         // The models are built by their current-generation factories, which also read the first status.
-        private static T Construct<T>(IDeviceFactory factory, IConnectToDevice connection, PrintQueueInstance printQueue, TraceSource trace)
+        internal static T Construct<T>(IDeviceFactory factory, IConnectToDevice connection, PrintQueueInstance printQueue, TraceSource trace)
             => (T)factory.ConstructDevice(connection, printQueue, trace).GetAwaiter().GetResult();
     }
 }
