@@ -3,15 +3,14 @@
  * set to, with the error selected in its list. SelectErrors sets the fake's errors to the selected
  * one. No WPF types, so it can be used without a window.
  */
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq;
+using Torlafen.Common.UI.WPF;
+using Torlafen.Common.Utilities;
 using Torlafen.Print.Mock;
 
 namespace Torlafen.Print.FakesDevPanel
 {
-    public class FakesPanelViewModel : INotifyPropertyChanged
+    public class FakesPanelViewModel : ViewModelBase
     {
         private PrinterError? _selectedError;
 
@@ -25,8 +24,6 @@ namespace Torlafen.Print.FakesDevPanel
             FakeErrors = fakeErrors;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
         /// The fake printer registrations of the <see cref="FakesRegistry"/>.
         /// </summary>
@@ -35,7 +32,7 @@ namespace Torlafen.Print.FakesDevPanel
         /// <summary>
         /// The errors a fake can be set to.
         /// </summary>
-        public IReadOnlyList<PrinterError> Errors { get; } = Enum.GetValues(typeof(PrinterError)).Cast<PrinterError>().ToList();
+        public IReadOnlyList<PrinterError> Errors { get; } = EnumUtil.ToList<PrinterError>();
 
         public PrinterError? SelectedError
         {
@@ -47,10 +44,7 @@ namespace Torlafen.Print.FakesDevPanel
             }
         }
 
-        /// <summary>
-        /// The errors of the fake that the panel sets.
-        /// </summary>
-        public FakeErrors FakeErrors { get; }
+        private FakeErrors FakeErrors { get; }
 
         /// <summary>
         /// Sets the fake's errors to the selected error; none selected clears them.
@@ -61,7 +55,5 @@ namespace Torlafen.Print.FakesDevPanel
             if (SelectedError is PrinterError error)
                 FakeErrors.FakesErrorList.Items.Add(error);
         }
-
-        private void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 }

@@ -9,9 +9,12 @@ namespace RJCP.IO.Ports
     {
         private readonly System.IO.Ports.SerialPort port;
 
-        public SerialPortStream(INativeSerial nativeSerial)
+        public SerialPortStream(WinNativeSerial nativeSerial)
         {
             port = new System.IO.Ports.SerialPort(nativeSerial.PortName, nativeSerial.BaudRate);
+            // A total write timeout of 0 means none, as the framework port's default.
+            if (nativeSerial.Settings.WriteTotalTimeoutConstant > 0)
+                port.WriteTimeout = nativeSerial.Settings.WriteTotalTimeoutConstant;
         }
 
         public string PortName => port.PortName;

@@ -2,14 +2,7 @@
 // ComPortApi sets before opening a port. Replaces RJCP.IO.Ports.Serial.WinNativeSerial.
 namespace RJCP.IO.Ports.Serial
 {
-    public interface INativeSerial
-    {
-        string PortName { get; set; }
-
-        int BaudRate { get; set; }
-    }
-
-    public class WinNativeSerial : INativeSerial
+    public class WinNativeSerial
     {
         public string PortName { get; set; }
 
@@ -19,7 +12,7 @@ namespace RJCP.IO.Ports.Serial
     }
 
     /// <summary>
-    /// Windows timeout settings; kept for the callers, the framework port does not use them.
+    /// Windows timeout settings, in milliseconds.
     /// </summary>
     public class WinNativeSettings
     {

@@ -7,7 +7,6 @@ namespace Torlafen.Installer.Extensions
     [Flags]
     public enum UpdateDriverResults
     {
-        None = 0,
         Success = 1,
         RebootRequired = 2,
         NoDevicesFound = 4,

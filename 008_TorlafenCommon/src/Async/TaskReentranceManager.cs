@@ -19,7 +19,7 @@ namespace Torlafen.Common.Async
             Name = name;
         }
 
-        public string Name { get; }
+        private string Name { get; }
         private Func<Task<T>> TaskFactory { get; }
         private ITrace Trace { get; }
 

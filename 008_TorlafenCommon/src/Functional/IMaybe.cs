@@ -4,8 +4,6 @@ namespace Torlafen.Common.Functional
 {
     public interface IMaybe<T>
     {
-        Boolean IsYes { get; }
-
         T2 Fold<T2>(Func<T, T2> yesFunc, Func<T2> noFallback);
     }
 }

@@ -15,7 +15,7 @@ namespace Torlafen.Common.Ini
             Path = path;
         }
 
-        public string Path { get; }
+        private string Path { get; }
 
         public string IniReadValue(string section, string key)
         {

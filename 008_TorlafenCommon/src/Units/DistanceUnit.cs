@@ -1,6 +1,6 @@
 namespace Torlafen.Common.Units
 {
-    public enum DistanceUnit
+    internal enum DistanceUnit
     {
         Millimeters = 0,
         Centimeters = 1,
