@@ -53,8 +53,6 @@ namespace Torlafen.Common.Ini
                 if (keyLine < 0) lines.Insert(end, $"{key}={value}");
                 else lines[keyLine] = $"{key}={value}";
             }
-            var directory = System.IO.Path.GetDirectoryName(Path);
-            if (!string.IsNullOrEmpty(directory)) Directory.CreateDirectory(directory);
             File.WriteAllLines(Path, lines);
         }
 
