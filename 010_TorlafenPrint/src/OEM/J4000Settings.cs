@@ -24,9 +24,6 @@ namespace Torlafen.Print.OEM
                 IStopPrintOnInkLow,
                 IPrinterProperties
     {
-        // Bit 6 of the system mode byte, the stop-print-on-ink-low flag of the sibling models.
-        private const SystemModeFlagsLX910 HaltMachineAndFlashStatusOnInkLow = (SystemModeFlagsLX910)(1 << 6);
-
         /// <summary>
         /// Reads status from the printer's status connection through the cached-state base class.
         /// </summary>
@@ -203,6 +200,6 @@ namespace Torlafen.Print.OEM
         /// Each read builds a new property object. Its setter writes the whole system mode byte
         /// taken from the status passed in, with only the halt-on-ink-low bit changed.
         /// </summary>
-        public IPrinterProperty<bool> StopPrintOnInkLowEnabled => new FlagProperty<J4000Status, J4000ByteCommand, bool>("Stop Print on Ink Low", Printer, s => (s.SystemMode & HaltMachineAndFlashStatusOnInkLow) > 0, (s, v) => new J4000ByteCommand(LX910ByteCommand.SP27_SystemModeControl(FlagUtilities.SetFlag((byte)s.SystemMode, (byte)HaltMachineAndFlashStatusOnInkLow, v))), this.Trace);
+        public IPrinterProperty<bool> StopPrintOnInkLowEnabled => new FlagProperty<J4000Status, J4000ByteCommand, bool>("Stop Print on Ink Low", Printer, s => (s.SystemMode & SystemModeFlagsLX910.HaltMachineAndFlashStatusOnInkLow) > 0, (s, v) => new J4000ByteCommand(LX910ByteCommand.SP27_SystemModeControl(FlagUtilities.SetFlag((byte)s.SystemMode, (byte)SystemModeFlagsLX910.HaltMachineAndFlashStatusOnInkLow, v))), this.Trace);
     }
 }

@@ -11,6 +11,7 @@ namespace Torlafen.Print.PrinterDefinitions.LX910
         HoldPrintForDryingTime = 1 << 3,
         InitFeedOnPOR = 1 << 4,
         DoCutOnFirstTOFEdge = 1 << 5, //When set, it will cut before printing on the first TOF
+        HaltMachineAndFlashStatusOnInkLow = 1 << 6,
         ShowAlignmentNeeded = 1 << 7,
     }
 }
