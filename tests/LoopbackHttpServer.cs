@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Torlafen.Tests
@@ -31,6 +33,9 @@ namespace Torlafen.Tests
 
         public static (int, byte[]) Text(string text) => (200, Encoding.UTF8.GetBytes(text));
 
+        /// <summary>An HttpClient that sends every request to this server, keeping path and query.</summary>
+        public HttpClient NewClient() => new HttpClient(new ToLoopback(Port));
+
         private async Task Serve()
         {
             while (_listener.IsListening)
@@ -48,5 +53,17 @@ namespace Torlafen.Tests
         }
 
         public void Dispose() => _listener.Close();
+
+        private sealed class ToLoopback : DelegatingHandler
+        {
+            private readonly int _port;
+            public ToLoopback(int port) : base(new HttpClientHandler()) => _port = port;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+            {
+                request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = "http", Host = "127.0.0.1", Port = _port }.Uri;
+                return base.SendAsync(request, token);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Torlafen.Common;
@@ -45,7 +44,7 @@ namespace Torlafen.Tests.Common
             await Task.Delay(300);
             Assert.Equal(AggregatorState.WaitUntilExecuteAvailable, aggregator.State);
             canExecute = true;
-            for (var i = 0; i < 100 && sent == 0; i++) await Task.Delay(20);
+            await Poll.Until(() => sent != 0);
             Assert.Equal(7, sent);
         }
 

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 using Torlafen.Common.LifeCycle;
 using Torlafen.Common.Logging;
 using Torlafen.Installer;
 using Torlafen.Installer.Application.ViewModel;
-using Torlafen.Installer.Implementations;
 using Torlafen.Installer.Manifest;
 using Torlafen.WEB;
 using Torlafen.Zoho;
@@ -17,7 +14,6 @@ using Xunit;
 
 namespace Torlafen.Tests.Installer
 {
-    [Collection("Installer")]
     public class ApplicationFlowTests
     {
         private sealed class NoShutdown : IShutdownApplication
@@ -30,21 +26,7 @@ namespace Torlafen.Tests.Installer
             public void ShowMessage(string title, string message) => Add(title + ": " + message);
         }
 
-        /// <summary>Sends the API's requests to the loopback server, keeping path and query.</summary>
-        private sealed class ToLoopback : DelegatingHandler
-        {
-            private readonly int _port;
-            public ToLoopback(int port) : base(new HttpClientHandler()) => _port = port;
-
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
-            {
-                request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = "http", Host = "127.0.0.1", Port = _port }.Uri;
-                return base.SendAsync(request, token);
-            }
-        }
-
-        private static readonly string PrintHubPath =
-            new InstalledSoftwareInfo(true, "Torlafen Technology", "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, new NullTracer()).InstallationPath;
+        private static readonly string PrintHubPath = InstallerStore.PrintHubInstallation().InstallationPath;
 
         /// <summary>A store with the manifest (unless left out), the LX500 driver package and a PrintHub setup program that exits with setupExit.</summary>
         private static InstallerStore NewStore(bool withManifest = true, int setupExit = 0)
@@ -64,20 +46,10 @@ namespace Torlafen.Tests.Installer
             new ApplicationFlowViewModel(new ViewModelFactory(new NullTracer()), true, new ManifestFileParser(), new NoShutdown(), new[] { PrinterModel.LX500 },
                 VersionPriority.Release, Vendor.General, messages ?? new Messages(), new NullTracer(), store.NewFileStore());
 
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 500 && !condition(); i++)
-            {
-                await Task.Delay(20);
-            }
-
-            Assert.True(condition());
-        }
-
         /// <summary>Waits for the manifest, picks LX500 and goes on to Choose.</summary>
         private static async Task ToChoose(ApplicationFlowViewModel flow)
         {
-            await Until(() => flow.Manifest != null);
+            Assert.True(await Poll.Until(() => flow.Manifest != null));
             ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
             flow.NextPage(false);
             flow.NextPage(false);
@@ -88,7 +60,7 @@ namespace Torlafen.Tests.Installer
         {
             flow.NextPage(false);
             Assert.Equal(expected, flow.CurrentPageEnum);
-            await Until(() => flow.InstallComponents?.IsInstalling != true);
+            Assert.True(await Poll.Until(() => flow.InstallComponents?.IsInstalling != true));
         }
 
         [Fact]
@@ -98,7 +70,7 @@ namespace Torlafen.Tests.Installer
             var flow = NewFlow(store);
             Assert.Equal(InstallerPage.Select, flow.CurrentPageEnum);
             Assert.Null(flow.PeekNextPage);
-            await Until(() => flow.Manifest != null);
+            Assert.True(await Poll.Until(() => flow.Manifest != null));
 
             ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
             await Next(flow, InstallerPage.Setup);
@@ -119,7 +91,7 @@ namespace Torlafen.Tests.Installer
         {
             using var store = NewStore(withManifest: false);
             var flow = NewFlow(store);
-            await Until(() => flow.ManifestError != FileOperationError.None);
+            Assert.True(await Poll.Until(() => flow.ManifestError != FileOperationError.None));
             ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
             flow.NextPage(false);
             Assert.Equal(InstallerPage.MissingConnection, flow.PeekNextPage);
@@ -205,7 +177,7 @@ namespace Torlafen.Tests.Installer
             await Next(flow, InstallerPage.UsbPrinterInstallation);
             await Next(flow, InstallerPage.Register);
             var register = flow.GenericRegister;
-            register.ZohoApi = new ZohoCreatorApi(new HttpClient(new ToLoopback(server.Port)));
+            register.ZohoApi = new ZohoCreatorApi(server.NewClient());
             register.Record.SerialNumber.Value = "SN1";
 
             await register.RegisterAsync();

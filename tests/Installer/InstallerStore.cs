@@ -6,17 +6,14 @@ using System.Reflection.Emit;
 using Ionic.Zip;
 using Microsoft.Win32;
 using Torlafen.Common.Logging;
+using Torlafen.Installer;
+using Torlafen.Installer.Implementations;
 using Torlafen.WEB;
 using Torlafen.WEB.Locations;
 using Xunit;
 
 namespace Torlafen.Tests.Installer
 {
-    [CollectionDefinition("Installer", DisableParallelization = true)]
-    public class InstallerCollection
-    {
-    }
-
     /// <summary>Keeps every report, on the reporting thread.</summary>
     public sealed class Reports<T> : System.Collections.Generic.List<T>, IProgress<T>
     {
@@ -58,6 +55,10 @@ namespace Torlafen.Tests.Installer
         public static FileVersionInfo VersionedFileInfo => FileVersionInfo.GetVersionInfo(VersionedFile);
         public static Version ProductVersion => new Version(VersionedFileInfo.ProductMajorPart, VersionedFileInfo.ProductMinorPart, VersionedFileInfo.ProductBuildPart, VersionedFileInfo.ProductPrivatePart);
         public static Version FileVersion => new Version(VersionedFileInfo.FileVersion);
+
+        /// <summary>The installed PrintHub as the installer looks for it.</summary>
+        public static InstalledSoftwareInfo PrintHubInstallation() =>
+            new InstalledSoftwareInfo(true, "Torlafen Technology", "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, new NullTracer());
 
         public FileStore NewFileStore() =>
             new FileStore(new TorlafenFileStoreLocations { NetworkLocation = Store.Path }, new NullTracer(), FileStoreTransferMode.LocalNetwork)

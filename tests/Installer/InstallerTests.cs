@@ -15,14 +15,10 @@ using Xunit;
 
 namespace Torlafen.Tests.Installer
 {
-    [Collection("Installer")]
     public class InstallerTests
     {
         private const string HardwareId = @"USB\VID_0F25&PID_0021";
         private static readonly ITrace Trace = new NullTracer();
-
-        private static InstalledSoftwareInfo PrintHubInstallation() =>
-            new InstalledSoftwareInfo(true, "Torlafen Technology", "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, Trace);
 
         [Fact]
         public async Task TheManifestIsReadFromInstallerManifestJsonInTheFileStore()
@@ -77,7 +73,7 @@ namespace Torlafen.Tests.Installer
         public async Task ExeInstallerRunsTheSetupProgramAndVerifiesTheInstalledVersion()
         {
             using var store = new InstallerStore();
-            var installation = PrintHubInstallation();
+            var installation = InstallerStore.PrintHubInstallation();
             using var package = new TempFolder();
             File.WriteAllBytes(Path.Combine(package.Path, "setup.exe"), store.SetupProgram(installation.InstallationPath, 0));
             var installer = new ExeInstaller(SoftwareTitle.PrintHub, installation, "/quiet /norestart", Trace);
@@ -100,7 +96,7 @@ namespace Torlafen.Tests.Installer
         public async Task MsiInstallerHandsTheMsiToMsiexecAndVerifiesTheInstalledVersion()
         {
             using var store = new InstallerStore();
-            var installation = PrintHubInstallation();
+            var installation = InstallerStore.PrintHubInstallation();
             using var package = new TempFolder();
             var msi = package.File("PrintHub.msi", "msi");
             using var bin = new TempFolder();

@@ -7,9 +7,9 @@ using Torlafen.Print.PrinterDefinitions.Eddie;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.PrinterDefinitions.LX610;
 using Torlafen.Print.Printers.EddieDefinitions;
-using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Printers.LX610Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Tests.Print;
 using Xunit;
 
 namespace Torlafen.Tests.SmallParts
@@ -28,112 +28,102 @@ namespace Torlafen.Tests.SmallParts
             return copy.ToArray();
         }
 
-        private static Catalyst CatalystOn(RecordingConnection connection) =>
-            RealPrinter.Connect<Catalyst, CatalystStatus, CatalystByteCommand, StatusContract_Catalyst>(Factories.Catalyst, connection);
+        private static Task<Catalyst> CatalystOn(DeviceStandIn device) =>
+            device.ConnectAsync((StructStatusPrinterFactory<Catalyst, CatalystStatus, CatalystByteCommand, StatusContract_Catalyst>)Factories.Catalyst);
 
-        private static Eddie EddieOn(RecordingConnection connection) =>
-            RealPrinter.Connect<Eddie, EddieStatus, EddieByteCommand, StatusContractEddie>(Factories.Eddie, connection);
+        private static Task<Eddie> EddieOn(DeviceStandIn device) =>
+            device.ConnectAsync((StructStatusPrinterFactory<Eddie, EddieStatus, EddieByteCommand, StatusContractEddie>)Factories.Eddie);
 
-        private static LX610 LX610On(RecordingConnection connection) =>
-            RealPrinter.Connect<LX610, LX610Status, LX610ByteCommand, StatusContractLX610>(Factories.LX610, connection);
+        private static Task<LX610> LX610On(DeviceStandIn device) =>
+            device.ConnectAsync((StructStatusPrinterFactory<LX610, LX610Status, LX610ByteCommand, StatusContractLX610>)Factories.LX610);
 
         [Fact]
         public async Task CleanPrintSendsTheEddiePurgeToTheEddieAndRefusesACatalyst()
         {
-            var connection = new RecordingConnection();
-            var print = CleanPrint.Create(EddieOn(connection));
+            var device = new DeviceStandIn();
+            var print = CleanPrint.Create(await EddieOn(device));
 
             Assert.True(await print.SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Eddie_CleanPrint.prn") }, connection.Streams);
+            Assert.Equal(new[] { ResourceBytes("Eddie_CleanPrint.prn") }, device.Sent);
             Assert.Equal(3, print.GetPrintSize().Width.Inches, 3);
-            Assert.Null(CleanPrint.Create(CatalystOn(new RecordingConnection())));
+            Assert.Null(CleanPrint.Create(await CatalystOn(new DeviceStandIn())));
         }
 
         [Fact]
         public async Task AlignPrintSendsTheFileOfTheInstalledCartridgeBrandAndNothingWithoutACartridge()
         {
-            var connection = new RecordingConnection { Status = RecordingConnection.StatusOf<LX610Status>(("SystemStatus", (byte)'I'), ("CartridgeType", JunoColor)) };
-            var print = AlignPrint.Create(LX610On(connection));
+            var device = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'I').Set("CartridgeType", JunoColor).Standard());
+            var print = AlignPrint.Create(await LX610On(device));
 
             Assert.True(await print.SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Juno_Align.prn") }, connection.Streams);
+            Assert.Equal(new[] { ResourceBytes("Juno_Align.prn") }, device.Sent);
             Assert.Equal(3, print.GetPrintSize().Height.Inches, 3);
-            Assert.False(AlignPrint.Create(LX610On(new RecordingConnection())).CanSend());
-            Assert.Null(AlignPrint.Create(CatalystOn(new RecordingConnection())));
+            Assert.False(AlignPrint.Create(await LX610On(new DeviceStandIn())).CanSend());
+            Assert.Null(AlignPrint.Create(await CatalystOn(new DeviceStandIn())));
         }
 
         [Fact]
-        public async Task TestOffsetsPrintSendsTheModelsOffsetFileAndRefusesAnEddie()
+        public async Task TestOffsetsPrintSendsTheModelsOffsetFileTheLX500sByCartridgeBrandAndRefusesAnEddie()
         {
-            var catalystConnection = new RecordingConnection();
-            var lx610Connection = new RecordingConnection();
+            var catalystDevice = new DeviceStandIn();
+            var lx610Device = new DeviceStandIn();
+            var lx500Device = new DeviceStandIn(new StatusFrame<LX500Status>().Set("SystemStatus", 'I').Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor).Standard());
 
-            Assert.True(await TestOffsetsPrint.Create(CatalystOn(catalystConnection)).SendPrnFileAsync(true));
-            Assert.True(await TestOffsetsPrint.Create(LX610On(lx610Connection)).SendPrnFileAsync(true));
+            Assert.True(await TestOffsetsPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
+            Assert.True(await TestOffsetsPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
+            Assert.True(await TestOffsetsPrint.Create(await lx500Device.ConnectAsync(DeviceStandIn.LX500Factory)).SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Catalyst_OffsetPrint.prn") }, catalystConnection.Streams);
-            Assert.Equal(new[] { ResourceBytes("Juno_OffsetPrint_RightJustify.prn") }, lx610Connection.Streams);
-            Assert.Null(TestOffsetsPrint.Create(EddieOn(new RecordingConnection())));
-        }
-
-        [Fact]
-        public async Task TestOffsetsPrintPicksTheLX500FileByCartridgeBrandAndNoneWithoutACartridge()
-        {
-            var connection = new RecordingConnection { Status = RecordingConnection.StatusOf<LX500Status>(("SystemStatus", (byte)'I'), ("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)) };
-            // Factories.LX500 is wrapped for the RX500 subtype; this is the factory it wraps.
-            var factory = new StructStatusPrinterFactory<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500> { Constructor = (a, b, c, d) => new LX500Printer(a, b, c, d) };
-            var lx500 = RealPrinter.Connect<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500>(factory, connection);
-
-            Assert.True(await TestOffsetsPrint.Create(lx500).SendPrnFileAsync(true));
-
-            Assert.Equal(new[] { ResourceBytes("Lotus_OffsetPrint.prn") }, connection.Streams);
-            Assert.False(TestOffsetsPrint.Create(RealPrinter.Connect<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500>(factory, new RecordingConnection())).CanSend());
+            Assert.Equal(new[] { ResourceBytes("Catalyst_OffsetPrint.prn") }, catalystDevice.Sent);
+            Assert.Equal(new[] { ResourceBytes("Juno_OffsetPrint_RightJustify.prn") }, lx610Device.Sent);
+            Assert.Equal(new[] { ResourceBytes("Lotus_OffsetPrint.prn") }, lx500Device.Sent);
+            Assert.False(TestOffsetsPrint.Create(await new DeviceStandIn().ConnectAsync(DeviceStandIn.LX500Factory)).CanSend());
+            Assert.Null(TestOffsetsPrint.Create(await EddieOn(new DeviceStandIn())));
         }
 
         [Fact]
         public async Task XyCutPositionTestPrintSendsThePositionTestToCatalystAndLX610AndRefusesAnEddie()
         {
-            var catalystConnection = new RecordingConnection();
-            var lx610Connection = new RecordingConnection();
+            var catalystDevice = new DeviceStandIn();
+            var lx610Device = new DeviceStandIn();
 
-            Assert.True(await XyCutPositionTestPrint.Create(CatalystOn(catalystConnection)).SendPrnFileAsync(true));
-            Assert.True(await XyCutPositionTestPrint.Create(LX610On(lx610Connection)).SendPrnFileAsync(true));
+            Assert.True(await XyCutPositionTestPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
+            Assert.True(await XyCutPositionTestPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPosition.prn") }, catalystConnection.Streams);
-            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPosition.PLT") }, lx610Connection.Streams);
-            Assert.Null(XyCutPositionTestPrint.Create(EddieOn(new RecordingConnection())));
+            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPosition.prn") }, catalystDevice.Sent);
+            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPosition.PLT") }, lx610Device.Sent);
+            Assert.Null(XyCutPositionTestPrint.Create(await EddieOn(new DeviceStandIn())));
         }
 
         [Fact]
         public async Task XyCutPressureTestPrintSendsThePressureTestToCatalystAndLX610AndRefusesAnEddie()
         {
-            var catalystConnection = new RecordingConnection();
-            var lx610Connection = new RecordingConnection();
+            var catalystDevice = new DeviceStandIn();
+            var lx610Device = new DeviceStandIn();
 
-            Assert.True(await XyCutPressureTestPrint.Create(CatalystOn(catalystConnection)).SendPrnFileAsync(true));
-            Assert.True(await XyCutPressureTestPrint.Create(LX610On(lx610Connection)).SendPrnFileAsync(true));
+            Assert.True(await XyCutPressureTestPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
+            Assert.True(await XyCutPressureTestPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPressure.plt") }, catalystConnection.Streams);
-            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPressure.PLT") }, lx610Connection.Streams);
-            Assert.Null(XyCutPressureTestPrint.Create(EddieOn(new RecordingConnection())));
+            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPressure.plt") }, catalystDevice.Sent);
+            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPressure.PLT") }, lx610Device.Sent);
+            Assert.Null(XyCutPressureTestPrint.Create(await EddieOn(new DeviceStandIn())));
         }
 
         [Fact]
         public async Task StatusCheckedSendGoesOnlyToAnIdlePrinter()
         {
-            var busy = new RecordingConnection { Status = RecordingConnection.StatusOf<LX610Status>(("SystemStatus", (byte)'B')) };
-            var silent = new RecordingConnection();
-            var idle = new RecordingConnection { Status = RecordingConnection.StatusOf<LX610Status>(("SystemStatus", (byte)'I')) };
+            var busy = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'B').Standard());
+            var silent = new DeviceStandIn();
+            var idle = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'I').Standard());
 
-            Assert.False(await XyCutPositionTestPrint.Create(LX610On(busy)).SendPrnFileAsync(false));
-            Assert.False(await XyCutPositionTestPrint.Create(LX610On(silent)).SendPrnFileAsync(false));
-            Assert.True(await XyCutPositionTestPrint.Create(LX610On(idle)).SendPrnFileAsync(false));
+            Assert.False(await XyCutPositionTestPrint.Create(await LX610On(busy)).SendPrnFileAsync(false));
+            Assert.False(await XyCutPositionTestPrint.Create(await LX610On(silent)).SendPrnFileAsync(false));
+            Assert.True(await XyCutPositionTestPrint.Create(await LX610On(idle)).SendPrnFileAsync(false));
 
-            Assert.Empty(busy.Streams);
-            Assert.Empty(silent.Streams);
-            Assert.Single(idle.Streams);
+            Assert.Empty(busy.Sent);
+            Assert.Empty(silent.Sent);
+            Assert.Single(idle.Sent);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Ionic.Zip;
 using Torlafen.Common.Logging;
@@ -21,7 +20,7 @@ namespace Torlafen.Tests.Web
         }
 
         [Fact]
-        public async Task WebObjectDownloadsIntoTheSameRelativeLayoutAndExtractsAZip()
+        public async Task WebObjectDownloadsIntoTheSameRelativeLayoutExtractsAZipAndReportsAFailedDownload()
         {
             using var destination = new TempFolder();
             var zip = ZipOf("setup.exe", "program");
@@ -38,22 +37,10 @@ namespace Torlafen.Tests.Web
             Assert.Equal(Path.Combine(destination.Path, "Drivers", "LX500"), (string)package);
             Assert.Equal("program", File.ReadAllText(Path.Combine(package, "setup.exe")));
             Assert.False(File.Exists(Path.Combine(destination.Path, "Drivers", "LX500.zip")));
-        }
 
-        [Fact]
-        public async Task WebObjectReportsAFailedDownload()
-        {
-            using var destination = new TempFolder();
-            using var server = new LoopbackHttpServer(r => (404, new byte[0]));
-            var store = new FileStore(new TorlafenFileStoreLocations { DownloadLocation = server.Root }, new NullTracer(), FileStoreTransferMode.Web)
-            {
-                CustomDestination = destination.Path
-            };
-
-            var package = await store.CreateFileStoreObject("InstallerManifest.json").ReceiveInLocalDirectoryAsync();
-
-            Assert.False(package.Result);
-            Assert.Equal(FileOperationError.Unknown, package.Error);
+            var missing = await store.CreateFileStoreObject("InstallerManifest.json").ReceiveInLocalDirectoryAsync();
+            Assert.False(missing.Result);
+            Assert.Equal(FileOperationError.Unknown, missing.Error);
         }
 
         [Fact]

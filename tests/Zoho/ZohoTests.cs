@@ -1,7 +1,4 @@
-using System;
 using System.Linq;
-using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 using Torlafen.Zoho;
 using Xunit;
@@ -10,19 +7,6 @@ namespace Torlafen.Tests.Zoho
 {
     public class ZohoTests
     {
-        /// <summary>Sends the API's requests to the loopback server, keeping path and query.</summary>
-        private sealed class ToLoopback : DelegatingHandler
-        {
-            private readonly int _port;
-            public ToLoopback(int port) : base(new HttpClientHandler()) => _port = port;
-
-            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
-            {
-                request.RequestUri = new UriBuilder(request.RequestUri) { Scheme = "http", Host = "127.0.0.1", Port = _port }.Uri;
-                return base.SendAsync(request, token);
-            }
-        }
-
         private static RegistrationRecordBuilder NewRecord() =>
             new RegistrationRecordBuilder(TorlafenZohoApplications.ProductRegistrations.RegistrationDetailsForm,
                 new SelectionFactory().GetProductFamilies());
@@ -62,7 +46,7 @@ namespace Torlafen.Tests.Zoho
         {
             using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text(
                 "{\"formname\":[\"Registration_Details\",{\"operation\":[\"add\",{\"values\":{},\"status\":\"Success\"}]}]}"));
-            var api = new ZohoCreatorApi(new HttpClient(new ToLoopback(server.Port)));
+            var api = new ZohoCreatorApi(server.NewClient());
             var record = NewRecord();
             record.SerialNumber.Value = "SN1";
 
@@ -78,7 +62,7 @@ namespace Torlafen.Tests.Zoho
         public async Task AuthenticateReadsTheResultLine()
         {
             using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text("#comment\nAUTHTOKEN=abc\nRESULT=TRUE\n"));
-            var api = new ZohoCreatorApi(new HttpClient(new ToLoopback(server.Port)));
+            var api = new ZohoCreatorApi(server.NewClient());
 
             Assert.True(await api.Authenticate());
             Assert.StartsWith("GET /apiauthtoken/nb/create?SCOPE=ZohoCreator/creatorapi", server.Requests.Single());

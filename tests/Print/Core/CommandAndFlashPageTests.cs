@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Net;
 using System.Text;
-using Optional.Unsafe;
-using Torlafen.Common.Functional;
 using Torlafen.Print.Connection;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.LX500;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -56,7 +55,7 @@ namespace Torlafen.Tests.Print.Core
             var body = text.StartsWith("GET /info ")
                 ? "<html><body>Description: Line 2<br>Hostname: PTI-0001<br>MAC: ac:8b:9c:01:02:03<br>VID: 0x0F25 / 0x0049<br>" +
                   "Serial Num: SE000123<br>Static IP: <br>Dynamic IP: 127.0.0.1<br></body></html>"
-                : "<html><body><RawStatus>" + BitConverter.ToString(StandInDevice.LX500Frame()).Replace('-', ' ') + "</RawStatus></body></html>";
+                : "<html><body><RawStatus>" + BitConverter.ToString(DeviceStandIn.IdleLX500().Standard()).Replace('-', ' ') + "</RawStatus></body></html>";
             return Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/html\r\n\r\n" + body);
         }
 
@@ -77,11 +76,11 @@ namespace Torlafen.Tests.Print.Core
                 Assert.False(printer.CheckFlashImplemented(5));
 
                 var status = await printer.ReadStatusOutputAsync(1024);
-                Assert.Equal(StandInDevice.LX500Frame(), status.Fold(issue => null, bytes => bytes));
+                Assert.Equal(DeviceStandIn.IdleLX500().Standard(), status.Fold(issue => null, bytes => bytes));
 
                 var command = new byte[] { 0x1B, 0x04, 0x05, 0x00, 0x00, 0x00, 0x00, 0x24 };
                 Assert.False((await printer.SendCommandBytesAsync(command)).IsYes);
-                for (var i = 0; i < 100 && requests.Count < 3; i++) await Task.Delay(20);
+                await Poll.Until(() => requests.Count >= 3);
 
                 Assert.Equal(new[] { "GET /info HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n", "GET /status HTTP/1.1\r\nHost: 127.0.0.1\r\n\r\n", "1B-04-05-00-00-00-00-24" },
                     requests.ToArray());

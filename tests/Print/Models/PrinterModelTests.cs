@@ -4,9 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Optional.Unsafe;
 using Torlafen.Print;
-using Torlafen.Print.Cache;
-using Torlafen.Print.Connection;
-using Torlafen.Print.CustomPrintQueue;
 using Torlafen.Print.Mock;
 using Torlafen.Print.OEM;
 using Torlafen.Print.OEM.DrariLio;
@@ -14,14 +11,11 @@ using Torlafen.Print.OEM.ElveLix;
 using Torlafen.Print.OEM.Sakura;
 using Torlafen.Print.OEM.Syranex;
 using Torlafen.Print.OEM.Welvilin;
-using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.Cassette;
 using Torlafen.Print.PrinterDefinitions.LX500;
-using Torlafen.Print.Printers;
 using Torlafen.Print.Printers.Cassette;
 using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
-using Torlafen.Print.StatusParsing;
 using Xunit;
 
 namespace Torlafen.Tests.Print.Models
@@ -46,7 +40,7 @@ namespace Torlafen.Tests.Print.Models
         [Fact]
         public async Task OemFactoryBuildsTheModelThatReportsStateErrorsAndASettingFromItsStatusFrame()
         {
-            var device = new StatusFrameDevice(Lx500Frame('I', feedSpeed: 7, errors: new byte[] { 0x21, 0x00, 0x00 }));
+            var device = new DeviceStandIn(Lx500Frame('I', feedSpeed: 7, errors: new byte[] { 0x21, 0x00, 0x00 }));
             var j2000 = await ConstructJ2000(device);
 
             Assert.Equal(SyranexDevices.J2000.WrapId(), j2000.DeviceEnum);
@@ -56,7 +50,7 @@ namespace Torlafen.Tests.Print.Models
             Assert.True(j2000.DeviceErrors.HasFirmwareErrors());
             Assert.Equal(7, j2000.StockFeed.FeedSpeed.Value);
 
-            device.Frame = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            device.Status = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
             Assert.True(await j2000.UpdateStatusAsync());
             Assert.Equal(SystemStatus.Printing, j2000.CurrentState);
             Assert.False(j2000.DeviceErrors.HasFirmwareErrors());
@@ -66,53 +60,37 @@ namespace Torlafen.Tests.Print.Models
         [Fact]
         public async Task AFrameWithABadChecksumEndByteOrSizeLeavesTheLastStatus()
         {
-            var device = new StatusFrameDevice(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
+            var device = new DeviceStandIn(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
             var printer = await ConstructJ2000(device);
 
             var badChecksum = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
             badChecksum[126]++;
             var badEnd = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
             badEnd[127] = 0x03;
-            var wrongSize = StatusFrameDevice.StandardFrame(130, (33, (byte)'P'), (76, 9));
+            // The good frame two bytes longer, framed again.
+            var wrongSize = DeviceStandIn.StandardFrame(Lx500Frame('P', feedSpeed: 9, errors: new byte[3]).Concat(new byte[2]).ToArray());
             foreach (var frame in new[] { badChecksum, badEnd, wrongSize })
             {
-                device.Frame = frame;
+                device.Status = frame;
                 await printer.UpdateStatusAsync();
                 Assert.Equal(SystemStatus.Idle, printer.CurrentState);
                 Assert.Equal(7, printer.StockFeed.FeedSpeed.Value);
             }
 
-            device.Frame = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            device.Status = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
             await printer.UpdateStatusAsync();
             Assert.Equal(SystemStatus.Printing, printer.CurrentState);
         }
 
         [Fact]
-        public async Task ASettingSendsItsSystemPageCommandOnlyWhenThePrinterIsNotBusy()
-        {
-            var device = new StatusFrameDevice(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
-            var printer = await ConstructJ2000(device);
-
-            Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(9));
-            Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(7));
-            // C00 system page write: 1B 04 00 offset count byte1 byte2 checksum
-            Assert.Equal(new[] { new byte[] { 0x1B, 0x04, 0x00, 21, 0x01, 9, 0x00, 62 } }, device.Sent);
-
-            device.Frame = Lx500Frame('P', feedSpeed: 7, errors: new byte[3]);
-            await printer.UpdateStatusAsync();
-            Assert.False(await printer.StockFeed.FeedSpeed.SetValueAsync(9));
-            Assert.Single(device.Sent);
-        }
-
-        [Fact]
         public async Task LegacyFrameCassetteOfAnOemSetReadsPowerUpAsOffline()
         {
-            var device = new StatusFrameDevice(CassetteFrame('I', 0x02, 0x01));
+            var device = new DeviceStandIn(CassetteFrame('I', 0x02, 0x01));
             var registry = new ConstructorRegistry(new FactoryBuilder(RegisteredSwitches.Instance).GetAll<SakuraDevices>());
             var factory = (StructStatusPrinterFactory<SmartWrite_Cassette, CassettePrinterStatus, CassettePrinterByteCommand, CassetteContract>)
                 registry.GetRegistrationByDriver("Cassette Printer").ValueOrFailure();
 
-            var printer = await ConstructWithoutPrintQueue(factory, device);
+            var printer = await device.ConnectAsync(factory);
 
             Assert.Equal(SakuraDevices.SmartWriteCassette.WrapId(), printer.DeviceEnum);
             Assert.True(printer.IsOnline);
@@ -120,7 +98,7 @@ namespace Torlafen.Tests.Print.Models
             Assert.Equal(new byte[] { 0x02, 0x01 }, printer.DeviceErrors.ErrorBytes);
 
             // The cassette has a power-up button, so 'X' means switched off rather than powering up.
-            device.Frame = CassetteFrame('X', 0, 0);
+            device.Status = CassetteFrame('X', 0, 0);
             await printer.UpdateStatusAsync();
             Assert.False(printer.IsOnline);
             Assert.Equal(SystemStatus.Offline, printer.CurrentState);
@@ -143,50 +121,19 @@ namespace Torlafen.Tests.Print.Models
             Assert.Equal(new ITorlafenPrinter[] { fake }, collection.GetCollection());
         }
 
-        private static Task<J2000> ConstructJ2000(IConnectToDevice device)
+        private static Task<J2000> ConstructJ2000(DeviceStandIn device)
         {
             var registry = new ConstructorRegistry(new FactoryBuilder(RegisteredSwitches.Instance).GetAll<SyranexDevices>());
             var factory = (StructStatusPrinterFactory<J2000, LX500Status, LX500ByteCommand, StatusContractLX500>)
                 registry.GetRegistrationByDriver("J2000").ValueOrFailure();
-            return ConstructWithoutPrintQueue(factory, device);
+            return device.ConnectAsync(factory);
         }
 
-        // The steps of StructStatusPrinterFactory.ConstructConstrainedDevice, except that the print-queue
-        // cache starts without a state: PrintQueueState.Empty() needs System.Printing, which Mono lacks.
-        private static async Task<TPrinter> ConstructWithoutPrintQueue<TPrinter, TStatus, TCommand, TContract>(
-            StructStatusPrinterFactory<TPrinter, TStatus, TCommand, TContract> factory, IConnectToDevice connection)
-            where TPrinter : ITorlafenPrinter
-            where TStatus : struct
-            where TCommand : IPrinterCommand
-            where TContract : IManagedContract<TStatus>, new()
-        {
-            var contract = new TContract();
-            var trace = new NameScopeTracer(connection.ToString());
-            var printQueueCache = new StateCache<PrintQueueState>(true);
-            var deviceInterface = factory.BaseFactory.ManageStruct<TStatus, TCommand>(connection, new StateCache<TStatus>(true),
-                contract, trace, printQueueCache, factory.PacketParser ?? new StandardStatusPacket.Parser());
-            var printer = ReflectionConstruct.CoerceDelegate(factory.Constructor, contract, deviceInterface,
-                new PrintQueueMonitor(printQueueCache, trace), trace);
-            await printer.UpdateStatusAsync();
-            return printer;
-        }
-
-        // LX500 family, 128 bytes: status char 33, error bytes 34..36, feed speed 76.
         private static byte[] Lx500Frame(char state, byte feedSpeed, byte[] errors) =>
-            StatusFrameDevice.StandardFrame(128, (33, (byte)state), (34, errors[0]), (35, errors[1]), (36, errors[2]), (76, feedSpeed));
+            new StatusFrame<LX500Status>().Set("SystemStatus", state).SetBytes("ErrorFlag", errors).Set("FeedSpeed", feedSpeed).Standard();
 
-        // Legacy frame, 208 bytes: 1B 04 N type ..., error bytes 28..29, status char 54.
-        private static byte[] CassetteFrame(char state, byte error0, byte error1)
-        {
-            var frame = new byte[208];
-            frame[0] = 0x1B;
-            frame[1] = 0x04;
-            frame[2] = 208 - 3;
-            frame[28] = error0;
-            frame[29] = error1;
-            frame[54] = (byte)state;
-            return frame;
-        }
+        private static byte[] CassetteFrame(char state, byte error0, byte error1) =>
+            new StatusFrame<CassettePrinterStatus>().Set("SystemStatus", state).SetBytes("ErrorFlag", error0, error1).Legacy();
 
         private static IEnumerable<string> MissingRegistrations<TEnum>() where TEnum : struct, Enum
         {

@@ -13,7 +13,6 @@ using Torlafen.Print.PrinterDefinitions.Autoloader;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.PrinterDefinitions.SlideEvo;
 using Torlafen.Print.Printers.Autoloader;
-using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Utilities;
 using Xunit;
 
@@ -24,8 +23,7 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task DescriptionAndSerialNumberAreWrittenIntoTheInfoPageAndReadBack()
         {
-            var device = new StatusFrameDevice<LX500Status>(bigEndian: true).Set("ModelNumber", 10).Set("SystemStatus", 'I');
-            var printer = await device.ConnectAsync<LX500Printer, LX500ByteCommand, StatusContractLX500>((a, b, c, d) => new LX500Printer(a, b, c, d));
+            var printer = await new DeviceStandIn(DeviceStandIn.IdleLX500().Standard()).ConnectAsync(DeviceStandIn.LX500Factory);
             var page = new byte[256];
             Encoding.ASCII.GetBytes("LX50012345").CopyTo(page, 0);
             page[10] = 1;

@@ -1,34 +1,24 @@
-using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Print;
 using Torlafen.Print.Modules;
-using Torlafen.Print.PrinterDefinitions.LX500;
-using Torlafen.Print.Printers.LX500Definitions;
 using Xunit;
 
 namespace Torlafen.Tests.Print.Modules
 {
     public class PrinterModuleTests
     {
-        private static StatusFrameDevice<LX500Status> IdleLX500() =>
-            new StatusFrameDevice<LX500Status>(bigEndian: true)
-                .Set("ModelNumber", 10)
-                .Set("SystemStatus", 'I');
-
-        private static Task<LX500Printer> ConnectLX500(StatusFrameDevice<LX500Status> device) =>
-            device.ConnectAsync<LX500Printer, LX500ByteCommand, StatusContractLX500>((a, b, c, d) => new LX500Printer(a, b, c, d));
-
         [Fact]
         public async Task ModulesReadTheirValuesFromTheStatusFrameOfTheDevice()
         {
-            var device = IdleLX500()
+            var status = DeviceStandIn.IdleLX500()
                 .Set("TOFOffset", unchecked((byte)-7))
                 .Set("FactoryCutterOffset", 0x0123, 2)
                 .Set("TotalPrints", 70000, 4)
                 .Set("FeedSpeed", 6)
                 .SetBytes("USBSerialNum", (byte)'1', (byte)'A', (byte)'2', (byte)'B');
 
-            var printer = await ConnectLX500(device);
+            var device = new DeviceStandIn(status.Standard());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(SystemStatus.Idle, printer.CurrentState);
             Assert.Equal(10, printer.DeviceInfo.ModelNumber);
@@ -42,8 +32,9 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task SettingsSendTheirCommandBytesAndAnUnchangedValueSendsNothing()
         {
-            var device = IdleLX500().Set("TOFOffset", 5).Set("FeedSpeed", 6);
-            var printer = await ConnectLX500(device);
+            var status = DeviceStandIn.IdleLX500().Set("TOFOffset", 5).Set("FeedSpeed", 6);
+            var device = new DeviceStandIn(status.Standard());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.True(await printer.Alignment.UserTopOfFormOffset.SetValueAsync(new LengthResolution<sbyte, Count300>(-3)));
             Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
@@ -59,15 +50,16 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task SafeSendsWaitForAnIdleDeviceWhileForcedButtonPressesGoOut()
         {
-            var device = IdleLX500().Set("SystemStatus", 'B');
-            var printer = await ConnectLX500(device);
+            var status = DeviceStandIn.IdleLX500().Set("SystemStatus", 'B');
+            var device = new DeviceStandIn(status.Standard());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(SystemStatus.Busy, printer.CurrentState);
             Assert.False(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
             Assert.True(printer.VirtualButtons.Feed());
             Assert.Equal(new[] { new byte[] { 27, 42, 109, 4, 6, 2 } }, device.Sent);
 
-            device.Set("SystemStatus", 'W');
+            device.Status = status.Set("SystemStatus", 'W').Standard();
             await printer.UpdateStatusAsync();
             Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
             Assert.Equal(2, device.Sent.Count);
@@ -76,24 +68,25 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task CartridgeInkStateFollowsTheMostUsedColourOfTheSpitCounts()
         {
-            var device = IdleLX500()
+            var status = DeviceStandIn.IdleLX500()
                 .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
                 .Set("CyanMonoSpits", 100_000_000, 4);
-            var printer = await ConnectLX500(device);
+            var device = new DeviceStandIn(status.Standard());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
             Assert.Equal(PenModels.Lotus, printer.CartridgeInfo.Cartridge.Brand);
             Assert.Equal(0.923, printer.CartridgeInfo.Cartridge.CyanPercentRemaining(), 3);
 
-            device.Set("MagentaSpits", 1_200_000_000, 4);
+            device.Status = status.Set("MagentaSpits", 1_200_000_000, 4).Standard();
             await printer.UpdateStatusAsync();
             Assert.Equal(InkStates.InkLow, printer.CartridgeInfo.InkState);
 
-            device.Set("YellowSpits", 1_300_000_000, 4);
+            device.Status = status.Set("YellowSpits", 1_300_000_000, 4).Standard();
             await printer.UpdateStatusAsync();
             Assert.Equal(InkStates.InkEmpty, printer.CartridgeInfo.InkState);
 
-            device.Set("LogIDCart1", (byte)LogicalCartridgeID.MissingCartridge);
+            device.Status = status.Set("LogIDCart1", (byte)LogicalCartridgeID.MissingCartridge).Standard();
             await printer.UpdateStatusAsync();
             Assert.Null(printer.CartridgeInfo.Cartridge);
             Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
@@ -102,13 +95,14 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task FirmwareErrorsAreCoercedForDisplayAndAnOfflinePrinterShowsNone()
         {
-            var device = IdleLX500()
+            var status = DeviceStandIn.IdleLX500()
                 .Set("CartridgeType", (byte)LogicalCartridgeID.MissingCartridge)
                 .SetBytes("ErrorFlag", 0x50, 0x01, 0x00)
                 .Set("AlignNeededCart", 1)
                 .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
                 .Set("CyanMonoSpits", 1_200_000_000, 4);
-            var printer = await ConnectLX500(device);
+            var device = new DeviceStandIn(status.Standard());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(new[]
             {
@@ -119,7 +113,7 @@ namespace Torlafen.Tests.Print.Modules
                 new StandardError(PrinterError.FeedPaper, ErrorTypes.Warning),
             }, printer.GetCoercedErrors());
 
-            device.Silent = true;
+            device.Status = null;
             await printer.UpdateStatusAsync();
             Assert.Equal(SystemStatus.Offline, printer.CurrentState);
             Assert.Empty(printer.GetCoercedErrors());
