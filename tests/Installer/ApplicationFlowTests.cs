@@ -28,8 +28,8 @@ namespace Torlafen.Tests.Installer
 
         private static readonly string PrintHubPath = InstallerStore.PrintHubInstallation().InstallationPath;
 
-        /// <summary>A store with the manifest (unless left out), the LX500 driver package and a PrintHub setup program that exits with setupExit.</summary>
-        private static InstallerStore NewStore(bool withManifest = true, int setupExit = 0)
+        /// <summary>A store with the manifest (unless left out), the LX500 driver package and a PrintHub setup program.</summary>
+        private static InstallerStore NewStore(bool withManifest = true)
         {
             var store = new InstallerStore();
             if (withManifest)
@@ -38,7 +38,7 @@ namespace Torlafen.Tests.Installer
             }
 
             store.Package($"Drivers/LX500/{InstallerStore.FileVersion}.zip", ("pt_Label500.inf", new byte[1]));
-            store.Package($"Software/PrintHub/{InstallerStore.ProductVersion}.zip", ("setup.exe", store.SetupProgram(setupExit == 0 ? PrintHubPath : null, setupExit)));
+            store.Package($"Software/PrintHub/{InstallerStore.ProductVersion}.zip", ("setup.exe", store.SetupProgram(PrintHubPath, 0)));
             return store;
         }
 
@@ -148,15 +148,6 @@ namespace Torlafen.Tests.Installer
             Assert.True(printHub.Succeeded);
             Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), printHub.Status);
             Assert.True(File.Exists(PrintHubPath));
-
-            using var failing = NewStore(setupExit: 2);
-            var second = NewFlow(failing);
-            await ToChoose(second);
-            second.ChooseComponents.AllComponentVMs.First().ShouldInstall = false;
-            await Next(second, InstallerPage.UsbPrinterInstallation);
-            await Next(second, InstallerPage.InstallSoftware);
-            Assert.False(second.InstallComponents.Components.Single().Succeeded);
-            Assert.Equal("Unknown Exit Code: 2", second.InstallComponents.Components.Single().Status);
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace Torlafen.Tests.SmallParts
         }
 
         [Fact]
-        public void CassetteMediaPicksTheDriversSizeAndSourceByRawKind()
+        public void CassetteMediaPicksTheDriversSizeAndSourceByRawKindOrFallsBackToCustomOnes()
         {
             var size1 = new PaperSize("Size 1", 24, 101) { RawKind = 257 };
             var size3 = new PaperSize("Size 3", 30, 101) { RawKind = 259 };
@@ -37,18 +37,12 @@ namespace Torlafen.Tests.SmallParts
             Assert.Same(bin2, media.GetPaperSource(sources));
             Assert.Same(size1, manualMedia.GetPaperSize(sizes));
             Assert.Same(manual, manualMedia.GetPaperSource(sources));
-        }
 
-        [Fact]
-        public void CassetteMediaFallsBackToACustomSizeAndSourceWhenThePrinterListsNone()
-        {
-            var media = new CassetteMediaInfo(HopperBins.Bin4, CassetteSizes.Size2);
-
-            var size = media.GetPaperSize(new PrinterSettings.PaperSizeCollection(new PaperSize[0]));
-            var source = media.GetPaperSource(new PrinterSettings.PaperSourceCollection(new PaperSource[0]));
-
+            // Bin 4 and size 2 are not in the printer's lists.
+            var unlisted = new CassetteMediaInfo(HopperBins.Bin4, CassetteSizes.Size2);
+            var size = unlisted.GetPaperSize(sizes);
             Assert.Equal(("Custom", 24, 101), (size.PaperName, size.Width, size.Height));
-            Assert.Equal(PaperSourceKind.Custom, source.Kind);
+            Assert.Equal(PaperSourceKind.Custom, unlisted.GetPaperSource(sources).Kind);
         }
     }
 }

@@ -16,7 +16,6 @@ namespace Torlafen.Tests.Print.Modules
                 .Set("TotalPrints", 70000, 4)
                 .Set("FeedSpeed", 6)
                 .SetBytes("USBSerialNum", (byte)'1', (byte)'A', (byte)'2', (byte)'B');
-
             var device = new DeviceStandIn(status.Standard());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
