@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -59,27 +60,14 @@ namespace Torlafen.Tests.Print
             return SendCommandBytesAsync(copy.ToArray());
         }
 
-        /// <summary>
-        /// Builds the printer on this device as StructStatusPrinterFactory.ConstructConstrainedDevice does, except that the
-        /// print-queue cache starts without a state: PrintQueueState.Empty() needs System.Printing, which Mono lacks.
-        /// </summary>
-        public async Task<TPrinter> ConnectAsync<TPrinter, TStatus, TCommand, TContract>(
+        /// <summary>Builds the printer on this device through the factory, as DeviceCollection does for a device without a print queue.</summary>
+        public Task<TPrinter> ConnectAsync<TPrinter, TStatus, TCommand, TContract>(
             StructStatusPrinterFactory<TPrinter, TStatus, TCommand, TContract> factory)
             where TPrinter : ITorlafenPrinter
             where TStatus : struct
             where TCommand : IPrinterCommand
-            where TContract : IManagedContract<TStatus>, new()
-        {
-            var contract = new TContract();
-            var trace = new NameScopeTracer(ToString());
-            var printQueueCache = new StateCache<PrintQueueState>(true);
-            var deviceInterface = factory.BaseFactory.ManageStruct<TStatus, TCommand>(this, new StateCache<TStatus>(true),
-                contract, trace, printQueueCache, factory.PacketParser ?? new StandardStatusPacket.Parser());
-            var printer = ReflectionConstruct.CoerceDelegate(factory.Constructor, contract, deviceInterface,
-                new PrintQueueMonitor(printQueueCache, trace), trace);
-            await printer.UpdateStatusAsync();
-            return printer;
-        }
+            where TContract : IManagedContract<TStatus>, new() =>
+            factory.ConstructConstrainedDevice(this, null, new TraceSource("Tests"));
 
         /// <summary>The LX500 factory that TorlafenDeviceFactories.LX500 wraps for the RX500 subtype.</summary>
         public static StructStatusPrinterFactory<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500> LX500Factory =>
