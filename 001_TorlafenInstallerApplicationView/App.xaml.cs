@@ -1,7 +1,7 @@
 /*
  * Starts the installer: reads the settings, sends the trace to a log file in the log folder,
- * builds the file store for the vendor's locations and the flow view model, and shows the main
- * window with the flow as its data context.
+ * builds the file store for the vendor's locations and the flow view model with the settings' Zoho
+ * API for registration, and shows the main window with the flow as its data context.
  */
 using System.Diagnostics;
 using System.Windows;
@@ -34,7 +34,7 @@ namespace Torlafen.Installer.Application
                                                     settings.Vendor,
                                                     new MessageBoxWindowService(),
                                                     trace,
-                                                    fileStore);
+                                                    fileStore) { ZohoApi = settings.GetZohoApi() };
 
             MainWindow = new MainWindow { DataContext = flow };
             MainWindow.Show();

@@ -1,18 +1,22 @@
 /*
  * The installer's settings, read from InstallerSettings.json beside the program; command-line
  * arguments of the form name=value (models=LX500,RX500 vendor=General registration=true
- * mode=LocalNetwork location=D:\Store logs=folder settings=path) take their place. Location is
+ * mode=LocalNetwork location=D:\Store logs=folder settings=path zohoaccounts=http://127.0.0.1:8090
+ * zohocreator=http://127.0.0.1:8090 zohoemail=... zohopassword=...) take their place. Location is
  * the file store folder or address for the transfer mode; when empty, the vendor's own location
- * is used.
+ * is used. The Zoho settings point the registration at other Zoho hosts and account; each one left
+ * empty keeps Zoho's own.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using Torlafen.Common;
 using Torlafen.FileSystem;
 using Torlafen.WEB;
 using Torlafen.WEB.Locations;
+using Torlafen.Zoho;
 
 namespace Torlafen.Installer.Application
 {
@@ -26,6 +30,10 @@ namespace Torlafen.Installer.Application
         public FileStoreTransferMode Mode { get; set; } = FileStoreTransferMode.Web;
         public string Location { get; set; }
         public string LogFolder { get; set; } = Path.Combine(ComputerLocations.TorlafenApplicationData("Installer"), "Logs");
+        public string ZohoAccountsHost { get; set; }
+        public string ZohoCreatorHost { get; set; }
+        public string ZohoEmail { get; set; }
+        public string ZohoPassword { get; set; }
 
         public static InstallerSettings Load(string[] args)
         {
@@ -58,6 +66,10 @@ namespace Torlafen.Installer.Application
 
             settings.Location = GetArgument(args, "location") ?? settings.Location;
             settings.LogFolder = GetArgument(args, "logs") ?? settings.LogFolder;
+            settings.ZohoAccountsHost = GetArgument(args, "zohoaccounts") ?? settings.ZohoAccountsHost;
+            settings.ZohoCreatorHost = GetArgument(args, "zohocreator") ?? settings.ZohoCreatorHost;
+            settings.ZohoEmail = GetArgument(args, "zohoemail") ?? settings.ZohoEmail;
+            settings.ZohoPassword = GetArgument(args, "zohopassword") ?? settings.ZohoPassword;
             return settings;
         }
 
@@ -84,6 +96,19 @@ namespace Torlafen.Installer.Application
             }
 
             return locations;
+        }
+
+        /// <summary>
+        /// The registration's Zoho Creator API, with the Zoho settings that are set in place of its hosts and account.
+        /// </summary>
+        public ZohoCreatorApi GetZohoApi()
+        {
+            var api = new ZohoCreatorApi(new HttpClient());
+            if (!string.IsNullOrEmpty(ZohoAccountsHost)) api.UrlBuilder.AccountsHost = ZohoAccountsHost;
+            if (!string.IsNullOrEmpty(ZohoCreatorHost)) api.UrlBuilder.CreatorHost = ZohoCreatorHost;
+            if (!string.IsNullOrEmpty(ZohoEmail)) api.Email = ZohoEmail;
+            if (!string.IsNullOrEmpty(ZohoPassword)) api.Password = ZohoPassword;
+            return api;
         }
 
         private static string GetArgument(string[] args, string name)

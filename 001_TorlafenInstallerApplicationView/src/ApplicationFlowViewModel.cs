@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Torlafen.Common.LifeCycle;
@@ -18,6 +19,7 @@ using Torlafen.Common.UI.WPF;
 using Torlafen.Common.UI.WPF.Command;
 using Torlafen.Installer.Manifest;
 using Torlafen.WEB;
+using Torlafen.Zoho;
 
 namespace Torlafen.Installer.Application.ViewModel
 {
@@ -82,6 +84,10 @@ namespace Torlafen.Installer.Application.ViewModel
     public bool ShowRegistrationPage { get; }
     public IShutdownApplication ShutdownService { get; }
     public ITrace Trace { get; }
+    /// <summary>
+    /// The Zoho Creator API the registration pages register with; App sets it from the settings.
+    /// </summary>
+    public ZohoCreatorApi ZohoApi { get; set; } = new ZohoCreatorApi(new HttpClient());
     private VersionPriority Priority { get; }
 
     #endregion
@@ -623,7 +629,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
             #endregion
 
-            GenericRegister = new LinkRegistrationVM(SelectedPrinterInstallation, Oem, this, WindowService, Trace);
+            GenericRegister = new LinkRegistrationVM(SelectedPrinterInstallation, Oem, this, WindowService, Trace) { ZohoApi = ZohoApi };
           }
 
           return GenericRegister;
@@ -636,7 +642,7 @@ namespace Torlafen.Installer.Application.ViewModel
 
             #endregion
 
-            SyranexRegister = new SyranexRegisterViewModel(SelectedPrinterInstallation, this, WindowService, Trace);
+            SyranexRegister = new SyranexRegisterViewModel(SelectedPrinterInstallation, this, WindowService, Trace) { ZohoApi = ZohoApi };
           }
 
           return SyranexRegister;

@@ -1,7 +1,8 @@
 /*
  * Backs the product registration page. The user fills in the registration record, whose product
- * family and printer are preset from the installed model, and Register adds it to the product
- * registration application through the Zoho Creator API. A rejected or failed registration is
+ * family and printer are preset from the installed model, and Register authenticates with the
+ * Zoho Creator API unless it holds a token, then adds the record to the product registration
+ * application. A rejected or failed registration is
  * shown through the window service; the user may go on without registering.
  */
 using System;
@@ -71,6 +72,11 @@ namespace Torlafen.Installer.Application.ViewModel
             IsRegistering = true;
             try
             {
+                if (ZohoApi.AuthenticationToken == null && !await ZohoApi.Authenticate())
+                {
+                    throw new InvalidOperationException("The Zoho Creator account was refused.");
+                }
+
                 var result = await ZohoApi.AddRecord(Record);
                 if (result.Success)
                 {

@@ -17,12 +17,14 @@ namespace Torlafen.Zoho
 
         public HttpClient Client { get; }
         public string AuthenticationToken { get; private set; }
+        public string Email { get; set; } = "registration@example.com";
+        public string Password { get; set; } = "YOUR_PASSWORD";
 
-        private ZohoUrlBuilder UrlBuilder { get; } = new ZohoUrlBuilder();
+        public ZohoUrlBuilder UrlBuilder { get; } = new ZohoUrlBuilder();
 
         public async Task<bool> GetData()
         {
-            var url = UrlBuilder.BuildGetDataUrl("All_Registration_Details");
+            var url = UrlBuilder.BuildGetDataUrl("All_Registration_Details", AuthenticationToken);
 
             var message = await Client.GetAsync(url);
 
@@ -33,7 +35,7 @@ namespace Torlafen.Zoho
 
         public async Task<ZohoResult> AddRecord(IBuildRecords record)
         {
-            var url = UrlBuilder.BuildAddRecordUrl(record.SourceForm.FormName, record);
+            var url = UrlBuilder.BuildAddRecordUrl(record.SourceForm.FormName, record, AuthenticationToken);
 
             var message = await Client.PostAsync(url, new StringContent(""));
 
@@ -44,11 +46,12 @@ namespace Torlafen.Zoho
 
         public async Task<bool> Authenticate()
         {
-            var url = UrlBuilder.BuildAuthenticationUrl("registration@example.com", "YOUR_PASSWORD");
+            var url = UrlBuilder.BuildAuthenticationUrl(Email, Password);
 
             var responseString = await Client.GetStringAsync(url);
 
             var response = HttpResponse.ParseResponseString(responseString);
+            AuthenticationToken = response.ResponseParams.TryGetValue("AUTHTOKEN", out var token) ? token : null;
 
             return bool.Parse(response.ResponseParams["RESULT"]);
         }

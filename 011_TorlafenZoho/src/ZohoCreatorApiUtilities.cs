@@ -36,34 +36,35 @@ namespace Torlafen.Zoho
 
     public class ZohoUrlBuilder
     {
+        public string AccountsHost { get; set; } = "https://accounts.zoho.com";
+        public string CreatorHost { get; set; } = "https://creator.zoho.com";
+
         public string BuildAuthenticationUrl(string emailId, string password)
         {
-            return "https://accounts.zoho.com/apiauthtoken/nb/create?" +
+            return $"{AccountsHost}/apiauthtoken/nb/create?" +
                    $"SCOPE=ZohoCreator/creatorapi&EMAIL_ID={emailId}&PASSWORD={password}";
         }
 
-        public string BuildGetDataUrl(string reportName)
+        public string BuildGetDataUrl(string reportName, string authToken)
         {
             var type = "xml";
             var appLinkName = "product-registration";
             var ownerName = "sampleowner";
             var scope = "creatorapi";
-            var authToken = "YOUR_AUTH_TOKEN";
 
 
-            return "https://creator.zoho.com/api/" +
+            return $"{CreatorHost}/api/" +
                    $"{type}/{appLinkName}/view/{reportName}?scope={scope}&authtoken={authToken}&zc_ownername={ownerName}";
         }
 
-        public string BuildAddRecordUrl(string reportName, IBuildRecords record)
+        public string BuildAddRecordUrl(string reportName, IBuildRecords record, string authToken)
         {
             var type = "json";
             var appLinkName = record.SourceForm.SourceView.ViewName;
             var ownerName = record.SourceForm.SourceView.OwnerName;
             var scope = "creatorapi";
-            var authToken = "YOUR_AUTH_TOKEN";
 
-            var returnValue = "https://creator.zoho.com/api/" +
+            var returnValue = $"{CreatorHost}/api/" +
                               $"{ownerName}/{type}/{appLinkName}/form/{reportName}/record/add";
 
 

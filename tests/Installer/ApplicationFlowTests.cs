@@ -6,10 +6,11 @@ using System.Threading.Tasks;
 using Torlafen.Common.LifeCycle;
 using Torlafen.Common.Logging;
 using Torlafen.Installer;
+using Torlafen.Installer.Application;
 using Torlafen.Installer.Application.ViewModel;
 using Torlafen.Installer.Manifest;
+using Torlafen.Stubs.ZohoCreator;
 using Torlafen.WEB;
-using Torlafen.Zoho;
 using Xunit;
 
 namespace Torlafen.Tests.Installer
@@ -153,12 +154,12 @@ namespace Torlafen.Tests.Installer
         [Fact]
         public async Task TheRegistrationPageSubmitsTheRecordAndReportsARejection()
         {
-            var accept = false;
-            using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text(
-                "{\"formname\":[\"Registration_Details\",{\"operation\":[\"add\",{\"values\":{},\"status\":\"" + (accept ? "Success" : "Failure") + "\"}]}]}"));
+            using var zoho = new ZohoCreatorService(0, "registration@example.com", "local-password");
+            var settings = InstallerSettings.Load(new[] { $"zohoaccounts={zoho.Root}", $"zohocreator={zoho.Root}", $"zohoemail={zoho.Email}", "zohopassword=wrong" });
             using var store = NewStore();
             var messages = new Messages();
             var flow = NewFlow(store, messages);
+            flow.ZohoApi = settings.GetZohoApi();
             await ToChoose(flow);
             foreach (var component in flow.ChooseComponents.AllComponentVMs)
             {
@@ -168,20 +169,21 @@ namespace Torlafen.Tests.Installer
             await Next(flow, InstallerPage.UsbPrinterInstallation);
             await Next(flow, InstallerPage.Register);
             var register = flow.GenericRegister;
-            register.ZohoApi = new ZohoCreatorApi(server.NewClient());
             register.Record.SerialNumber.Value = "SN1";
 
             await register.RegisterAsync();
             Assert.False(register.IsRegistered);
             Assert.Single(messages);
 
-            accept = true;
+            settings.ZohoPassword = zoho.Password;
+            register.ZohoApi = settings.GetZohoApi();
             await register.RegisterAsync();
             Assert.True(register.IsRegistered);
             Assert.Single(messages);
-            Assert.All(server.Requests, r => Assert.Contains("/form/Registration_Details/record/add", r));
-            Assert.Contains("Serial_Number=SN1", server.Requests.Last());
-            Assert.Contains("Label_Printers=LX500", server.Requests.Last());
+            var added = zoho.Records.Single();
+            Assert.Equal("Registration_Details", added.Form);
+            Assert.Equal("SN1", added.Fields["Serial_Number"]);
+            Assert.Equal("LX500", added.Fields["Label_Printers"]);
         }
     }
 }

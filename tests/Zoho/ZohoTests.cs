@@ -1,5 +1,8 @@
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
+using System.Xml.Linq;
+using Torlafen.Stubs.ZohoCreator;
 using Torlafen.Zoho;
 using Xunit;
 
@@ -41,31 +44,40 @@ namespace Torlafen.Tests.Zoho
             Assert.All(new SelectionFactory().GetProductFamilies(), f => Assert.False(string.IsNullOrEmpty(f.PrinterKey + f.IndustryKey)));
         }
 
+        private static ZohoCreatorApi NewApi(ZohoCreatorService zoho, string password) =>
+            new ZohoCreatorApi(new HttpClient()) { Email = zoho.Email, Password = password, UrlBuilder = { AccountsHost = zoho.Root, CreatorHost = zoho.Root } };
+
         [Fact]
-        public async Task AddRecordPostsTheRecordToItsFormAndReadsTheStatus()
+        public async Task TheAccountsTokenAddsTheRecordThatTheReportLists()
         {
-            using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text(
-                "{\"formname\":[\"Registration_Details\",{\"operation\":[\"add\",{\"values\":{},\"status\":\"Success\"}]}]}"));
-            var api = new ZohoCreatorApi(server.NewClient());
+            using var zoho = new ZohoCreatorService(0, "registration@example.com", "local-password");
+            var api = NewApi(zoho, zoho.Password);
             var record = NewRecord();
             record.SerialNumber.Value = "SN1";
 
-            var result = await api.AddRecord(record);
+            Assert.True(await api.Authenticate());
+            Assert.True((await api.AddRecord(record)).Success);
+            Assert.True(await api.GetData());
 
-            Assert.True(result.Success);
-            var request = server.Requests.Single();
-            Assert.StartsWith("POST /api/sampleowner/json/product-registration/form/Registration_Details/record/add?scope=creatorapi", request);
-            Assert.Contains("Serial_Number=SN1", request);
+            var report = await api.Client.GetStringAsync(api.UrlBuilder.BuildGetDataUrl("All_Registration_Details", api.AuthenticationToken));
+            var listed = ProductRegistrationRecordCollection.ParseFromXml(XElement.Parse(report)).Single();
+            Assert.Equal("SN1", listed.SerialNumber);
+            Assert.Equal("Label Printers", listed.Product);
         }
 
         [Fact]
-        public async Task AuthenticateReadsTheResultLine()
+        public async Task AnotherAccountGetsNoTokenAndNothingIsAddedWithoutOne()
         {
-            using var server = new LoopbackHttpServer(r => LoopbackHttpServer.Text("#comment\nAUTHTOKEN=abc\nRESULT=TRUE\n"));
-            var api = new ZohoCreatorApi(server.NewClient());
+            using var zoho = new ZohoCreatorService(0, "registration@example.com", "local-password");
+            var api = NewApi(zoho, "wrong");
 
-            Assert.True(await api.Authenticate());
-            Assert.StartsWith("GET /apiauthtoken/nb/create?SCOPE=ZohoCreator/creatorapi", server.Requests.Single());
+            Assert.False(await api.Authenticate());
+            Assert.Null(api.AuthenticationToken);
+            var result = await api.AddRecord(NewRecord());
+            Assert.False(result.Success);
+            Assert.Equal("Failure", result.StatusList.First());
+            Assert.False(await api.GetData());
+            Assert.Empty(zoho.Records);
         }
     }
 }
