@@ -1,17 +1,22 @@
 /*
- * SDK example: builds the printer collection from the registrations of one OEM set, asks the
- * printer at the given host name or address for its status over TCP, and prints what it reports.
+ * SDK example: builds the printer collection from the registrations of one OEM set, connects to the
+ * printer at the given host name or address over TCP, prints its model, state, firmware, errors and
+ * a few settings, changes its print speed, and reads and writes the description on its info page.
  */
 using System;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
+using Microsoft.Win32;
 using Torlafen.Print;
+using Torlafen.Print.Modules;
 using Torlafen.Print.OEM;
 using Torlafen.Print.OEM.DrariLio;
 using Torlafen.Print.OEM.ElveLix;
 using Torlafen.Print.OEM.Sakura;
 using Torlafen.Print.OEM.Syranex;
 using Torlafen.Print.OEM.Welvilin;
+using Torlafen.Print.PrinterDefinitions;
 
 namespace Torlafen.Examples
 {
@@ -19,9 +24,11 @@ namespace Torlafen.Examples
     {
         public static async Task<int> Main(string[] args)
         {
+            var options = args.Where(a => a.Contains("=")).Select(a => a.Split(new[] { '=' }, 2)).ToDictionary(o => o[0], o => o[1]);
+            args = args.Where(a => !a.Contains("=")).ToArray();
             if (args.Length < 1 || args.Length > 2)
             {
-                Console.WriteLine("Usage: PrinterStatus <host name or IP address of the printer> [Torlafen|Sakura|Syranex|DrariLio|ElveLix|Welvilin]");
+                Console.WriteLine("Usage: PrinterStatus <host name or IP address of the printer> [Torlafen|Sakura|Syranex|DrariLio|ElveLix|Welvilin] [speed=<print speed>] [description=<text>]");
                 return 2;
             }
 
@@ -39,6 +46,8 @@ namespace Torlafen.Examples
             };
             Console.WriteLine($"{registrations.Length} printer models of {oem} registered.");
 
+            // A device is matched to the print queues under this key; Mono's registry has it only once created.
+            Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers")?.Close();
             var printers = PrinterCollection.Builder.FromRegistrations(registrations).EnableNetworkPrinters().Build();
             var printer = IPAddress.TryParse(args[0], out var address)
                 ? await printers.RefreshTcpPrinter(address)
@@ -50,6 +59,23 @@ namespace Torlafen.Examples
             }
 
             Console.WriteLine($"{printer.CodeName} at {printer.DeviceName}: {printer.CurrentState}, online: {printer.IsOnline}");
+            Console.WriteLine($"Model number {printer.DeviceInfo.ModelNumber}, {printer.DeviceInfo.TotalPrints} prints");
+            if (printer is IHaveCoreChip core) Console.WriteLine($"Firmware: {core.CoreFirmware.FirmwareVersion}");
+            var errors = printer.DeviceErrors.GetAggregateErrors<PrinterError>().ToList();
+            Console.WriteLine($"Errors: {(errors.Any() ? string.Join(", ", errors) : "none")}");
+
+            if (printer is IHaveStockFeed feed)
+            {
+                var stock = feed.StockFeed;
+                Console.WriteLine($"Print speed {stock.PrintSpeed.Value}, feed speed {stock.FeedSpeed.Value}, reverse speed {stock.ReverseSpeed.Value}");
+                var speed = byte.Parse(options.TryGetValue("speed", out var value) ? value : "5");
+                Console.WriteLine($"Print speed set to {speed}: {await stock.PrintSpeed.SetValueAsync(speed)}");
+            }
+
+            Console.WriteLine($"Description: {await printer.DeviceInfo.GetDescriptionAsync()}");
+            var description = options.TryGetValue("description", out var text) ? text : "Set by the SDK example";
+            Console.WriteLine($"Description written: {await printer.DeviceInfo.SetDescriptionAsync(new PrinterDescription(description))}");
+            Console.WriteLine($"Description: {await printer.DeviceInfo.GetDescriptionAsync()}");
             return 0;
         }
     }
