@@ -76,6 +76,9 @@ namespace Torlafen.Stubs
         /// <summary>Each connection's bytes on port 9100, with the time they arrived.</summary>
         public List<(DateTime Time, byte[] Bytes)> Commands { get; } = new List<(DateTime, byte[])>();
 
+        /// <summary>The path of each page asked for on port 80.</summary>
+        public List<string> Requests { get; } = new List<string>();
+
         public string Description => Text(Page(InfoPage), 55, 64);
 
         public byte[] Page(byte number)
@@ -218,6 +221,7 @@ namespace Torlafen.Stubs
                 request += Encoding.ASCII.GetString(buffer, 0, read);
             var path = request.Split(' ').ElementAtOrDefault(1) ?? "";
             Console.WriteLine($"{DateTime.Now:HH:mm:ss.fff} GET {path}");
+            lock (Requests) Requests.Add(path);
 
             var info = Page(InfoPage);
             string body = null;
