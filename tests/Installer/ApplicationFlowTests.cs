@@ -6,8 +6,10 @@ using System.Threading.Tasks;
 using Torlafen.Common.LifeCycle;
 using Torlafen.Common.Logging;
 using Torlafen.Installer;
+using Torlafen.Installer.Application;
 using Torlafen.Installer.Application.ViewModel;
 using Torlafen.Installer.Manifest;
+using Torlafen.Stubs;
 using Torlafen.WEB;
 using Torlafen.Zoho;
 using Xunit;
@@ -26,9 +28,7 @@ namespace Torlafen.Tests.Installer
             public void ShowMessage(string title, string message) => Add(title + ": " + message);
         }
 
-        private static readonly string PrintHubPath = InstallerStore.PrintHubInstallation().InstallationPath;
-
-        /// <summary>A store with the manifest (unless left out), the LX500 driver package and a PrintHub setup program.</summary>
+        /// <summary>A local store with the manifest (unless left out) and the LX500 driver package.</summary>
         private static InstallerStore NewStore(bool withManifest = true)
         {
             var store = new InstallerStore();
@@ -38,7 +38,6 @@ namespace Torlafen.Tests.Installer
             }
 
             store.Package($"Drivers/LX500/{InstallerStore.FileVersion}.zip", ("pt_Label500.inf", new byte[1]));
-            store.Package($"Software/PrintHub/{InstallerStore.ProductVersion}.zip", ("setup.exe", store.SetupProgram(PrintHubPath, 0)));
             return store;
         }
 
@@ -64,10 +63,14 @@ namespace Torlafen.Tests.Installer
         }
 
         [Fact]
-        public async Task ThePrinterModelGoesThroughTheInstallPagesToFinish()
+        public async Task ThePrinterModelGoesThroughTheInstallPagesToFinishWithTheWebFileStoreTheSettingsPointAt()
         {
-            using var store = NewStore();
-            var flow = NewFlow(store);
+            using var machine = new InstallerStore();
+            using var server = new FileStoreServer();
+            var settings = InstallerSettings.Load(new[] { "models=LX500", "registration=true", "mode=Web", "location=" + server.Root });
+            var fileStore = new FileStore(settings.GetFileStoreLocations(), new NullTracer(), settings.Mode) { CustomDestination = machine.Destination.Path };
+            var flow = new ApplicationFlowViewModel(new ViewModelFactory(new NullTracer()), settings.ShowRegistrationPage, new ManifestFileParser(), new NoShutdown(),
+                settings.Models, VersionPriority.Release, settings.Vendor, new Messages(), new NullTracer(), fileStore);
             Assert.Equal(InstallerPage.Select, flow.CurrentPageEnum);
             Assert.Null(flow.PeekNextPage);
             Assert.True(await Poll.Until(() => flow.Manifest != null));
@@ -84,6 +87,11 @@ namespace Torlafen.Tests.Installer
             await Next(flow, InstallerPage.Finish);
             Assert.Null(flow.PeekNextPage);
             Assert.Equal(new[] { "LX500 Driver", "PrintHub" }, flow.InstallComponents.Components.Select(c => c.Name));
+
+            // The PrintHub package's setup program ran and installed the version the manifest announces.
+            Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), flow.InstallComponents.Components.Last().Status);
+            Assert.Contains("setup /quiet /norestart", File.ReadAllText(Path.Combine(machine.Destination.Path, "Software", "PrintHub", "3.2.1.0", "setup.log")));
+            Assert.Equal(new Version(3, 2, 1, 0), InstallerStore.PrintHubInstallation().GetInstalledVersion());
         }
 
         [Fact]
@@ -130,24 +138,6 @@ namespace Torlafen.Tests.Installer
             Assert.Equal(InstallerPage.InstallDriver, flow.PeekNextPage);
             await Next(flow, InstallerPage.InstallDriver);
             Assert.True(flow.InstallComponents.Components.Single().Succeeded);
-        }
-
-        [Fact]
-        public async Task InstallSoftwareRunsThePackagesSetupProgramAndReportsItsResult()
-        {
-            using var store = NewStore();
-            var flow = NewFlow(store);
-            await ToChoose(flow);
-            flow.ChooseComponents.AllComponentVMs.First().ShouldInstall = false;
-            await Next(flow, InstallerPage.UsbPrinterInstallation);
-
-            await Next(flow, InstallerPage.InstallSoftware);
-
-            var printHub = flow.InstallComponents.Components.Single();
-            Assert.Equal("PrintHub", printHub.Name);
-            Assert.True(printHub.Succeeded);
-            Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), printHub.Status);
-            Assert.True(File.Exists(PrintHubPath));
         }
 
         [Fact]
