@@ -2,8 +2,8 @@
  * Backs the product registration page. The user fills in the registration record, whose product
  * family and printer are preset from the installed model, and Register authenticates with the
  * Zoho Creator API unless it holds a token, then adds the record to the product registration
- * application. A rejected or failed registration is
- * shown through the window service; the user may go on without registering.
+ * application. A rejected or failed registration is shown through the window service; the user
+ * may go on without registering.
  */
 using System;
 using System.Net.Http;

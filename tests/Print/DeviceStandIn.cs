@@ -6,15 +6,12 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Torlafen.Common.Functional;
 using Torlafen.Print;
-using Torlafen.Print.Cache;
 using Torlafen.Print.Connection;
-using Torlafen.Print.CustomPrintQueue;
 using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
-using Torlafen.Print.StatusParsing;
 
 namespace Torlafen.Tests.Print
 {

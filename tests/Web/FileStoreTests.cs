@@ -2,6 +2,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Ionic.Zip;
 using Torlafen.Common.Logging;
+using Torlafen.Stubs;
 using Torlafen.WEB;
 using Torlafen.WEB.Locations;
 using Xunit;
@@ -23,9 +24,9 @@ namespace Torlafen.Tests.Web
         public async Task WebObjectDownloadsIntoTheSameRelativeLayoutExtractsAZipAndReportsAFailedDownload()
         {
             using var destination = new TempFolder();
-            var zip = ZipOf("setup.exe", "program");
-            using var server = new LoopbackHttpServer(r =>
-                r.Url.AbsolutePath == "/Drivers/LX500.zip" ? (200, zip) : (404, new byte[0]));
+            using var site = new TempFolder();
+            site.File(Path.Combine("Drivers", "LX500", "setup.exe"), "program");
+            using var server = new FileStoreServer(0, site.Path);
             var store = new FileStore(new TorlafenFileStoreLocations { DownloadLocation = server.Root }, new NullTracer(), FileStoreTransferMode.Web)
             {
                 CustomDestination = destination.Path
