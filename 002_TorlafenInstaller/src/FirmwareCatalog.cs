@@ -53,6 +53,32 @@ namespace Torlafen.Installer {
         }
     }
 
+    public class DeviceDriverInformation : IInstallationInfo {
+
+        public DeviceDriverInformation(string hardwareId, PrinterModel model, VersionEntry driverVersionEntry, VersionPriority priority) {
+            HardwareID = hardwareId;
+            this.Model = model;
+            InstalledDriverInfo = model.GetDriverInfo();
+            ManifestEntry = driverVersionEntry;
+            this.Priority = priority;
+            ShouldInstall = this.IsUpToDate();
+        }
+
+        public VersionEntry ManifestEntry { get; }
+        public bool ShouldInstall { get; set; }
+        public Version Version => ManifestEntry.GetVersion(Priority);
+
+        public Version GetInstalledVersion() {
+            return InstalledDriverInfo.GetDriverStoreVersions().Select(d => d.Version).Max();
+        }
+
+        public string HardwareID { get; }
+        public Torlafen.Print.Modules.IDriverInfo InstalledDriverInfo { get; }
+        public PrinterModel Model { get; }
+
+        private VersionPriority Priority { get; }
+    }
+
     public class PrinterFirmwareDisambiguation {
 
         public static PrinterFirmwareDisambiguation PrinterDisambiguation(ITorlafenPrinter printer, PrinterModel model, PrinterManifestEntry manifestEntry, VersionPriority priority) {

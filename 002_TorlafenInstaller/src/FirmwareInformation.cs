@@ -11,7 +11,11 @@ namespace Torlafen.Installer {
             VersionChecker = getCurrentVersion;
         }
 
-        public VersionEntry ManifestEntry { get; }
+        protected FirmwareInformation(VersionPriority priority) {
+            Priority = priority;
+        }
+
+        public virtual VersionEntry ManifestEntry { get; }
         public FirmwareVersionChecker VersionChecker { get; }
         public PrinterModel Model { get; }
         public VersionPriority Priority { get; }
@@ -19,6 +23,6 @@ namespace Torlafen.Installer {
 
         public Version Version => ManifestEntry.GetVersion(Priority);
 
-        public Version GetInstalledVersion() => VersionChecker.GetVersion();
+        public virtual Version GetInstalledVersion() => VersionChecker.GetVersion();
     }
 }

@@ -2,6 +2,7 @@ namespace Torlafen.Installer
 {
     using Torlafen.Installer.Manifest;
     using Torlafen.Print;
+    using Torlafen.Print.Modules;
     using System;
 
     public class Hc11FirmwareInformation : FirmwareInformation
@@ -20,7 +21,7 @@ namespace Torlafen.Installer
 
         public override Version GetInstalledVersion()
         {
-            return this.Printer.CoreFirmware.FirmwareVersion.Version;
+            return ((IHaveCoreChip)this.Printer).CoreFirmware.FirmwareVersion.Version;
         }
     }
 }

@@ -2,6 +2,7 @@ namespace Torlafen.Installer
 {
     using Torlafen.Installer.Manifest;
     using Torlafen.Print;
+    using Torlafen.Print.Modules;
     using System;
 
     public class PGAFirmwareInformation : FirmwareInformation
@@ -20,7 +21,7 @@ namespace Torlafen.Installer
 
         public override Version GetInstalledVersion()
         {
-            return new Version(this.Printer.CoreFirmware.PgaVersion, 0);
+            return new Version(((IHaveCoreChip)this.Printer).CoreFirmware.PgaVersion, 0);
         }
     }
 }

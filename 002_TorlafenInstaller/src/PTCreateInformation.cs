@@ -7,8 +7,8 @@ namespace Torlafen.Installer
     public class PTCreateInformation : SoftwareInformation
     {
         public PTCreateInformation(SoftwareTitle title, VersionPriority priority,
-            VersionEntry manifestEntry, InstalledSoftwareInfo standardInfo, InstalledSoftwareInfo proInfo, bool required)
-            : base(title, priority, manifestEntry, standardInfo, required)
+            SoftwareManifestEntry manifestEntry, InstalledSoftwareInfo standardInfo, InstalledSoftwareInfo proInfo, bool required)
+            : base(title, priority, manifestEntry, standardInfo)
         {
             StandardInfo = standardInfo;
             ProInfo = proInfo;

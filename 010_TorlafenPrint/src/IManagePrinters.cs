@@ -39,6 +39,6 @@ namespace Torlafen.Print
         /// one to register extending interfaces as well.
         /// </summary>
         /// <param name="registration"></param>
-        void Register(Registration.IRegistration<ITorlafenPrinter> registration);
+        void Register(IRegistration<ITorlafenPrinter> registration);
     }
 }

@@ -62,7 +62,7 @@ namespace Torlafen.Print
         if (OnlineOnly)
         {
           list = from printer in InternalPrinterList
-                 where printer.CurrentState != Sys.Status.SystemStatus.Offline
+                 where printer.CurrentState != SystemStatus.Offline
                  select printer;
         }
         return list;

@@ -1,3 +1,5 @@
+using Torlafen.Print.PrinterDefinitions;
+
 namespace Torlafen.Print.Connection
 {
 	internal class InvisibleValue<T>
@@ -12,7 +14,7 @@ namespace Torlafen.Print.Connection
 
 	internal class InvisibleValueCommand<T> : IPrinterCommand
 	{
-		public InvisibleValueCommand(IPrinterCommand actualCommand, InvisibleValue<T> value, T valueToSet)
+		public InvisibleValueCommand(PrinterCommand actualCommand, InvisibleValue<T> value, T valueToSet)
 		{
 			PassThrough = actualCommand;
 			Value = value;
@@ -32,7 +34,7 @@ namespace Torlafen.Print.Connection
 			}
 		}
 
-		private IPrinterCommand PassThrough { get; }
+		private PrinterCommand PassThrough { get; }
 		private InvisibleValue<T> Value { get; }
 		private T ValueToSet { get; }
 

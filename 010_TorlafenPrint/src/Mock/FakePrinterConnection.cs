@@ -1,4 +1,5 @@
 using Torlafen.Print.Connection;
+using Torlafen.Print.PrinterDefinitions;
 
 namespace Torlafen.Print.Mock
 {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Torlafen.Print.Connection;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Mock.Status;
 
 namespace Torlafen.Print.Mock

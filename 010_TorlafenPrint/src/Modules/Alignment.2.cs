@@ -1,11 +1,12 @@
 using Torlafen.Common.Units;
 using Torlafen.Print.Connection;
+using Torlafen.Print.Connection.Commands;
 using Torlafen.Print.Connection.Status;
 using System;
 
 namespace Torlafen.Print.Modules
 {
-    public class Alignment : IAlignment
+    public class Alignment
     {
         internal Alignment(IAlignmentStatus status, IAlignmentCommands commands, ISendCommands connection)
         {

@@ -5,7 +5,7 @@ using System;
 
 namespace Torlafen.Print.Modules
 {
-    public class ContinuousFeed : IContinuousFeed
+    public class ContinuousFeed
     {
         internal ContinuousFeed(Connection.Status.IContinuousFeedStatus status, IContinuousFeedCommands commands, ISendCommands connection)
         {

@@ -4,7 +4,7 @@ using System;
 
 namespace Torlafen.Print.Modules
 {
-    public class CoreChip : ICoreChip
+    public class CoreChip
     {
         internal CoreChip(IHC11Status status, ISendCommands connection)
         {

@@ -6,7 +6,7 @@ namespace Torlafen.Print.Modules
     /// <summary>
     /// Models the details of the printer's edge scan alignment capabilities.
     /// </summary>
-    public class EdgeScan : IEdgeScan
+    public class EdgeScan
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="EdgeScan"/> class.

@@ -86,7 +86,7 @@ namespace Torlafen.Print.Modules
 
         private static void AddEncoderFenceWarning(IList<PrinterError> tempList, ICatalystPrinter catalyst)
         {
-            if (catalyst.GetCachedStatus().PrintQualityWarnings.HasFlag(PrintQualityWarnings.EncoderFenceDirty))
+            if ((catalyst.DeviceInterface.GetCachedStatus().PrintQualityWarnings & 0x20) != 0)
             {
                 tempList.Add(PrinterError.EncoderFenceDirty);
             }

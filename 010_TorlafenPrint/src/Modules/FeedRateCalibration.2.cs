@@ -1,9 +1,10 @@
 using Torlafen.Print.Connection;
+using Torlafen.Print.Connection.Commands;
 using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class FeedRateCalibration : IFeedRateCalibration
+    public class FeedRateCalibration
     {
         internal FeedRateCalibration(IFrhhStatus status, IFrhhCommands commands, ISendCommands connection)
         {

@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
 using Torlafen.Print.Connection;
+using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class InterfaceChip : IInterfaceChip
+    public class InterfaceChip
     {
         internal InterfaceChip(ISTM32Status status, ISendCommands connection)
         {

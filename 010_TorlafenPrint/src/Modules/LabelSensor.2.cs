@@ -5,7 +5,7 @@ using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class LabelSensor : ILabelSensor
+    public class LabelSensor
     {
         internal LabelSensor(ILabelFeedStatus status,
                              ILabelFeedCommands commands,

@@ -5,7 +5,7 @@ using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class LoopUnwinder : ILoopUnwinder
+    public class LoopUnwinder
     {
         internal LoopUnwinder(ILoopUnwinderStatus status,
                               ILoopUnwinderCommands commands,

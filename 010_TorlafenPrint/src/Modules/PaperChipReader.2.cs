@@ -4,7 +4,7 @@ using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class PaperChipReader : IPaperChipReader
+    public class PaperChipReader
     {
         internal PaperChipReader(IPaperChipStatus status, ISendCommands connection)
         {

@@ -5,7 +5,7 @@ using Torlafen.Print.Connection.Status;
 
 namespace Torlafen.Print.Modules
 {
-    public class PrintHead : IPrintHead, ICartridgeMaintenance, ICartridgeAlignment, ICarrierInfo, ICartridgeOEM
+    public class PrintHead : ICartridgeAlignment, ICarrierInfo, ICartridgeOEM
     {
         internal PrintHead(ICartridgeStatus status,
                            ICartridgeCommands commands,

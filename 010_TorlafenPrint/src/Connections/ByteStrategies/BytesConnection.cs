@@ -1,21 +1,23 @@
 using System.Threading.Tasks;
 using Torlafen.Print.Connection;
+using Torlafen.Print.DeviceInterface;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Printers;
 
 namespace Torlafen.Print.Connections.ByteStrategies
 {
 	internal class BytesConnection : ISendCommands
 	{
-		internal BytesConnection(TorlafenPrinter printer)
+		internal BytesConnection(IInteractionInterface<IPrinterCommand> printer)
 		{
 			Printer = printer;
 		}
 
-		private TorlafenPrinter Printer { get; set; }
+		private IInteractionInterface<IPrinterCommand> Printer { get; set; }
 
 		public bool ForceSendCommand(IPrinterCommand command)
 		{
-			var task = Printer.ForceSendCommandAsync(command);
+			var task = Printer.ForceSendByteCommandAsync(command);
 			task.Wait();
 			return task.Result;
 		}
@@ -27,6 +29,6 @@ namespace Torlafen.Print.Connections.ByteStrategies
 			return task.Result;
 		}
 
-		public Task<bool> SendCommandAsync(IPrinterCommand command) => Printer.SendCommandAsync(command);
+		public Task<bool> SendCommandAsync(IPrinterCommand command) => Printer.SafeSendByteCommandAsync(command);
 	}
 }

@@ -1,4 +1,5 @@
 using Torlafen.Print.Connection;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Connection.Commands;
 
 namespace Torlafen.Print.Mock.Commands

@@ -8,13 +8,14 @@ namespace Torlafen.Print.Mock.Status
 		public AllowedCartridgeID AllowedCartridgeOemID { get; set; } = AllowedCartridgeID.Torlafen;
 		public bool CanChangeCartridge { get; set; } = false;
 		public LogicalCartridgeID CartridgeID { get; set; } = LogicalCartridgeID.CartridgeJunoPigment;
-		public CartridgeStatus CartridgeStatus { get; set; } = CartridgeStatus.PenDetectedAndGood;
+		public CarrierStatus CartridgeStatus { get; set; } = CarrierStatus.PenDetectedAndGood;
 		public bool IsIdle { get; set; }
 		public AllowedCartridgeID InstalledCartridgeOemID { get; set; } = AllowedCartridgeID.Torlafen;
 		public int NumCartridgeChanges => 0;
 		public int PagesBetweenMaintenanceWipes { get; set; } = 30;
 		public ushort PenCapTimeout { get; set; } = 5;
 		public int SecondsBetweenMaintenanceSpits { get; set; } = 3;
+		public byte HalfSecondsBetweenMaintenanceSpits => (byte)(SecondsBetweenMaintenanceSpits * 2);
 		public byte SystemMode { get; set; }
 
 		public long CyanSpitsUsed { get; set; } = 0;

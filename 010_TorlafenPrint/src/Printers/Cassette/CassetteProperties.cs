@@ -7,7 +7,7 @@ namespace Torlafen.Print.Printers.Cassette
 
     public class CassetteProperties : CachedStateModule<CassettePrinterStatus, CassetteByteCommand>
     {
-        public CassetteProperties(CachedStatePrinter<CassettePrinterStatus, CassetteByteCommand> printer, ITrace trace)
+        public CassetteProperties(IManagedInterface<CassettePrinterStatus, CassetteByteCommand> printer, ITrace trace)
             : base(printer, trace)
         {
         }

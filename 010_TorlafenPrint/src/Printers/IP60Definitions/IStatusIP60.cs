@@ -1,7 +1,9 @@
 namespace Torlafen.Print.Printers.IP60Definitions
 {
+    using Torlafen.Print.Connection;
     using Torlafen.Print.Connection.Status;
     using Torlafen.Print.Modules;
+    using Torlafen.Print.PrinterDefinitions.IP60;
 
     internal interface IStatusIP60 :
         IAlignmentStatus,

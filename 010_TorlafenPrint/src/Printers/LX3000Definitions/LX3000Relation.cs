@@ -237,9 +237,9 @@ namespace Torlafen.Print.Printers.LX3000Definitions
                 name: "MAC Address",
                 statusValue: status => MacAddress.TorlafenMac(status.MacOctet4, status.MacOctet5, status.MacOctet6),
                 getMutatorCommand: mac => LX3000ByteCommand.NewST07_StoreNewMacAddress(
-                    macOctet4: mac.Octet4,
-                    macOctet5: mac.Octet5,
-                    macOctet6: mac.Octet6));
+                    octet4: mac.Octet4,
+                    octet5: mac.Octet5,
+                    octet6: mac.Octet6));
         }
     }
 }
