@@ -6,6 +6,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Torlafen.Common.Logging;
@@ -76,7 +77,9 @@ namespace Torlafen.Installer.Application.ViewModel
             Trace.Info($"Connecting to network printer. [Address: {address}]");
             try
             {
-                var printer = await GetCollection().RefreshTcpPrinter(address);
+                var printer = IPAddress.TryParse(address, out var ipAddress)
+                    ? await GetCollection().RefreshTcpPrinter(ipAddress)
+                    : await GetCollection().RefreshTcpPrinter(address);
                 if (printer != null && !Printers.Contains(printer))
                 {
                     Printers.Add(printer);
