@@ -23,7 +23,7 @@ namespace Torlafen.Installer {
             var installInfo = title switch {
                 SoftwareTitle.PrintHub => new InstalledSoftwareInfo(true, TorlafenVendor, "Torlafen PrintHub", "TorlafenPrintHub.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.Snap => new InstalledSoftwareInfo(true, TorlafenVendor, "Torlafen SNAP", "TorlafenSnap.exe", FileVersionParsingMethod.ProductVersion, trace),
-                SoftwareTitle.Updater => new InstalledSoftwareInfo(true, TorlafenVendor, "Torlafen Updater", "TorlafenUpdater.exe", FileVersionParsingMethod.ProductVersion, trace),
+                SoftwareTitle.Updater or SoftwareTitle.VendorUpdater => new InstalledSoftwareInfo(true, TorlafenVendor, "Torlafen Updater", "TorlafenUpdater.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.PTCreate => new InstalledSoftwareInfo(false, TorlafenVendor, "PTCreate", "PTCreate.exe", FileVersionParsingMethod.FileVersion, trace),
                 SoftwareTitle.PTCreatePro => new InstalledSoftwareInfo(false, TorlafenVendor, "PTCreate Pro", "PTCreate Pro.exe", FileVersionParsingMethod.FileVersion, trace),
                 SoftwareTitle.PTLab => new InstalledSoftwareInfo(true, "PTI", "PTLab", "PTLab.exe", FileVersionParsingMethod.ProductVersion, trace),
@@ -31,7 +31,7 @@ namespace Torlafen.Installer {
                 SoftwareTitle.ElveLixPrintHub => new InstalledSoftwareInfo(true, ElveLixVendor, "ElveLix iColor PrintHub", "ElveLixPrintHub.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.ElveLixUpdater => new InstalledSoftwareInfo(true, ElveLixVendor, "ElveLix iColor Updater", "ElveLixUpdater.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.CustomCut => new InstalledSoftwareInfo(false, ElveLixVendor, "CustomCUT", "IColor CustomCUT.exe", FileVersionParsingMethod.FileVersion, trace),
-                SoftwareTitle.SyranexPrintHub => new InstalledSoftwareInfo(true, SyranexVendor, "Syranex PrintHub", "SyranexPrintHub.exe", FileVersionParsingMethod.ProductVersion, trace),
+                SoftwareTitle.SyranexPrintHub or SoftwareTitle.Syranex => new InstalledSoftwareInfo(true, SyranexVendor, "Syranex PrintHub", "SyranexPrintHub.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.SyranexUpdater => new InstalledSoftwareInfo(true, SyranexVendor, "Syranex Updater", "SyranexUpdater.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.HTPrintManage => new InstalledSoftwareInfo(true, DrariLioVendor, "HT PrintManage", "HTPrintManage.exe", FileVersionParsingMethod.ProductVersion, trace),
                 SoftwareTitle.HTUpdater => new InstalledSoftwareInfo(true, DrariLioVendor, "HT Updater", "HTUpdater.exe", FileVersionParsingMethod.ProductVersion, trace),

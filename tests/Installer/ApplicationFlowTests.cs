@@ -86,12 +86,13 @@ namespace Torlafen.Tests.Installer
             await Next(flow, InstallerPage.Register);
             await Next(flow, InstallerPage.Finish);
             Assert.Null(flow.PeekNextPage);
-            Assert.Equal(new[] { "LX500 Driver", "PrintHub" }, flow.InstallComponents.Components.Select(c => c.Name));
+            Assert.Equal(new[] { "LX500 Driver", "PrintHub", "VendorUpdater" }, flow.InstallComponents.Components.Select(c => c.Name));
 
             // The PrintHub package's setup program ran and installed the version the manifest announces.
             Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), flow.InstallComponents.Components.Last().Status);
             Assert.Contains("setup /quiet /norestart", File.ReadAllText(Path.Combine(machine.Destination.Path, "Software", "PrintHub", "3.2.1.0", "setup.log")));
             Assert.Equal(new Version(3, 2, 1, 0), InstallerStore.PrintHubInstallation().GetInstalledVersion());
+            Assert.Equal(SoftwareTitle.PrintHub, ((SoftwareLauncher)flow.Finish.InstalledSoftware.Single().Value).Title);
         }
 
         [Fact]
