@@ -37,7 +37,7 @@ namespace Torlafen.Tests.Installer
                 store.WriteManifest(InstallerStore.FileVersion, InstallerStore.ProductVersion);
             }
 
-            store.Package($"Drivers/LX500/{InstallerStore.FileVersion}.zip", ("pt_Label500.inf", new byte[1]));
+            store.Package($"Drivers/LX500/{InstallerStore.FileVersion}.zip", ("pt_Label500.inf", InstallerStore.Inf(InstallerStore.FileVersion)));
             return store;
         }
 
@@ -88,8 +88,9 @@ namespace Torlafen.Tests.Installer
             Assert.Null(flow.PeekNextPage);
             Assert.Equal(new[] { "LX500 Driver", "PrintHub", "VendorUpdater" }, flow.InstallComponents.Components.Select(c => c.Name));
 
-            // The PrintHub package's setup program ran and installed the version the manifest announces.
-            Assert.Equal(nameof(InstallSoftwareEvent.SoftwareVerified), flow.InstallComponents.Components.Last().Status);
+            // The plug-in stand-in staged the driver package; the PrintHub package's setup program ran and installed the version the manifest announces.
+            Assert.Equal(new[] { "Verified", "SoftwareVerified", "SoftwareVerified" }, flow.InstallComponents.Components.Select(c => c.Status));
+            Assert.Equal(new Version(1, 4, 2, 0), flow.SelectedPrinterInstallation.DriverComponent.GetInstalledVersion());
             Assert.Contains("setup /quiet /norestart", File.ReadAllText(Path.Combine(machine.Destination.Path, "Software", "PrintHub", "3.2.1.0", "setup.log")));
             Assert.Equal(new Version(3, 2, 1, 0), InstallerStore.PrintHubInstallation().GetInstalledVersion());
             Assert.Equal(SoftwareTitle.PrintHub, ((SoftwareLauncher)flow.Finish.InstalledSoftware.Single().Value).Title);

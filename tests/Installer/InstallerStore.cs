@@ -28,7 +28,7 @@ namespace Torlafen.Tests.Installer
     /// hard-coded "C:\..." paths are relative folders in the working directory; files there are written both under
     /// the literal name (File.Exists, directory listing) and with '\' as '/' (what FileVersionInfo opens under
     /// MONO_IOMAP), by the shell since Mono's IOMAP remaps some writes. The registry is Mono's file registry, moved
-    /// to a temp folder holding the USB key.
+    /// to a temp folder holding the USB key. The driver store under its literal name links to the one with '/'.
     /// </summary>
     public sealed class InstallerStore : IDisposable
     {
@@ -44,7 +44,7 @@ namespace Torlafen.Tests.Installer
 
         public InstallerStore()
         {
-            Sh(RemoveMachineFolders + $"mkdir -p '{DriverStore}'\n");
+            Sh(RemoveMachineFolders + $"mkdir -p '{DriverStore.Replace('\\', '/')}'\nln -s '{DriverStore.Replace('\\', '/')}' '{DriverStore}'\n");
         }
 
         public TempFolder Store { get; } = new TempFolder();
@@ -129,6 +129,9 @@ namespace Torlafen.Tests.Installer
             assembly.Save("setup.exe");
             return File.ReadAllBytes(Path.Combine(folder.Path, "setup.exe"));
         }
+
+        /// <summary>A driver package's .inf with its version and the LX500 driver DLL.</summary>
+        public static byte[] Inf(Version version) => System.Text.Encoding.ASCII.GetBytes($"DriverVer=01/01/2024,{version}\nPT_500_d.dll\n");
 
         /// <summary>Puts a driver DLL copy of the given name into a driver store folder for the inf.</summary>
         public static void AddToDriverStore(string infName, string dllName) =>

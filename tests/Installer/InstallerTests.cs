@@ -131,18 +131,22 @@ namespace Torlafen.Tests.Installer
             using var store = new InstallerStore();
             using var package = new TempFolder();
             package.File("readme.txt", "driver");
-            package.File("pt_Label500.inf", "[Version]");
             var installer = new DriverInstaller(HardwareId, PrinterModel.LX500.GetRegistration(), Trace);
             var reports = new Reports<InstallDriverProgress>();
+            var version = new Version(1, 4, 2, 0);
 
-            Assert.False(await installer.InstallAsync(package.Path, InstallerStore.FileVersion, reports));
+            Assert.False(await installer.InstallAsync(package.Path, version, reports));
             Assert.Equal(DriverInstallationMethod.Preload, reports.First().InstallationMethod);
-            Assert.Equal(InstallDriverEvent.FailedToVerify, reports.Last().InstallEvent);
+            Assert.Equal(InstallDriverEvent.FailedToInstall, reports.Last().InstallEvent);
 
-            InstallerStore.AddToDriverStore("pt_Label500.inf", "PT_500_d.dll");
+            File.WriteAllBytes(Path.Combine(package.Path, "pt_Label500.inf"), InstallerStore.Inf(version));
             reports.Clear();
-            Assert.True(await installer.InstallAsync(package.Path, InstallerStore.FileVersion, reports));
+            Assert.True(await installer.InstallAsync(package.Path, version, reports));
             Assert.Equal(new[] { InstallDriverEvent.Installing, InstallDriverEvent.InstalledSuccessfully, InstallDriverEvent.Verified }, reports.Select(r => r.InstallEvent).ToArray());
+            Assert.Equal(version, reports.Last().DriverVersion);
+
+            Assert.False(await installer.InstallAsync(package.Path, new Version(1, 5), reports));
+            Assert.Equal(InstallDriverEvent.FailedToVerify, reports.Last().InstallEvent);
         }
 
         [Fact]
