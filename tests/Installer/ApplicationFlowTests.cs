@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -9,6 +10,7 @@ using Torlafen.Installer;
 using Torlafen.Installer.Application;
 using Torlafen.Installer.Application.ViewModel;
 using Torlafen.Installer.Manifest;
+using Torlafen.Installer.Offline;
 using Torlafen.Stubs.ZohoCreator;
 using Torlafen.Stubs;
 using Torlafen.WEB;
@@ -62,12 +64,17 @@ namespace Torlafen.Tests.Installer
             Assert.True(await Poll.Until(() => flow.InstallComponents?.IsInstalling != true));
         }
 
-        [Fact]
-        public async Task ThePrinterModelGoesThroughTheInstallPagesToFinishWithTheWebFileStoreTheSettingsPointAt()
+        [Theory]
+        [InlineData(PrinterModel.LX500, false)]
+        [InlineData(PrinterModel.IP60, true)]
+        public async Task ThePrinterModelGoesThroughTheInstallPagesToFinishWithTheFileStoreTheSettingsPointAtOnTheWebOrMirrored(PrinterModel model, bool mirrored)
         {
             using var machine = new InstallerStore();
             using var server = new FileStoreServer();
-            var settings = InstallerSettings.Load(new[] { "models=LX500", "registration=true", "mode=Web", "location=" + server.Root });
+            var web = InstallerSettings.Load(new[] { "mode=Web", "location=" + server.Root });
+            Assert.True(!mirrored || await new OfflineDownloader(machine.Store.Path, ImmutableArray.Create(model), VersionPriority.Release,
+                ImmutableArray.Create(SoftwareTitle.PrintHub, SoftwareTitle.VendorUpdater), web.GetFileStoreLocations(), web.Mode).DownloadFilestoreAsync());
+            var settings = InstallerSettings.Load(new[] { $"models={model}", "registration=true", mirrored ? "mode=LocalNetwork" : "mode=Web", "location=" + (mirrored ? machine.Store.Path : server.Root) });
             var fileStore = new FileStore(settings.GetFileStoreLocations(), new NullTracer(), settings.Mode) { CustomDestination = machine.Destination.Path };
             var flow = new ApplicationFlowViewModel(new ViewModelFactory(new NullTracer()), settings.ShowRegistrationPage, new ManifestFileParser(), new NoShutdown(),
                 settings.Models, VersionPriority.Release, settings.Vendor, new Messages(), new NullTracer(), fileStore);
@@ -75,7 +82,7 @@ namespace Torlafen.Tests.Installer
             Assert.Null(flow.PeekNextPage);
             Assert.True(await Poll.Until(() => flow.Manifest != null));
 
-            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
+            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = model;
             await Next(flow, InstallerPage.Setup);
             await Next(flow, InstallerPage.Choose);
             Assert.Equal(InstallerPage.Setup, flow.PeekPreviousPage);
@@ -86,11 +93,12 @@ namespace Torlafen.Tests.Installer
             await Next(flow, InstallerPage.Register);
             await Next(flow, InstallerPage.Finish);
             Assert.Null(flow.PeekNextPage);
-            Assert.Equal(new[] { "LX500 Driver", "PrintHub", "VendorUpdater" }, flow.InstallComponents.Components.Select(c => c.Name));
+            Assert.Equal(new[] { $"{model} Driver", "PrintHub", "VendorUpdater" }, flow.InstallComponents.Components.Select(c => c.Name));
 
             // The plug-in stand-in staged the driver package; the PrintHub package's setup program ran and installed the version the manifest announces.
             Assert.Equal(new[] { "Verified", "SoftwareVerified", "SoftwareVerified" }, flow.InstallComponents.Components.Select(c => c.Status));
-            Assert.Equal(new Version(1, 4, 2, 0), flow.SelectedPrinterInstallation.DriverComponent.GetInstalledVersion());
+            var driver = flow.SelectedPrinterInstallation.DriverComponent;
+            Assert.Equal(driver.Version, driver.GetInstalledVersion());
             Assert.Contains("setup /quiet /norestart", File.ReadAllText(Path.Combine(machine.Destination.Path, "Software", "PrintHub", "3.2.1.0", "setup.log")));
             Assert.Equal(new Version(3, 2, 1, 0), InstallerStore.PrintHubInstallation().GetInstalledVersion());
             Assert.Equal(SoftwareTitle.PrintHub, ((SoftwareLauncher)flow.Finish.InstalledSoftware.Single().Value).Title);
