@@ -151,7 +151,7 @@ namespace Torlafen.Tests.Installer
         }
 
         [Fact]
-        public async Task TheRegistrationPageSubmitsTheRecordAndReportsARejection()
+        public async Task TheNetworkPageFindsThePrinterByItsIpAddressAndTheRegistrationPageSubmitsTheRecordAndReportsARejection()
         {
             using var zoho = new ZohoCreatorService(0, "registration@example.com", "local-password");
             var settings = InstallerSettings.Load(new[] { $"zohoaccounts={zoho.Root}", $"zohocreator={zoho.Root}", $"zohoemail={zoho.Email}", "zohopassword=wrong" });
@@ -165,7 +165,20 @@ namespace Torlafen.Tests.Installer
                 component.ShouldInstall = false;
             }
 
-            await Next(flow, InstallerPage.UsbPrinterInstallation);
+            flow.NavigateToPage(InstallerPage.NetworkPrinterInstallation);
+            var device = new LoopbackPrinter("LX500");
+            device.Start();
+            try
+            {
+                Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers")?.Close();
+                await flow.NetworkPrinterInstallation.ConnectAsync("127.0.0.1");
+                Assert.Equal("LX500", flow.NetworkPrinterInstallation.Printers.Single().CodeName);
+            }
+            finally
+            {
+                device.Stop();
+            }
+
             await Next(flow, InstallerPage.Register);
             var register = flow.GenericRegister;
             register.Record.SerialNumber.Value = "SN1";
