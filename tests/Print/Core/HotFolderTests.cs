@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print;
 using Torlafen.Print.Connections.HotFolder;
+using Torlafen.Stubs;
 using Xunit;
 
 namespace Torlafen.Tests.Print.Core
@@ -12,33 +13,41 @@ namespace Torlafen.Tests.Print.Core
     public class HotFolderTests
     {
         [Fact]
-        public async Task HotFolderClientSendsCommandsToTheServedDeviceAndReadsItsStatus()
+        public async Task HotFolderClientSendsCommandsToTheServedTcpPrinterAndReadsItsStatus()
         {
             using var folder = new TempFolder();
             var trace = new Tracer();
-            var device = new DeviceStandIn(DeviceStandIn.IdleLX500().Standard());
-            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
-            var root = new HotFolderRootDirectory(folder.Path);
-            using var server = new HotFolderConnectionServer(printer, printer.InteractionInterface, HotFolderDeviceDirectory.FromRoot(root, printer), trace)
+            var device = new LoopbackPrinter("LX500");
+            device.Start();
+            try
             {
-                PollingInterval = TimeSpan.FromMilliseconds(20)
-            };
-            server.Start();
+                var printer = await TcpPrinterTests.RefreshLoopbackPrinter();
+                var root = new HotFolderRootDirectory(folder.Path);
+                using var server = new HotFolderConnectionServer(printer, printer.InteractionInterface, HotFolderDeviceDirectory.FromRoot(root, printer), trace)
+                {
+                    PollingInterval = TimeSpan.FromMilliseconds(20)
+                };
+                server.Start();
 
-            using var clients = new HotFolderConnectorFactory(root, "OtherApp", trace);
-            var connection = clients.GetDeviceConnectors().Single().Connection;
-            var command = new byte[] { 0x1B, 0x04, 0x05, 0x00, 0x00, 0x00, 0x00, 0x24 };
-            Assert.True(await Poll.Until(async () => !(await connection.SendCommandBytesAsync(command)).IsYes));
-            Assert.True(await Poll.Until(() => device.Sent.Any(sent => sent.SequenceEqual(command))));
+                using var clients = new HotFolderConnectorFactory(root, "OtherApp", trace);
+                var connection = clients.GetDeviceConnectors().Single().Connection;
+                var command = new byte[] { 0x1B, 0x04, 0x05, 0x00, 0x00, 0x00, 0x00, 0x24 };
+                Assert.True(await Poll.Until(async () => !(await connection.SendCommandBytesAsync(command)).IsYes));
+                Assert.True(await Poll.Until(() => device.Commands.Any(sent => sent.Bytes.SequenceEqual(command))));
 
-            Assert.True(await printer.UpdateStatusAsync());
-            var status = await connection.ReadStatusOutputAsync(1024);
-            Assert.Equal(DeviceStandIn.IdleLX500().Standard(), status.Fold(issue => null, bytes => bytes));
+                Assert.True(await printer.UpdateStatusAsync());
+                var status = await connection.ReadStatusOutputAsync(1024);
+                Assert.Equal(device.StatusFrame(), status.Fold(issue => null, bytes => bytes));
 
-            var clientDirectory = Path.Combine(server.DeviceDirectory.Location, "OtherApp");
-            Assert.True(Directory.Exists(clientDirectory));
-            clients.Dispose();
-            Assert.True(await Poll.Until(() => !Directory.Exists(clientDirectory)));
+                var clientDirectory = Path.Combine(server.DeviceDirectory.Location, "OtherApp");
+                Assert.True(Directory.Exists(clientDirectory));
+                clients.Dispose();
+                Assert.True(await Poll.Until(() => !Directory.Exists(clientDirectory)));
+            }
+            finally
+            {
+                device.Stop();
+            }
         }
     }
 }

@@ -51,10 +51,7 @@ namespace Torlafen.Tests.Print.Core
             device.Start();
             try
             {
-                Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers")?.Close();
-                var printers = PrinterCollection.Builder.FromRegistrations(new FactoryBuilder(Torlafen.Print.OEM.RegisteredSwitches.Instance)
-                    .GetAll<TorlafenDevices>()).EnableNetworkPrinters().Build();
-                var printer = await printers.RefreshTcpPrinter(IPAddress.Loopback);
+                var printer = await RefreshLoopbackPrinter();
                 Assert.True(printer.IsOnline);
                 Assert.Equal("SignatureSlideEVO on loopback", (await printer.DeviceInfo.GetDescriptionAsync()).Text);
                 Assert.Equal(new[] { "/info", "/status", "/Flash4", "/Flash4" }, device.Requests.ToArray());
@@ -63,6 +60,14 @@ namespace Torlafen.Tests.Print.Core
             {
                 device.Stop();
             }
+        }
+
+        /// <summary>The printer at 127.0.0.1, from Torlafen's registrations, as the example finds it.</summary>
+        internal static Task<ITorlafenPrinter> RefreshLoopbackPrinter()
+        {
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers")?.Close();
+            return PrinterCollection.Builder.FromRegistrations(new FactoryBuilder(Torlafen.Print.OEM.RegisteredSwitches.Instance)
+                .GetAll<TorlafenDevices>()).EnableNetworkPrinters().Build().RefreshTcpPrinter(IPAddress.Loopback);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Torlafen.Print.Connections.HotFolder  {
     public string InstanceUri { get; }
     public HotFolderRootDirectory Parent { get; }
     public HotFolderDeviceDirectory(HotFolderRootDirectory parent, string classUri, string instanceUri) 
-      : base(Path.Combine(parent.Location, classUri, instanceUri)) {
+      : base(Path.Combine(parent.Location, classUri.Replace('/', '_'), instanceUri.Replace('/', '_'))) {
       Parent = parent;
       ClassUri = classUri;
       InstanceUri = instanceUri;
