@@ -170,7 +170,7 @@ namespace Torlafen.Print.Mock
 			nameof(PigmentLowValue)
 		)]
 		public bool SetPigmentLowValue(InkLowValue pigmentLowValue) =>
-			FakeHelper.SetterMethod(this, new object[] { pigmentLowValue });
+			FakeHelper.SetterMethod(this, new object[] { pigmentLowValue.Decoded });
 	}
 
 	public class FakeInterfaceChip : IInterfaceChip
