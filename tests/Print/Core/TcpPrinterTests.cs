@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using Torlafen.Print;
 using Torlafen.Print.Modules;
@@ -13,16 +14,16 @@ namespace Torlafen.Tests.Print.Core
     public class TcpPrinterTests
     {
         [Fact]
-        public async Task ExampleReadsTheLoopbackPrinterChangesItsPrintSpeedAndWritesItsDescription()
+        public async Task ExampleReadsTheLoopbackPrinterSendsAPrintChangesItsPrintSpeedAndWritesItsDescription()
         {
-            var device = new LoopbackPrinter("LX500").Set("ModelNumber", "10");
+            var device = new LoopbackPrinter("LX500").Set("ModelNumber", "10").Set("LogIDCart1", "84");
             var output = new StringWriter();
             var console = Console.Out;
             device.Start();
             Console.SetOut(output);
             try
             {
-                Assert.Equal(0, await Examples.Program.Main(new[] { "127.0.0.1", "speed=6", "description=Line 4" }));
+                Assert.Equal(0, await Examples.Program.Main(new[] { "127.0.0.1", "print=Align", "speed=6", "description=Line 4" }));
             }
             finally
             {
@@ -35,12 +36,14 @@ namespace Torlafen.Tests.Print.Core
             Assert.Contains("Model number 10, 0 prints", text);
             Assert.Contains("Firmware: 1.0 01/15/2024", text);
             Assert.Contains("Errors: none", text);
+            Assert.Contains("Align print sent: True", text);
             Assert.Contains("Print speed set to 6: True", text);
             Assert.Contains("Description: LX500 on loopback", text);
             Assert.EndsWith("Description: Line 4" + Environment.NewLine, text);
-            // SP22 (print speed) as a system-page write, then the info page as a flash store.
-            Assert.Equal(new byte[] { 0x1B, 0x04, 0x00, 22, 1, 6, 0, 0x3C }, device.Commands[0].Bytes);
-            Assert.Equal(new byte[] { 0x1B, 0x04, 0x11, 0x02 }, device.Commands[1].Bytes.Take(4).ToArray());
+            // The Lotus cartridge's align print, SP22 (print speed) as a system-page write, then the info page as a flash store.
+            Assert.StartsWith("Placeholder for the maintenance print Lotus_Align.prn", Encoding.ASCII.GetString(device.Commands[0].Bytes));
+            Assert.Equal(new byte[] { 0x1B, 0x04, 0x00, 22, 1, 6, 0, 0x3C }, device.Commands[1].Bytes);
+            Assert.Equal(new byte[] { 0x1B, 0x04, 0x11, 0x02 }, device.Commands[2].Bytes.Take(4).ToArray());
             Assert.Equal("Line 4", device.Description);
         }
 
