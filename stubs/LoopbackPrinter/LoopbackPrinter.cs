@@ -20,6 +20,7 @@ using Torlafen.Print.OEM.Syranex;
 using Torlafen.Print.OEM.Welvilin;
 using Torlafen.Print.Registration.DeviceFactory;
 using Torlafen.Print.StatusParsing;
+using Torlafen.Print.Utilities;
 
 namespace Torlafen.Stubs
 {
@@ -33,7 +34,7 @@ namespace Torlafen.Stubs
         private readonly bool _legacy;
 
         /// <param name="model">A model name of one of the OEM sets (LX500, SignatureSlideEVO, J2000...).</param>
-        /// <param name="infoPage">The flash page that holds serial, network and description (4 on CassetteEVO and SlideEVO).</param>
+        /// <param name="infoPage">The flash page that holds serial, network and description (4 on the Cassette and Slide models, EVO or not).</param>
         public LoopbackPrinter(string model, byte infoPage = 2)
         {
             Model = model;
@@ -86,7 +87,7 @@ namespace Torlafen.Stubs
             lock (_pages) return _pages.TryGetValue(number, out var page) ? (byte[])page.Clone() : new byte[256];
         }
 
-        /// <summary>Sets a status field by name: a number (big-endian) or, for char fields, text.</summary>
+        /// <summary>Sets a status field by name: a number (in the byte order its struct declares with [Endian]) or, for char fields, text.</summary>
         public LoopbackPrinter Set(string field, string value)
         {
             var info = StatusType.GetField(field) ?? throw new ArgumentException($"{StatusType.Name} has no field {field}.");
@@ -97,7 +98,11 @@ namespace Torlafen.Stubs
             else
             {
                 var number = value.StartsWith("0x") ? Convert.ToUInt64(value.Substring(2), 16) : ulong.Parse(value);
-                bytes = Enumerable.Range(0, size).Select(i => (byte)(number >> (8 * (size - 1 - i)))).ToArray();
+                // An array in the order typed; a number little-endian as the struct lies in memory, then turned as the parser turns it.
+                var image = new byte[_image.Length];
+                Enumerable.Range(0, size).Select(i => (byte)(number >> (8 * (info.FieldType.IsArray ? size - 1 - i : i)))).ToArray().CopyTo(image, Offset(info));
+                StatusType.GetCustomAttribute<EndianAttribute>()?.RespectEndianness(StatusType, image);
+                bytes = image.Skip(Offset(info)).Take(size).ToArray();
             }
             lock (_image) Array.Copy(bytes, 0, _image, Offset(info), Math.Min(bytes.Length, size));
             return this;
