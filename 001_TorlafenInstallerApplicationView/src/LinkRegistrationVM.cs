@@ -6,7 +6,6 @@
  * may go on without registering.
  */
 using System;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Torlafen.Common.LifeCycle;
 using Torlafen.Common.Logging;
@@ -42,7 +41,7 @@ namespace Torlafen.Installer.Application.ViewModel
         public ITrace Trace { get; }
         public RegistrationRecordBuilder Record { get; }
         public RelayCommand RegisterCommand { get; }
-        public ZohoCreatorApi ZohoApi { get; set; } = new ZohoCreatorApi(new HttpClient());
+        public ZohoCreatorApi ZohoApi { get; set; }
 
         public bool IsRegistered
         {

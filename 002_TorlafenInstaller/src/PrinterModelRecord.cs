@@ -19,7 +19,7 @@ namespace Torlafen.Installer
 		public Print.Modules.IDriverInfo GetDriverInfo()
 		{
 			// Some models share a driver: Slide2 uses the Slide driver and RX500 the LX500 driver.
-			// DataLogicScanner is the only arm that builds a new driver info object on each call.
+			// DataLogicScanner and the OEM models' arms build a new driver info object on each call.
 			var torlafenDrivers = TorlafenDrivers.Instance;
 			return Value switch
 			{

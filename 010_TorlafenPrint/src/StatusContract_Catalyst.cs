@@ -83,7 +83,7 @@ namespace Torlafen.Print
 
         public bool IsCutterModel(PrinterDefinitions.Catalyst.CatalystStatus status) => true;
 
-        public bool IsMediaFed(PrinterDefinitions.Catalyst.CatalystStatus status) => status.MediaStatus != PrinterDefinitions.Catalyst.MediaFeedStatus.NoMediaFed;
+        public bool IsMediaFed(PrinterDefinitions.Catalyst.CatalystStatus status) => status.MediaStatus != PrinterDefinitions.Catalyst.MediaStatus_Catalyst.NoStatus;
         public byte MaxLabelSearchLength(PrinterDefinitions.Catalyst.CatalystStatus status) => status.MaxTOFSearchDistance;
 
         public byte PaperOutCalibration(PrinterDefinitions.Catalyst.CatalystStatus status) => status.PaperOutCal;

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Threading.Tasks;
+using Torlafen.Common.Ini;
 using Torlafen.Common.Logging;
 
 namespace Torlafen.Installer.Extensions
@@ -38,7 +39,7 @@ namespace Torlafen.Installer.Extensions
         private static bool Stage(string infFilePath)
         {
             var lines = infFilePath == null ? new string[0] : File.ReadAllLines(infFilePath).Select(l => l.Trim()).ToArray();
-            var version = lines.Where(l => l.StartsWith("DriverVer")).Select(l => l.Substring(l.IndexOf(',') + 1).Trim()).FirstOrDefault();
+            var version = infFilePath == null ? null : new IniFile(infFilePath).IniReadValue("Version", "DriverVer").Split(',').ElementAtOrDefault(1)?.Trim();
             if (version == null)
             {
                 return false;

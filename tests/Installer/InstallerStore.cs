@@ -131,7 +131,7 @@ namespace Torlafen.Tests.Installer
         }
 
         /// <summary>A driver package's .inf with its version and the LX500 driver DLL.</summary>
-        public static byte[] Inf(Version version) => System.Text.Encoding.ASCII.GetBytes($"DriverVer=01/01/2024,{version}\nPT_500_d.dll\n");
+        public static byte[] Inf(Version version) => System.Text.Encoding.ASCII.GetBytes($"[Version]\nDriverVer=01/01/2024,{version}\nPT_500_d.dll\n");
 
         /// <summary>Puts a driver DLL copy of the given name into a driver store folder for the inf.</summary>
         public static void AddToDriverStore(string infName, string dllName) =>

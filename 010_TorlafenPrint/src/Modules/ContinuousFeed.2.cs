@@ -20,7 +20,7 @@ namespace Torlafen.Print.Modules
 
         private Connection.Status.IContinuousFeedStatus Status { get; }
 
-        public double StripSize => UnitConversions.PixelsToInches(Status.CutterMargin, 300);
+        public double StripSize => UnitHelper.ToUnits(Status.CutterMargin, 300);
 
         public bool SetStripSize(double stripSize)
         {
@@ -29,7 +29,7 @@ namespace Torlafen.Print.Modules
             if (stripSize < 0.1)
                 throw new ArgumentException($"Strip size must be greater than .1");
 
-            var pixelNumber = Convert.ToByte(UnitConversions.InchesToPixels(stripSize, 300));
+            var pixelNumber = Convert.ToByte(UnitHelper.FromUnits(stripSize, 300));
             return Connection.SendCommand(Command.StripSize(pixelNumber));
         }
     }

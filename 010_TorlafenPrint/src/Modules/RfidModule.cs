@@ -56,7 +56,7 @@ namespace Torlafen.Print.Modules
 		/// <summary>
 		/// Calculates the distance to the tag based on the RFIDAntennaPosition and the Relative Tag Location
 		/// </summary>
-		public double AntennaPosition => UnitConversions.PixelsToInches(Contract.RfidAntennaPosition(GetStatus()), 1200);
+		public double AntennaPosition => UnitHelper.ToUnits(Contract.RfidAntennaPosition(GetStatus()), 1200);
 
         public bool IsStockAtTopOfForm => Contract.IsStockAtTopOfForm(GetStatus());
 
@@ -193,7 +193,7 @@ namespace Torlafen.Print.Modules
 				}
 
 				var retries = 3;
-				var stepsToMove = Convert.ToInt32(UnitConversions.InchesToPixels(valueToSend, 1200));
+				var stepsToMove = UnitHelper.FromUnits(valueToSend, 1200);
 				while (!await Printer.SafeSendByteCommandAsync(Command.MoveTag(stepsToMove)).ConfigureAwait(false) && --retries > 0)
 				{
 					Trace.Info($"Failed to jog tag. Retries left = {retries}");
@@ -318,7 +318,7 @@ namespace Torlafen.Print.Modules
 		public async Task<bool> SetAntennaPosition(double inchOffset)
 		{
 			Trace.Info($"-- {nameof(SetAntennaPosition)}({inchOffset}) --");
-			return await Printer.SafeSendByteCommandAsync(Command.AntennaPosition(Convert.ToInt32(UnitConversions.InchesToPixels(inchOffset, 1200)))).ConfigureAwait(false);
+			return await Printer.SafeSendByteCommandAsync(Command.AntennaPosition(UnitHelper.FromUnits(inchOffset, 1200))).ConfigureAwait(false);
 		}
 
 

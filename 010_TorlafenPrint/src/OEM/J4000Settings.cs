@@ -25,7 +25,7 @@ namespace Torlafen.Print.OEM
                 IPrinterProperties
     {
         /// <summary>
-        /// Reads status from the printer's status connection through the cached-state base class.
+        /// Reads status from the printer's device interface through the cached-state base class.
         /// </summary>
         internal J4000Settings(J4000 printer, Common.Logging.ITrace trace)
             : base(printer.DeviceInterface, trace)

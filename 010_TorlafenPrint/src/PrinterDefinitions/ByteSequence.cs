@@ -106,11 +106,6 @@ namespace Torlafen.Print.PrinterDefinitions
 			return Append(SimpleAdditionChecksum(Bytes.ToList(), 0, Bytes.Count()));
 		}
 
-		/// <summary>
-		/// Appends the checksum of all bytes before it as the final byte.
-		/// </summary>
-		public ByteSequence AppendChecksum() => ConcatChecksum();
-
 		public byte[] GetBytes()
 		{
 			return this.ToArray();

@@ -4,11 +4,11 @@ using Torlafen.Print.PrinterDefinitions.Autoloader;
 
 namespace Torlafen.Print
 {
-    /// <summary>
-    /// An autoloader reached through the printer it is attached to.
-    /// </summary>
-    public interface IAutoloaderDevice:
-        IInteractDevice, IHaveErrors, IPrinterStateManager<ForwardedAutoloaderStatus, AutoloaderByteCommand>
-    {
-    }
+	/// <summary>
+	/// An autoloader reached through the printer it is attached to.
+	/// </summary>
+	public interface IAutoloaderDevice:
+		IInteractDevice, IHaveErrors, IPrinterStateManager<ForwardedAutoloaderStatus, AutoloaderByteCommand>
+	{
+	}
 }

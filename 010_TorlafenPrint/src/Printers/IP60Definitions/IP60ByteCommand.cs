@@ -30,7 +30,7 @@ namespace Torlafen.Print.Printers.IP60Definitions
         public static IP60ByteCommand C00_SystemPage(byte offset, byte numberBytes,
                                                       byte byte1, byte byte2)
         {
-            return new IP60ByteCommand(ToHC11.Append(0, offset, numberBytes, byte1, byte2).AppendChecksum());
+            return new IP60ByteCommand(ToHC11.Append(0, offset, numberBytes, byte1, byte2).ConcatChecksum());
         }
 
         public static IP60ByteCommand C0C_SetUsbSerialNumber(byte ascii1, byte ascii2, byte ascii3) =>
