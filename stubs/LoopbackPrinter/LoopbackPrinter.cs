@@ -18,6 +18,7 @@ using Torlafen.Print.OEM.ElveLix;
 using Torlafen.Print.OEM.Sakura;
 using Torlafen.Print.OEM.Syranex;
 using Torlafen.Print.OEM.Welvilin;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Print.Registration.DeviceFactory;
 using Torlafen.Print.StatusParsing;
 using Torlafen.Print.Utilities;
@@ -111,9 +112,13 @@ namespace Torlafen.Stubs
         /// <summary>The status as the device sends it: 01 N ... CHK 04, or 1B 04 S ... for the legacy frame.</summary>
         public byte[] StatusFrame()
         {
-            byte[] frame;
-            lock (_image) frame = (byte[])_image.Clone();
-            if (_legacy)
+            lock (_image) return Frame((byte[])_image.Clone(), _legacy);
+        }
+
+        /// <summary>Frames a status image in place, over its first bytes (and, for the standard frame, its last two).</summary>
+        public static byte[] Frame(byte[] frame, bool legacy)
+        {
+            if (legacy)
             {
                 frame[0] = 0x1B;
                 frame[1] = 0x04;
@@ -122,7 +127,7 @@ namespace Torlafen.Stubs
             }
             frame[0] = 0x01;
             frame[1] = (byte)(frame.Length - 2);
-            frame[frame.Length - 2] = (byte)frame.Skip(1).Take(frame.Length - 3).Sum(b => b);
+            frame[frame.Length - 2] = ByteSequence.SimpleAdditionChecksum(frame, 1, frame.Length - 3);
             frame[frame.Length - 1] = 0x04;
             return frame;
         }

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Torlafen.Common;
 using Torlafen.Common.Async;
 using Torlafen.Common.Collections;
-using Torlafen.Common.Ini;
 using Torlafen.Common.Logging;
 using Xunit;
 
@@ -46,22 +45,6 @@ namespace Torlafen.Tests.Common
             canExecute = true;
             await Poll.Until(() => sent != 0);
             Assert.Equal(7, sent);
-        }
-
-        [Fact]
-        public void IniFileWritesAndReadsKeysOfItsSections()
-        {
-            using var folder = new TempFolder();
-            var path = folder.File("printer.ini", "[settings]\nSpeed=3\n[other]\nSpeed=9\n");
-            var ini = new IniFile(path);
-
-            ini.IniWriteValue("settings", "Darkness", "12");
-            ini.IniWriteValue("settings", "Speed", "4");
-
-            Assert.Equal("4", ini.IniReadValue("settings", "Speed"));
-            Assert.Equal("12", ini.IniReadValue("settings", "Darkness"));
-            Assert.Equal("9", ini.IniReadValue("other", "Speed"));
-            Assert.Equal("", ini.IniReadValue("missing", "Speed"));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Immutable;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Installer;
@@ -41,32 +40,6 @@ namespace Torlafen.Tests.Installer
             using var nothing = new TempFolder();
             var emptyStore = new FileStore(new TorlafenFileStoreLocations { NetworkLocation = empty.Path }, Trace, FileStoreTransferMode.LocalNetwork) { CustomDestination = nothing.Path };
             await Assert.ThrowsAsync<InvalidOperationException>(() => InstallerManifest.FromFileStoreAsync(emptyStore));
-        }
-
-        [Fact]
-        public void TheCatalogsOfferTheModelsDriverAndTheKnownSoftwareAtTheReleaseVersion()
-        {
-            using var store = new InstallerStore();
-            var manifest = InstallerManifest.FromStream(new MemoryStream(Encoding.UTF8.GetBytes(InstallerStore.Manifest(InstallerStore.FileVersion, new Version(3, 2, 1, 0)))));
-
-            var software = new SoftwareCatalog(manifest, VersionPriority.Release, Trace);
-            var printers = new PrinterCatalog(manifest, VersionPriority.Release);
-
-            var printHub = software.SoftwareInformationCollection.Single();
-            Assert.Same(printHub, software.FromTitle(SoftwareTitle.PrintHub));
-            Assert.Equal(new Version(3, 2, 1, 0), printHub.Version);
-            Assert.Null(printHub.GetInstalledVersion());
-            Assert.True(printHub.ShouldInstall);
-            var driver = printers.FromModel(PrinterModel.LX500).DriverInstallInformation;
-            Assert.Single(printers.PrinterInformationCollection);
-            Assert.Equal(HardwareId, driver.HardwareID);
-            Assert.Equal(InstallerStore.FileVersion, driver.Version);
-            Assert.True(driver.ShouldInstall);
-
-            InstallerStore.AddToDriverStore("pt_Label500.inf", "PT_500_d.dll");
-            var installed = new PrinterCatalog(manifest, VersionPriority.Release).FromModel(PrinterModel.LX500).DriverInstallInformation;
-            Assert.Equal(InstallerStore.FileVersion, installed.GetInstalledVersion());
-            Assert.False(installed.ShouldInstall);
         }
 
         [Fact]

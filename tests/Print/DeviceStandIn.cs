@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Torlafen.Common.Functional;
 using Torlafen.Print;
@@ -12,6 +11,7 @@ using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.Printers;
 using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Stubs;
 
 namespace Torlafen.Tests.Print
 {
@@ -71,51 +71,7 @@ namespace Torlafen.Tests.Print
             (StructStatusPrinterFactory<LX500Printer, LX500Status, LX500ByteCommand, StatusContractLX500>)
             ((SubTypedDeviceFactory<LX500Printer>)new TorlafenDeviceFactories().LX500).BaseFactory;
 
-        /// <summary>An idle LX500 (model number 10).</summary>
-        public static StatusFrame<LX500Status> IdleLX500() =>
-            new StatusFrame<LX500Status>().Set("ModelNumber", 10).Set("SystemStatus", 'I');
-
-        /// <summary>Frames the bytes as 01 N ... CHK 04, CHK the sum of bytes 1..N-1: the packet StandardStatusPacket.Parser accepts.</summary>
-        public static byte[] StandardFrame(byte[] bytes)
-        {
-            var length = bytes.Length - 2;
-            bytes[0] = 0x01;
-            bytes[1] = (byte)length;
-            bytes[bytes.Length - 2] = (byte)bytes.Skip(1).Take(length - 1).Sum(b => b);
-            bytes[bytes.Length - 1] = 0x04;
-            return bytes;
-        }
-    }
-
-    /// <summary>The bytes of a status struct with fields set by name (multi-byte values big-endian), framed as the device sends them.</summary>
-    public sealed class StatusFrame<TStatus> where TStatus : struct
-    {
-        private readonly byte[] _bytes = new byte[Marshal.SizeOf<TStatus>()];
-
-        public StatusFrame<TStatus> Set(string field, ulong value, int size = 1)
-        {
-            var offset = (int)Marshal.OffsetOf<TStatus>(field);
-            for (var i = 0; i < size; i++)
-                _bytes[offset + i] = (byte)(value >> (8 * (size - 1 - i)));
-            return this;
-        }
-
-        public StatusFrame<TStatus> SetBytes(string field, params byte[] bytes)
-        {
-            bytes.CopyTo(_bytes, (int)Marshal.OffsetOf<TStatus>(field));
-            return this;
-        }
-
-        public byte[] Standard() => DeviceStandIn.StandardFrame((byte[])_bytes.Clone());
-
-        /// <summary>1B 04 S followed by S bytes: the packet LegacyStatusPacket.Parser accepts.</summary>
-        public byte[] Legacy()
-        {
-            var frame = (byte[])_bytes.Clone();
-            frame[0] = 0x1B;
-            frame[1] = 0x04;
-            frame[2] = (byte)(frame.Length - 3);
-            return frame;
-        }
+        /// <summary>An idle LX500 (model number 10), whose StatusFrame() is the status as the device sends it.</summary>
+        public static LoopbackPrinter IdleLX500() => new LoopbackPrinter("LX500").Set("ModelNumber", "10");
     }
 }

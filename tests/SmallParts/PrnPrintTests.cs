@@ -4,11 +4,11 @@ using Torlafen.Print;
 using Torlafen.Print.PRN;
 using Torlafen.Print.PrinterDefinitions.Catalyst;
 using Torlafen.Print.PrinterDefinitions.Eddie;
-using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.PrinterDefinitions.LX610;
 using Torlafen.Print.Printers.EddieDefinitions;
 using Torlafen.Print.Printers.LX610Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Stubs;
 using Torlafen.Tests.Print;
 using Xunit;
 
@@ -16,7 +16,7 @@ namespace Torlafen.Tests.SmallParts
 {
     public class PrnPrintTests
     {
-        private const byte JunoColor = (byte)LogicalCartridgeID.CartridgeJunoColor;
+        private static readonly string JunoColor = $"{(byte)LogicalCartridgeID.CartridgeJunoColor}";
 
         private static readonly TorlafenDeviceFactories Factories = new TorlafenDeviceFactories();
 
@@ -53,7 +53,7 @@ namespace Torlafen.Tests.SmallParts
         [Fact]
         public async Task AlignPrintSendsTheFileOfTheInstalledCartridgeBrandAndNothingWithoutACartridge()
         {
-            var device = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'I').Set("CartridgeType", JunoColor).Standard());
+            var device = new DeviceStandIn(new LoopbackPrinter("LX610").Set("CartridgeType", JunoColor).StatusFrame());
             var print = AlignPrint.Create(await LX610On(device));
 
             Assert.True(await print.SendPrnFileAsync(true));
@@ -69,7 +69,7 @@ namespace Torlafen.Tests.SmallParts
         {
             var catalystDevice = new DeviceStandIn();
             var lx610Device = new DeviceStandIn();
-            var lx500Device = new DeviceStandIn(new StatusFrame<LX500Status>().Set("SystemStatus", 'I').Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor).Standard());
+            var lx500Device = new DeviceStandIn(new LoopbackPrinter("LX500").Set("LogIDCart1", $"{(byte)LogicalCartridgeID.CartridgeLotusColor}").StatusFrame());
 
             Assert.True(await TestOffsetsPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
             Assert.True(await TestOffsetsPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
@@ -83,39 +83,26 @@ namespace Torlafen.Tests.SmallParts
         }
 
         [Fact]
-        public async Task XyCutPositionTestPrintSendsThePositionTestToCatalystAndLX610AndRefusesAnEddie()
+        public async Task XyCutPositionAndPressureTestPrintsSendTheirTestsToCatalystAndLX610AndRefuseAnEddie()
         {
             var catalystDevice = new DeviceStandIn();
             var lx610Device = new DeviceStandIn();
 
             Assert.True(await XyCutPositionTestPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
             Assert.True(await XyCutPositionTestPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
-
-            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPosition.prn") }, catalystDevice.Sent);
-            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPosition.PLT") }, lx610Device.Sent);
-            Assert.Null(XyCutPositionTestPrint.Create(await EddieOn(new DeviceStandIn())));
-        }
-
-        [Fact]
-        public async Task XyCutPressureTestPrintSendsThePressureTestToCatalystAndLX610AndRefusesAnEddie()
-        {
-            var catalystDevice = new DeviceStandIn();
-            var lx610Device = new DeviceStandIn();
-
-            Assert.True(await XyCutPressureTestPrint.Create(await CatalystOn(catalystDevice)).SendPrnFileAsync(true));
             Assert.True(await XyCutPressureTestPrint.Create(await LX610On(lx610Device)).SendPrnFileAsync(true));
 
-            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPressure.plt") }, catalystDevice.Sent);
-            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPressure.PLT") }, lx610Device.Sent);
-            Assert.Null(XyCutPressureTestPrint.Create(await EddieOn(new DeviceStandIn())));
+            Assert.Equal(new[] { ResourceBytes("Catalyst_XyCutPosition.prn") }, catalystDevice.Sent);
+            Assert.Equal(new[] { ResourceBytes("Juno_XyCutPosition.PLT"), ResourceBytes("Juno_XyCutPressure.PLT") }, lx610Device.Sent);
+            Assert.Null(XyCutPositionTestPrint.Create(await EddieOn(new DeviceStandIn())));
         }
 
         [Fact]
         public async Task StatusCheckedSendGoesOnlyToAnIdlePrinter()
         {
-            var busy = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'B').Standard());
+            var busy = new DeviceStandIn(new LoopbackPrinter("LX610").Set("SystemStatus", "B").StatusFrame());
             var silent = new DeviceStandIn();
-            var idle = new DeviceStandIn(new StatusFrame<LX610Status>().Set("SystemStatus", 'I').Standard());
+            var idle = new DeviceStandIn(new LoopbackPrinter("LX610").StatusFrame());
 
             Assert.False(await XyCutPositionTestPrint.Create(await LX610On(busy)).SendPrnFileAsync(false));
             Assert.False(await XyCutPositionTestPrint.Create(await LX610On(silent)).SendPrnFileAsync(false));

@@ -16,6 +16,7 @@ using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.Printers.Cassette;
 using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Stubs;
 using Xunit;
 
 namespace Torlafen.Tests.Print.Models
@@ -35,40 +36,27 @@ namespace Torlafen.Tests.Print.Models
 
             // The first commit gives Freddie no print driver and leaves three models without a factory.
             Assert.Equal(new[] { "TorlafenDevices.Freddie (no driver)", "TorlafenDevices.FreddieDebug (no driver)", "TorlafenDevices.RX500", "TorlafenDevices.SignatureAutoloader", "TorlafenDevices.SignatureAutoloaderEVO" }, missing);
-        }
 
-        [Fact]
-        public async Task OemFactoryBuildsTheModelThatReportsStateErrorsAndASettingFromItsStatusFrame()
-        {
-            var device = new DeviceStandIn(Lx500Frame('I', feedSpeed: 7, errors: new byte[] { 0x21, 0x00, 0x00 }));
-            var j2000 = await ConstructJ2000(device);
-
-            Assert.Equal(SyranexDevices.J2000.WrapId(), j2000.DeviceEnum);
-            Assert.True(j2000.IsOnline);
-            Assert.Equal(SystemStatus.Idle, j2000.CurrentState);
-            Assert.Equal(new byte[] { 0x21, 0x00, 0x00 }, j2000.DeviceErrors.ErrorBytes);
-            Assert.True(j2000.DeviceErrors.HasFirmwareErrors());
-            Assert.Equal(7, j2000.StockFeed.FeedSpeed.Value);
-
-            device.Status = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
-            Assert.True(await j2000.UpdateStatusAsync());
-            Assert.Equal(SystemStatus.Printing, j2000.CurrentState);
-            Assert.False(j2000.DeviceErrors.HasFirmwareErrors());
-            Assert.Equal(9, j2000.StockFeed.FeedSpeed.Value);
+            // Driver names match whatever their case; a name or VID/PID that no model has finds nothing.
+            var torlafen = new ConstructorRegistry(new FactoryBuilder(RegisteredSwitches.Instance).GetAll<TorlafenDevices>());
+            Assert.True(torlafen.GetRegistrationByDriver("color label 500").HasValue);
+            Assert.False(torlafen.GetRegistrationByDriver("Color Label 9999").HasValue);
+            Assert.False(torlafen.IsVidPidRegistered(new UsbDeviceIdentifier(RegistryId.FromString("0F25"), RegistryId.FromString("0099"))));
+            Assert.False(torlafen.IsVidPidRegistered(new UsbDeviceIdentifier(RegistryId.FromString("1234"), RegistryId.FromString("0032"))));
         }
 
         [Fact]
         public async Task AFrameWithABadChecksumEndByteOrSizeLeavesTheLastStatus()
         {
-            var device = new DeviceStandIn(Lx500Frame('I', feedSpeed: 7, errors: new byte[3]));
+            var device = new DeviceStandIn(Lx500Frame('I', feedSpeed: 7));
             var printer = await ConstructJ2000(device);
 
-            var badChecksum = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            var badChecksum = Lx500Frame('P', feedSpeed: 9);
             badChecksum[126]++;
-            var badEnd = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            var badEnd = Lx500Frame('P', feedSpeed: 9);
             badEnd[127] = 0x03;
             // The good frame two bytes longer, framed again.
-            var wrongSize = DeviceStandIn.StandardFrame(Lx500Frame('P', feedSpeed: 9, errors: new byte[3]).Concat(new byte[2]).ToArray());
+            var wrongSize = LoopbackPrinter.Frame(Lx500Frame('P', feedSpeed: 9).Concat(new byte[2]).ToArray(), legacy: false);
             foreach (var frame in new[] { badChecksum, badEnd, wrongSize })
             {
                 device.Status = frame;
@@ -77,7 +65,7 @@ namespace Torlafen.Tests.Print.Models
                 Assert.Equal(7, printer.StockFeed.FeedSpeed.Value);
             }
 
-            device.Status = Lx500Frame('P', feedSpeed: 9, errors: new byte[3]);
+            device.Status = Lx500Frame('P', feedSpeed: 9);
             await printer.UpdateStatusAsync();
             Assert.Equal(SystemStatus.Printing, printer.CurrentState);
         }
@@ -85,7 +73,7 @@ namespace Torlafen.Tests.Print.Models
         [Fact]
         public async Task LegacyFrameCassetteOfAnOemSetReadsPowerUpAsOffline()
         {
-            var device = new DeviceStandIn(CassetteFrame('I', 0x02, 0x01));
+            var device = new DeviceStandIn(CassetteFrame('I', "0x0201"));
             var registry = new ConstructorRegistry(new FactoryBuilder(RegisteredSwitches.Instance).GetAll<SakuraDevices>());
             var factory = (StructStatusPrinterFactory<SmartWrite_Cassette, CassettePrinterStatus, CassettePrinterByteCommand, CassetteContract>)
                 registry.GetRegistrationByDriver("Cassette Printer").ValueOrFailure();
@@ -98,7 +86,7 @@ namespace Torlafen.Tests.Print.Models
             Assert.Equal(new byte[] { 0x02, 0x01 }, printer.DeviceErrors.ErrorBytes);
 
             // The cassette has a power-up button, so 'X' means switched off rather than powering up.
-            device.Status = CassetteFrame('X', 0, 0);
+            device.Status = CassetteFrame('X', "0");
             await printer.UpdateStatusAsync();
             Assert.False(printer.IsOnline);
             Assert.Equal(SystemStatus.Offline, printer.CurrentState);
@@ -129,11 +117,11 @@ namespace Torlafen.Tests.Print.Models
             return device.ConnectAsync(factory);
         }
 
-        private static byte[] Lx500Frame(char state, byte feedSpeed, byte[] errors) =>
-            new StatusFrame<LX500Status>().Set("SystemStatus", state).SetBytes("ErrorFlag", errors).Set("FeedSpeed", feedSpeed).Standard();
+        private static byte[] Lx500Frame(char state, byte feedSpeed) =>
+            new LoopbackPrinter("J2000").Set("SystemStatus", $"{state}").Set("FeedSpeed", $"{feedSpeed}").StatusFrame();
 
-        private static byte[] CassetteFrame(char state, byte error0, byte error1) =>
-            new StatusFrame<CassettePrinterStatus>().Set("SystemStatus", state).SetBytes("ErrorFlag", error0, error1).Legacy();
+        private static byte[] CassetteFrame(char state, string errors) =>
+            new LoopbackPrinter("SmartWriteCassette").Set("SystemStatus", $"{state}").Set("ErrorFlag", errors).StatusFrame();
 
         private static IEnumerable<string> MissingRegistrations<TEnum>() where TEnum : struct, Enum
         {

@@ -23,7 +23,7 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task DescriptionAndSerialNumberAreWrittenIntoTheInfoPageAndReadBack()
         {
-            var printer = await new DeviceStandIn(DeviceStandIn.IdleLX500().Standard()).ConnectAsync(DeviceStandIn.LX500Factory);
+            var printer = await new DeviceStandIn(DeviceStandIn.IdleLX500().StatusFrame()).ConnectAsync(DeviceStandIn.LX500Factory);
             var page = new byte[256];
             Encoding.ASCII.GetBytes("LX50012345").CopyTo(page, 0);
             page[10] = 1;

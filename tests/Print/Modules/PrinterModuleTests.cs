@@ -11,12 +11,12 @@ namespace Torlafen.Tests.Print.Modules
         public async Task ModulesReadTheirValuesFromTheStatusFrameOfTheDevice()
         {
             var status = DeviceStandIn.IdleLX500()
-                .Set("TOFOffset", unchecked((byte)-7))
-                .Set("FactoryCutterOffset", 0x0123, 2)
-                .Set("TotalPrints", 70000, 4)
-                .Set("FeedSpeed", 6)
-                .SetBytes("USBSerialNum", (byte)'1', (byte)'A', (byte)'2', (byte)'B');
-            var device = new DeviceStandIn(status.Standard());
+                .Set("TOFOffset", $"{unchecked((byte)-7)}")
+                .Set("FactoryCutterOffset", "0x0123")
+                .Set("TotalPrints", "70000")
+                .Set("FeedSpeed", "6")
+                .Set("USBSerialNum", "1A2B");
+            var device = new DeviceStandIn(status.StatusFrame());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(SystemStatus.Idle, printer.CurrentState);
@@ -31,8 +31,8 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task SettingsSendTheirCommandBytesAndAnUnchangedValueSendsNothing()
         {
-            var status = DeviceStandIn.IdleLX500().Set("TOFOffset", 5).Set("FeedSpeed", 6);
-            var device = new DeviceStandIn(status.Standard());
+            var status = DeviceStandIn.IdleLX500().Set("TOFOffset", "5").Set("FeedSpeed", "6");
+            var device = new DeviceStandIn(status.StatusFrame());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.True(await printer.Alignment.UserTopOfFormOffset.SetValueAsync(new LengthResolution<sbyte, Count300>(-3)));
@@ -49,8 +49,8 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task SafeSendsWaitForAnIdleDeviceWhileForcedButtonPressesGoOut()
         {
-            var status = DeviceStandIn.IdleLX500().Set("SystemStatus", 'B');
-            var device = new DeviceStandIn(status.Standard());
+            var status = DeviceStandIn.IdleLX500().Set("SystemStatus", "B");
+            var device = new DeviceStandIn(status.StatusFrame());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(SystemStatus.Busy, printer.CurrentState);
@@ -58,7 +58,7 @@ namespace Torlafen.Tests.Print.Modules
             Assert.True(printer.VirtualButtons.Feed());
             Assert.Equal(new[] { new byte[] { 27, 42, 109, 4, 6, 2 } }, device.Sent);
 
-            device.Status = status.Set("SystemStatus", 'W').Standard();
+            device.Status = status.Set("SystemStatus", "W").StatusFrame();
             await printer.UpdateStatusAsync();
             Assert.True(await printer.StockFeed.FeedSpeed.SetValueAsync(8));
             Assert.Equal(2, device.Sent.Count);
@@ -68,24 +68,24 @@ namespace Torlafen.Tests.Print.Modules
         public async Task CartridgeInkStateFollowsTheMostUsedColourOfTheSpitCounts()
         {
             var status = DeviceStandIn.IdleLX500()
-                .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
-                .Set("CyanMonoSpits", 100_000_000, 4);
-            var device = new DeviceStandIn(status.Standard());
+                .Set("LogIDCart1", $"{(byte)LogicalCartridgeID.CartridgeLotusColor}")
+                .Set("CyanMonoSpits", "100000000");
+            var device = new DeviceStandIn(status.StatusFrame());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
             Assert.Equal(PenModels.Lotus, printer.CartridgeInfo.Cartridge.Brand);
             Assert.Equal(0.923, printer.CartridgeInfo.Cartridge.CyanPercentRemaining(), 3);
 
-            device.Status = status.Set("MagentaSpits", 1_200_000_000, 4).Standard();
+            device.Status = status.Set("MagentaSpits", "1200000000").StatusFrame();
             await printer.UpdateStatusAsync();
             Assert.Equal(InkStates.InkLow, printer.CartridgeInfo.InkState);
 
-            device.Status = status.Set("YellowSpits", 1_300_000_000, 4).Standard();
+            device.Status = status.Set("YellowSpits", "1300000000").StatusFrame();
             await printer.UpdateStatusAsync();
             Assert.Equal(InkStates.InkEmpty, printer.CartridgeInfo.InkState);
 
-            device.Status = status.Set("LogIDCart1", (byte)LogicalCartridgeID.MissingCartridge).Standard();
+            device.Status = status.Set("LogIDCart1", $"{(byte)LogicalCartridgeID.MissingCartridge}").StatusFrame();
             await printer.UpdateStatusAsync();
             Assert.Null(printer.CartridgeInfo.Cartridge);
             Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
@@ -95,12 +95,12 @@ namespace Torlafen.Tests.Print.Modules
         public async Task FirmwareErrorsAreCoercedForDisplayAndAnOfflinePrinterShowsNone()
         {
             var status = DeviceStandIn.IdleLX500()
-                .Set("CartridgeType", (byte)LogicalCartridgeID.MissingCartridge)
-                .SetBytes("ErrorFlag", 0x50, 0x01, 0x00)
-                .Set("AlignNeededCart", 1)
-                .Set("LogIDCart1", (byte)LogicalCartridgeID.CartridgeLotusColor)
-                .Set("CyanMonoSpits", 1_200_000_000, 4);
-            var device = new DeviceStandIn(status.Standard());
+                .Set("CartridgeType", $"{(byte)LogicalCartridgeID.MissingCartridge}")
+                .Set("ErrorFlag", "0x500100")
+                .Set("AlignNeededCart", "1")
+                .Set("LogIDCart1", $"{(byte)LogicalCartridgeID.CartridgeLotusColor}")
+                .Set("CyanMonoSpits", "1200000000");
+            var device = new DeviceStandIn(status.StatusFrame());
             var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
 
             Assert.Equal(new[]
