@@ -64,7 +64,7 @@ namespace Torlafen.Stubs
 
             var page = new byte[256];
             Encoding.ASCII.GetBytes("LOOPBACK01").CopyTo(page, 0);
-            page[10] = (byte)DhcpModes.DynamicIp;
+            page[10] = 2; // the page's address mode: 2 = DHCP, 1 = static, 0 = disabled
             new byte[] { 127, 0, 0, 1 }.CopyTo(page, 11);
             Encoding.ASCII.GetBytes($"{model} on loopback").CopyTo(page, 55);
             _pages[infoPage] = page;
@@ -238,7 +238,7 @@ namespace Torlafen.Stubs
             if (path == "/info")
                 body = $"Description: {Description}<br>Hostname: {Model}-{Text(info, 0, 10)}<br>MAC: ac:8b:9c:00:00:01<br>" +
                        $"VID: 0x{Usb.Vid.StringValue} / 0x{Usb.Pid.StringValue}<br>Serial Num: {Text(info, 0, 10)}<br>" +
-                       (info[10] == (byte)DhcpModes.StaticIp
+                       (info[10] == 1
                            ? $"Static IP: {new IPAddress(info.Skip(11).Take(4).ToArray())}<br>Subnet Mask: {new IPAddress(info.Skip(15).Take(4).ToArray())}<br>Gateway IP: {new IPAddress(info.Skip(19).Take(4).ToArray())}<br>"
                            : "Static IP: <br>Dynamic IP: 127.0.0.1<br>");
             else if (path == "/status")

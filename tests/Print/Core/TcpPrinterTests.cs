@@ -4,8 +4,12 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using Optional.Unsafe;
+using Torlafen.Common.Logging;
 using Torlafen.Print;
+using Torlafen.Print.Connections.TcpPrinter;
 using Torlafen.Print.Modules;
+using Torlafen.Print.PrinterDefinitions;
 using Torlafen.Stubs;
 using Xunit;
 
@@ -48,7 +52,7 @@ namespace Torlafen.Tests.Print.Core
         }
 
         [Fact]
-        public async Task EvoPrinterReadsItsInfoPageAsAFlashPageOverHttp()
+        public async Task EvoPrinterReadsAndWritesItsInfoPageAsAFlashPageOverHttp()
         {
             var device = new LoopbackPrinter("SignatureSlideEVO", infoPage: 4);
             device.Start();
@@ -58,6 +62,17 @@ namespace Torlafen.Tests.Print.Core
                 Assert.True(printer.IsOnline);
                 Assert.Equal("SignatureSlideEVO on loopback", (await printer.DeviceInfo.GetDescriptionAsync()).Text);
                 Assert.Equal(new[] { "/info", "/status", "/Flash4", "/Flash4" }, device.Requests.ToArray());
+
+                // The network settings, from the flash page and from /info, before and after the SDK writes a static address.
+                var network = ((IHaveNetworkConnection)printer).NetworkSettings;
+                var info = new TcpCalviTiaPI(new SimpleIpConnectionInfo(IPAddress.Loopback, new NullTracer()), new NullTracer());
+                var dynamic = new NetworkConfiguration(DhcpModes.DynamicIp, IPAddress.Loopback, null, null);
+                Assert.Equal(dynamic, await network.GetNetworkConfiguration(false));
+                Assert.Equal(dynamic, (await info.TryGetInfoPageAsync()).ValueOrFailure().NetworkConfiguration);
+                var fixedAddress = new NetworkConfiguration(DhcpModes.StaticIp, IPAddress.Parse("127.0.0.5"), IPAddress.Parse("255.0.0.0"), IPAddress.Loopback);
+                Assert.True(await network.SetNetworkConfiguration(fixedAddress, false));
+                Assert.Equal(fixedAddress, await network.GetNetworkConfiguration(false));
+                Assert.Equal(fixedAddress, (await info.TryGetInfoPageAsync()).ValueOrFailure().NetworkConfiguration);
             }
             finally
             {
