@@ -288,8 +288,8 @@ namespace Torlafen.Installer.Application.ViewModel
           case InstallerPage.Setup:
             return InstallerPage.Select;
           case InstallerPage.Choose:
-            // Only Syranex goes back directly to Select; every other vendor goes back to Setup.
-            return Oem == Vendor.Syranex ? InstallerPage.Select : InstallerPage.Setup;
+            // Syranex and PrivateLabel go back directly to Select; every other vendor goes back to Setup.
+            return Oem == Vendor.Syranex || Oem == Vendor.PrivateLabel ? InstallerPage.Select : InstallerPage.Setup;
           case InstallerPage.PTCreateLicense:
             return InstallerPage.Choose;
           case InstallerPage.InstallDriver:
@@ -373,6 +373,9 @@ namespace Torlafen.Installer.Application.ViewModel
             InstallComponents = null;
             GenericRegister?.Dispose();
             GenericRegister = null;
+            SyranexRegister = null;
+            UsbPrinterInstallation = null;
+            NetworkPrinterInstallation = null;
             Finish?.Dispose();
             Finish = null;
           }
