@@ -31,7 +31,11 @@ namespace Torlafen.Installer.Application.ViewModel
 
         public void Dispose()
         {
-            Timer.Dispose();
+            lock (TimerLock)
+            {
+                IsDisposed = true;
+                Timer.Dispose();
+            }
         }
 
         public double CurrentPercent { get; set; }
@@ -41,6 +45,7 @@ namespace Torlafen.Installer.Application.ViewModel
         public double To { get; private set; }
         private double NextStepSizeDue { get; set; }
         private Timer Timer { get; }
+        private bool IsDisposed { get; set; }
 
         /// <summary>
         /// Slows as the value nears the target: 0.0003 per millisecond at the start, 0.00015
@@ -98,6 +103,11 @@ namespace Torlafen.Installer.Application.ViewModel
         {
             lock (TimerLock)
             {
+                if (IsDisposed)
+                {
+                    return;
+                }
+
                 // Takes a full step only if it does not pass To; otherwise the value is clamped to
                 // To so it never overshoots.
                 if (CurrentPercent <= To - NextStepSizeDue)
