@@ -40,6 +40,7 @@ namespace Torlafen.Installer.Application.ViewModel
             else
             {
                 Trace.Info($"{Software.Title} Launched successfully {installPath}");
+                process.Dispose();
             }
         }
     }
