@@ -61,7 +61,7 @@ namespace Torlafen.Installer {
             InstalledDriverInfo = model.GetDriverInfo();
             ManifestEntry = driverVersionEntry;
             this.Priority = priority;
-            ShouldInstall = this.IsUpToDate();
+            ShouldInstall = !this.IsUpToDate();
         }
 
         public VersionEntry ManifestEntry { get; }
