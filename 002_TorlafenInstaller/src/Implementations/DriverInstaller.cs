@@ -156,6 +156,8 @@ namespace Torlafen.Installer.Implementations
                 this.Trace.Warning("Received a result of no devices found. Running pre-install.");
                 return await PreInstallDriverAsync(infFilePath, progress);
             }
+
+            progress.Report(InstallDriverProgress.Failure());
             return false;
         }
     }
