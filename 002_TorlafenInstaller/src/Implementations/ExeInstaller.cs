@@ -26,22 +26,24 @@ namespace Torlafen.Installer.Implementations
             {
                 this.Trace.Info("Starting .exe install from: " + installerLocation);
                 progress.Report(InstallSoftwareProgress.Running());
-                var updateProcess = Process.Start(installerLocation, this.CommandLineArguments);
-                if (updateProcess == null)
+                using (var updateProcess = Process.Start(installerLocation, this.CommandLineArguments))
                 {
-                    progress.Report(InstallSoftwareProgress.InstallerFailed("Process failed to start"));
-                    return false;
-                }
+                    if (updateProcess == null)
+                    {
+                        progress.Report(InstallSoftwareProgress.InstallerFailed("Process failed to start"));
+                        return false;
+                    }
 
-                await Task.Run(() => updateProcess.WaitForExit());
-                if (updateProcess.ExitCode == 0)
-                {
-                    return true;
-                }
-                else
-                {
-                    progress.Report(InstallSoftwareProgress.InstallerFailed($"Unknown Exit Code: {updateProcess.ExitCode}"));
-                    return false;
+                    await Task.Run(() => updateProcess.WaitForExit());
+                    if (updateProcess.ExitCode == 0)
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        progress.Report(InstallSoftwareProgress.InstallerFailed($"Unknown Exit Code: {updateProcess.ExitCode}"));
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -68,7 +70,7 @@ namespace Torlafen.Installer.Implementations
 
         internal static bool IsProInstaller(string fileName)
         {
-            return fileName.Contains("Pro");
+            return Path.GetFileName(fileName).Contains("Pro");
         }
     }
 }
