@@ -34,9 +34,10 @@ namespace Torlafen.Installer.Implementations
                 si.Verb = "runas";
             }
 
+            Process updateProcess = null;
             try
             {
-                var updateProcess = Process.Start(si);
+                updateProcess = Process.Start(si);
                 if (updateProcess == null)
                 {
                     progress.Report(InstallSoftwareProgress.InstallerFailed("Process failed to start"));
@@ -71,6 +72,10 @@ namespace Torlafen.Installer.Implementations
                     progress.Report(InstallSoftwareProgress.InstallerFailed(exception.Message));
                     return false;
                 }
+            }
+            finally
+            {
+                updateProcess?.Dispose();
             }
         }
 
