@@ -21,7 +21,7 @@ namespace Torlafen.Installer.Implementations
                 bool isExecutable = Path.GetExtension(file).ToLower().Contains("exe");
 
                 //The Pro installer contains Pro in its name while the 'standard' PT Create installer does not.
-                bool isPro = file.ToLower().Contains("pro");
+                bool isPro = Path.GetFileName(file).ToLower().Contains("pro");
 
                 return Version == PTCreateVersion.Pro ? isExecutable && isPro : isExecutable && !isPro;
             });
