@@ -18,7 +18,7 @@ namespace Torlafen.Installer
             CurrentInstallation = info;
             ManifestEntry = manifestEntry;
             DotNetVersions = manifestEntry.DotNetVersion;
-            ShouldInstall = this.IsUpToDate();
+            ShouldInstall = !this.IsUpToDate();
         }
 
         public virtual InstalledSoftwareInfo CurrentInstallation { get; }
