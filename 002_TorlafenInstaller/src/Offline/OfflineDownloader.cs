@@ -94,7 +94,7 @@ namespace Torlafen.Installer.Offline
                 try
                 {
                     var rawModel = PrinterModelRecord.TryParse(entry.CodeName);
-                    if (rawModel == null || !PrinterModels.Contains((PrinterModel)rawModel))
+                    if (rawModel == null || !PrinterModels.Contains((PrinterModel)rawModel) || entry.Driver == null)
                     {
                         continue;
                     }
