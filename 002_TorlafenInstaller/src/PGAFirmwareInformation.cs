@@ -12,7 +12,7 @@ namespace Torlafen.Installer
         {
             this.Printer = printer;
             this.ManifestEntry = printerEntry.PGA;
-            base.ShouldInstall = this.IsUpToDate();
+            base.ShouldInstall = !this.IsUpToDate();
         }
 
         public override VersionEntry ManifestEntry { get; }
