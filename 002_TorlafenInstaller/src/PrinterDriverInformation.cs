@@ -15,7 +15,7 @@ namespace Torlafen.Installer
             this.InstalledDriverInfo = model.GetDriverInfo();
             this.ManifestEntry = driverVersionEntry;
             this.Priority = priority;
-            this.ShouldInstall = this.IsUpToDate();
+            this.ShouldInstall = !this.IsUpToDate();
         }
 
         public string HardwareID { get; }
