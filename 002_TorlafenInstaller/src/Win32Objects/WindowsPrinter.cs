@@ -45,7 +45,7 @@ namespace Torlafen.Installer.Win32Objects
 
         public bool Network
         {
-            get => (bool)SafeGetValue("Network");
+            get => (bool?)SafeGetValue("Network") ?? false;
             set => SafeSetValue("Network", value);
         }
 
@@ -53,7 +53,7 @@ namespace Torlafen.Installer.Win32Objects
 
         public bool Shared
         {
-            get => (bool)SafeGetValue("Shared");
+            get => (bool?)SafeGetValue("Shared") ?? false;
             set => SafeSetValue("Shared", value);
         }
 
