@@ -89,7 +89,7 @@ namespace Torlafen.Printing
 			// Matching is by RawKind only, so for Size3 this looks for 259; if the driver lists no
 			// such size, a new custom size of 24 by 101 is returned instead.
 			return paperSizes.Cast<PaperSize>().FirstOrDefault(ps => ps.RawKind == rawKind)
-			       ?? new PaperSize("Custom", 24, 101);
+			       ?? new PaperSize("Custom", 24, 101) { RawKind = rawKind };
 		}
 
 		/// <summary>
@@ -102,10 +102,10 @@ namespace Torlafen.Printing
 		{
 			int rawKind = GetPaperSourceIndex();
 
-			// Same lookup by RawKind, for example 256 when no bin is set; with no match, a default
-			// PaperSource is returned.
+			// Same lookup by RawKind, for example 256 when no bin is set; with no match, a new
+			// PaperSource with that raw kind is returned.
 			return paperSources.Cast<PaperSource>().FirstOrDefault(ps => ps.RawKind == rawKind)
-			       ?? new PaperSource();
+			       ?? new PaperSource { RawKind = rawKind };
 		}
 
 		/// <inheritdoc />
