@@ -10,6 +10,7 @@ namespace Torlafen.Common
 
         private volatile bool _timerElapsing;
         private volatile bool _updatingTimer;
+        private volatile bool _pendingUpdate;
 
         protected ActionAggregator(Func<bool> canExecute)
         {
@@ -40,7 +41,10 @@ namespace Torlafen.Common
         protected void UpdateTimer()
         {
             if(_timerElapsing)
+            {
+                _pendingUpdate = true;
                 return;
+            }
 
             _updatingTimer = true;
 
@@ -62,6 +66,7 @@ namespace Torlafen.Common
         private async void AggregateTimer_Elapsed(object _)
         {
             _timerElapsing = true;
+            _pendingUpdate = false;
             while(_updatingTimer)
                 await Task.Delay(25);
             _aggregateTimer.Change(-1, -1);
@@ -81,7 +86,8 @@ namespace Torlafen.Common
                     {
                         State = AggregatorState.AllChangesSaved;
 
-                        SetValueEmpty();
+                        if(!_pendingUpdate)
+                            SetValueEmpty();
                     }
                     else
                     {
@@ -103,6 +109,12 @@ namespace Torlafen.Common
             finally
             {
                 ActionElapsed?.Invoke(this, new EventArgs());
+
+                if(_pendingUpdate && HasValue())
+                {
+                    State = AggregatorState.Editing;
+                    restart = true;
+                }
 
                 if(restart && HasValue())
                     Start();
