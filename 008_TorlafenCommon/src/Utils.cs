@@ -47,6 +47,10 @@ namespace Torlafen.Common
             {
                 success = false;
             }
+            finally
+            {
+                myPing.Dispose();
+            }
             return success;
         }
 
