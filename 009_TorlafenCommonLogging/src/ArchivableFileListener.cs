@@ -16,6 +16,7 @@ namespace Torlafen.Common.Logging
 		{
 			LogDirectory = logLocation;
 			LogFileName = fileName;
+			LogPath = Path.Combine(logLocation, fileName);
 			ZipArchive = zipArchive;
             try
             {
@@ -37,10 +38,7 @@ namespace Torlafen.Common.Logging
 
 		public string LogFileName { get; set; }
 
-		private string LogPath
-		{
-			get { return Path.Combine(LogDirectory, LogFileName); }
-		}
+		private string LogPath { get; }
 
 		private string LogDirectory { get; }
 		private bool ZipArchive { get; }

@@ -16,6 +16,7 @@ namespace Torlafen.Common.Logging
         {
             LogDirectory = logLocation;
             LogFileName = fileName;
+            LogPath = Path.Combine(logLocation, fileName);
             ZipArchive = zipArchive;
 
             // try to create the directory if it does not exist already
@@ -31,7 +32,7 @@ namespace Torlafen.Common.Logging
 
         public string LogFileName { get; set; }
 
-        private string LogPath => Path.Combine(LogDirectory, LogFileName);
+        private string LogPath { get; }
 
         private string LogDirectory { get; }
 
