@@ -29,7 +29,7 @@ namespace Torlafen.Common.Logging
 
 		public string GetMessage()
 		{
-			var message = Messages.First();
+			var message = string.Join(" ", Messages);
 			//Add spaces around the message
 			string filler = RepeatCharacters(ColumnsSurrounding, BoxCharacter);
 
