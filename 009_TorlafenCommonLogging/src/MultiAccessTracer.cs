@@ -45,7 +45,7 @@ namespace Torlafen.Common.Logging
 
             // ensure the directory exists
             string path = Path.GetDirectoryName(logPath);
-            if (!Directory.Exists(path))
+            if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
             {
                 try
                 {
