@@ -28,7 +28,7 @@ namespace Torlafen.Print.Cache {
 
         public void Update(T value) {
             TimeStamp = DateTime.Now;
-            if(!CheckEquals || !EqualityComparer<T>.Default.Equals(Value, value)) {
+            if(!CheckEquals || !HasValue || !EqualityComparer<T>.Default.Equals(Value, value)) {
                 Value = value;
                 HasValue = true;
                 ValueUpdated?.Invoke(this, Value);
