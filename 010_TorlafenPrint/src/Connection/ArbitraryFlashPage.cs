@@ -81,6 +81,7 @@ namespace Torlafen.Print.Connection
 		private System.Collections.Generic.Dictionary<byte, ValidatedObject<FlashPageBlock>> FlashPageCache { get; } = new Dictionary<byte, ValidatedObject<FlashPageBlock>>();
 		private System.Collections.Generic.Dictionary<byte, int> ResponseCounter { get; } = new Dictionary<byte, int>();
 		private System.Collections.Generic.Dictionary<byte, TaskReentranceManager<bool>> UpdateFlashReentranceManagers { get; } = new Dictionary<byte, TaskReentranceManager<bool>>();
+		private System.Collections.Generic.Dictionary<byte, TaskReentranceManager<bool>> UpdateFlashSkipCheckReentranceManagers { get; } = new Dictionary<byte, TaskReentranceManager<bool>>();
 
 		/// <summary>
 		/// Creates a new flash page class.
@@ -411,12 +412,13 @@ namespace Torlafen.Print.Connection
 		/// <param name="skipErrorCheck">If generic errors should be ignored.</param>
 		private Task<bool> UpdateFlashPageCache(byte pageNumber, bool skipErrorCheck)
 		{
-			if (!UpdateFlashReentranceManagers.ContainsKey(pageNumber))
+			var managers = skipErrorCheck ? UpdateFlashSkipCheckReentranceManagers : UpdateFlashReentranceManagers;
+			if (!managers.ContainsKey(pageNumber))
 			{
 				var reentranceManager = new TaskReentranceManager<bool>(() => NonReentrantUpdateCache(pageNumber, skipErrorCheck), Trace, $"Update Flash Page {pageNumber} Cache");
-				UpdateFlashReentranceManagers.Add(pageNumber, reentranceManager);
+				managers.Add(pageNumber, reentranceManager);
 			}
-			var taskReentranceManager = UpdateFlashReentranceManagers[pageNumber];
+			var taskReentranceManager = managers[pageNumber];
 			return taskReentranceManager.ScheduleTask();
 		}
 	}
