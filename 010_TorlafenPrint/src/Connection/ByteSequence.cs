@@ -95,7 +95,7 @@ namespace Torlafen.Print.Connection
 		public ByteSequence WithLastElementChecksum()
 		{
 			var toChecksum = Bytes.ToArray();
-			var checksum = ComputeChecksum(toChecksum, 0, toChecksum.Length);
+			var checksum = toChecksum.Length > 1 ? ComputeChecksum(toChecksum, 0, toChecksum.Length - 1) : (byte)0;
 			toChecksum[toChecksum.Length - 1] = checksum;
 			return new ByteSequence(toChecksum);
 		}

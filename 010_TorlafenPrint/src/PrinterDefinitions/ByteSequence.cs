@@ -125,7 +125,7 @@ namespace Torlafen.Print.PrinterDefinitions
 		{
 			var chkBytes = Bytes.ToArray();
 
-			byte lastElement = SimpleAdditionChecksum(chkBytes, 0, chkBytes.Length);
+			byte lastElement = chkBytes.Length > 1 ? SimpleAdditionChecksum(chkBytes, 0, chkBytes.Length - 1) : (byte)0;
 			chkBytes[chkBytes.Length - 1] = (lastElement);
 			return new ByteSequence(chkBytes);
 
