@@ -96,6 +96,10 @@ namespace Torlafen.Print.Connection
                     Trace.Verbose("Bytes could not be read.");
                     return ReceiveResult.Offline;
                 }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
             }
         }
 
@@ -129,6 +133,8 @@ namespace Torlafen.Print.Connection
                     return false;
                 }
 
+                try
+                {
                 using (var readMutex = GetNamedMutexHandle(MutexMode.Read))
                 {
                     if (!WaitMutex(readMutex, 300))
@@ -136,6 +142,9 @@ namespace Torlafen.Print.Connection
                         Trace.Error("SendCommandWithResponse failed waiting for Read mutex");
                         return false;
                     }
+
+                    try
+                    {
 
                     // SendTheCommand and ReceiveBytes take the same named mutexes again; a Windows
                     // mutex is owned per thread and its owner may acquire it again, so these
@@ -174,6 +183,16 @@ namespace Torlafen.Print.Connection
                     }
                     Trace.Error($"Response read failed. BytesRead: {bytesRead?.Length}");
                     return false;
+                    }
+                    finally
+                    {
+                        readMutex.ReleaseMutex();
+                    }
+                }
+                }
+                finally
+                {
+                    writeMutex.ReleaseMutex();
                 }
             }
         }
