@@ -13,6 +13,7 @@ public static class SemaphoreHelper {
       var semaphore = new Semaphore(1, 1, semaphoreName);
       if (!await Task.Run(() => semaphore.WaitOne(300)).ConfigureAwait(false)) {
         trace.Info("Semaphore could not be accessed." + logDetail);
+        semaphore.Dispose();
         return Either<ConnectionIssues, Semaphore>.Left(ConnectionIssues.ResourceLocked);
       }
       trace.Verbose("Accessed semaphore." + logDetail);
