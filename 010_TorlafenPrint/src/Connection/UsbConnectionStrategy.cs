@@ -64,6 +64,10 @@ namespace Torlafen.Print.Connection
             {
                 // Ignore this, since we're only trying to squelch mysterious and unavoidable exceptions.
             }
+            catch (IOException)
+            {
+                // Ignore this, since we're only trying to squelch mysterious and unavoidable exceptions.
+            }
 
             // Cleared even when Close threw, so IsConnected turns false and the next read or write
             // reconnects.
