@@ -281,6 +281,10 @@ public class ComPortApi : IConnectToDevice
                 // work correctly.  Do not remove this setting.
                 nativeSerial.Settings.WriteTotalTimeoutConstant = 0;
 
+                if (ManagedPort is not null && !ManagedPort.IsDisposed)
+                {
+                    ManagedPort.Dispose();
+                }
                 ManagedPort = new SerialPortStream(nativeSerial);
                 ManagedPort.OpenDirect();
                 Trace.Info($"Serial port is now connected. [PortName: {PortName}] [Attempts: {OpenAttempts}]");
