@@ -34,7 +34,7 @@ namespace Torlafen.Print.Connections.HotFolder  {
       _ = Task.Run(() => MainServerLoop(TokenSource.Token), TokenSource.Token);
     }
     public void Stop() {
-      TokenSource.Cancel();
+      TokenSource?.Cancel();
       // Enumerate a copy of the list to avoid breaking the enumeration.
       var registeredCopy = RegisteredClients.ToList();
       foreach (var client in registeredCopy) {
@@ -45,6 +45,7 @@ namespace Torlafen.Print.Connections.HotFolder  {
     private async Task MainServerLoop(CancellationToken token) {
       while (!token.IsCancellationRequested) {
         await Task.Delay(PollingInterval, token).ConfigureAwait(false);
+        try {
         var currentClients = DeviceDirectory.GetClientsByManifest();
         foreach (var client in currentClients) {
           var maybeManifest = client.ParseManifestRecord();
@@ -67,6 +68,9 @@ namespace Torlafen.Print.Connections.HotFolder  {
             CommandReceived?.Invoke(client, bytes);
           }
         }
+        } catch (Exception e) {
+          Trace.Warning(ExceptionMessage.Handled(e, "Failed to process client directories in Hot Folder Proxy."));
+        }
       }
     }
     private void CleanupClientResources(HotFolderClientDirectory client) {
@@ -82,9 +86,9 @@ namespace Torlafen.Print.Connections.HotFolder  {
       var commands = new List<byte[]>();
       foreach (var file in outputFiles) {
         var content = File.ReadAllBytes(file);
-        commands.Add(content);
         try {
           File.Delete(file);
+          commands.Add(content);
         } catch (Exception e) {
           Trace.Warning(ExceptionMessage.Handled(e, $"Failed to delete output file in Hot Folder Proxy. [File: {file}]"));
         }
@@ -98,17 +102,19 @@ namespace Torlafen.Print.Connections.HotFolder  {
       if (RegisteredClients.Contains(client)) return;
       Trace.Info($"Registering Client with Hot Folder connection. [Client: {client.ClientName}]");
       InitializeClientResources(client);
-      RegisteredClients.Add(client);
+      lock (RegisteredClients) RegisteredClients.Add(client);
     }
     private void RemoveClient(HotFolderClientDirectory client) {
       if (!RegisteredClients.Contains(client)) return;
       Trace.Info($"Removing client from Hot Folder connection. [Client: {client.ClientName}]");
       CleanupClientResources(client);
-      RegisteredClients.Remove(client);
+      lock (RegisteredClients) RegisteredClients.Remove(client);
     }
     public void WriteInputData(IReadOnlyList<byte> bytes) {
-      foreach (var client in RegisteredClients) {
-        WriteClientInput(client, bytes);
+      lock (RegisteredClients) {
+        foreach (var client in RegisteredClients) {
+          WriteClientInput(client, bytes);
+        }
       }
     }
     private bool WriteClientInput(HotFolderClientDirectory client, IReadOnlyList<byte> statusBytes) {
