@@ -153,12 +153,14 @@ internal class SynchPrintQueue : IQueueController, IDisposable
         {
             if (this._holdingThread != null)
             {
-                this._holdingThread.Abort();
+                this.WaitForCommand.Set();
+                this._holdingThread.Join();
             }
 
             this.WaitForActionFinish?.Dispose();
             this.WaitForCommand?.Dispose();
             this.InternalQueue?.Dispose();
+            this.Server?.Dispose();
         }
         catch
         {
@@ -260,7 +262,12 @@ internal class SynchPrintQueue : IQueueController, IDisposable
         this.Server = this.GetInternalServer();
         if (this.Server == null) return false;
         this.InternalQueue = this.GetInternalQueue(this.Server);
-        if (this.InternalQueue == null) return false;
+        if (this.InternalQueue == null)
+        {
+            this.Server.Dispose();
+            this.Server = null;
+            return false;
+        }
         // Starts the connection's age for the 2-minute limit in MainLoop.
         this.PrintQueueCreated = DateTime.Now;
         return true;
@@ -356,6 +363,12 @@ internal class SynchPrintQueue : IQueueController, IDisposable
                     this.Trace.Verbose($"SynchPrintQueue has not received a command in {queueClockSeconds} seconds. Closing print queue. [Name: {this.PrinterName}]");
                     this.ClosePrintQueue();
                 }
+            }
+
+            if (this._isDisposed)
+            {
+                this.ClosePrintQueue();
+                break;
             }
 
             // With no queue open, the null test skips the age check. Example: a queue opened 3
