@@ -110,13 +110,17 @@ namespace Torlafen.Print
         private async Task<IDevice> CreateTcpDevice(TcpCalviTiaPI connection, PrintQueueInstance printQueue,
             MyPrintQueueCollection printQueues)
         {
-            if (BadConnections.Any(c => c.Equals(connection.ConnectionInfo)))
+            bool isBadConnection;
+            lock (BadConnections)
+                isBadConnection = BadConnections.Any(c => c.Equals(connection.ConnectionInfo));
+            if (isBadConnection)
             {
                 if (printQueue != null && PrinterRegistry.IsDriverRegistered(printQueue.DriverName))
                 {
                     Trace.Warning(
                         $"Previously bad connection now has a valid print queue. Whitelisting. [Connection: {connection}] [PrintQueue: {printQueue}]");
-                    BadConnections.Remove(connection.ConnectionInfo);
+                    lock (BadConnections)
+                        BadConnections.Remove(connection.ConnectionInfo);
                 }
                 else
                 {
@@ -133,7 +137,7 @@ namespace Torlafen.Print
                     $"Getting info page to create TCP printer. [Connection: {connection}] [PrintQueue: {printQueue}]");
                 maybeRegistration = (await connection.TryGetInfoPageAsync().ConfigureAwait(false)).Match(page =>
                 {
-                    lock (DuplicateLock)
+                    lock (ResolvingConnections)
                     {
                         var duplicate = ResolvingConnections.FirstOrDefault(c =>
                             !ReferenceEquals(c.Connection, connection) && Equals(connection, c.Connection));
@@ -160,7 +164,8 @@ namespace Torlafen.Print
                             case ConnectionIssues.CommunicationFailed:
                             case ConnectionIssues.InvalidFormat:
                                 Trace.Warning($"Registering bad connection. [Connection: {connection}]");
-                                BadConnections.Add(connection.ConnectionInfo);
+                                lock (BadConnections)
+                                    BadConnections.Add(connection.ConnectionInfo);
                                 break;
                             default:
                                 Trace.Verbose($"Failed to create detected IP printer. [Connection: {connection}]");
@@ -203,6 +208,12 @@ namespace Torlafen.Print
             foreach (var connector in ConnectorFactoryCollection)
                 if (connector is IDisposable disposable)
                     disposable.Dispose();
+            lock (CachedPrinterLock)
+            {
+                foreach (var device in CachedDevices)
+                    device.Value.Dispose();
+                CachedDevices.Clear();
+            }
         }
 
         public async Task<IEnumerable<IDevice>> RefreshAllDevicesAsync()
