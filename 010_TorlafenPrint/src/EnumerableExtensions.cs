@@ -123,7 +123,7 @@ namespace Torlafen.Print
             foreach (var t in zipped)
                 if (!Equals(t.Item1, t.Item2))
                     return false;
-            return true;
+            return zipped.Count() == sequence.Count();
         }
 
         /// <summary>

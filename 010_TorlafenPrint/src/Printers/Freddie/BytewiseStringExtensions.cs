@@ -26,7 +26,7 @@ namespace Torlafen.Print.Printers.Freddie
 				if (b != sequence[offset++]) return false;
 			}
 
-			return true;
+			return offset >= sequence.Count;
 		}
 	}
 }
