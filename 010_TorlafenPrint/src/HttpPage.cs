@@ -27,7 +27,7 @@ namespace Torlafen.Print
             var tagClose = sourceString.IndexOf("</" + tag + ">");
             if(tagClose < 0)
             {
-                tagClose = sourceString.Length - 1;
+                tagClose = sourceString.Length;
             }
 
             tagEnd++;
@@ -47,7 +47,7 @@ namespace Torlafen.Print
 
             responseString = responseString.Substring(index);
                 
-            responseString = responseString.Trim();
+            responseString = responseString.Trim().Trim('\0').Trim();
             if(!responseString.Contains("</html>"))
             {
                 responseString += "</html>";
