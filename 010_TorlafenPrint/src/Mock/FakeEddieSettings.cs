@@ -272,29 +272,11 @@ namespace Torlafen.Print.Mock
 
 		public bool IsAlignmentNeeded { get; set; }
 
-		public IPrinterProperty<byte> PagesBetweenMaintenanceWipes
-		{
-			get
-			{
-				return new FakePrinterProperty<byte>();
-			}
-		}
+		public IPrinterProperty<byte> PagesBetweenMaintenanceWipes { get; } = new FakePrinterProperty<byte>();
 
-		public IPrinterProperty<ushort> PenCapTimeout
-		{
-			get
-			{
-				return new FakePrinterProperty<ushort>();
-			}
-		}
+		public IPrinterProperty<ushort> PenCapTimeout { get; } = new FakePrinterProperty<ushort>();
 
-		public IPrinterProperty<TimeResolution<byte, Count2>> SecondsBetweenMaintenanceSpits
-		{
-			get
-			{
-				return new FakePrinterProperty<TimeResolution<byte, Count2>>(new TimeResolution<byte, Count2>(4));
-			}
-		}
+		public IPrinterProperty<TimeResolution<byte, Count2>> SecondsBetweenMaintenanceSpits { get; } = new FakePrinterProperty<TimeResolution<byte, Count2>>(new TimeResolution<byte, Count2>(4));
 
 		public bool SuppressAlignmentWarning { get; set; }
 
@@ -411,7 +393,7 @@ namespace Torlafen.Print.Mock
 			nameof(RelativeTagLocation)
 		)]
 		[ShouldSucceed(nameof(shouldRfidCommandsSucceed))]
-		public Task<bool> MoveTagTo(double relativeLocation) => FakeHelper.SetterMethodAsync(this, new object[] { RelativeTagLocation });
+		public Task<bool> MoveTagTo(double relativeLocation) => FakeHelper.SetterMethodAsync(this, new object[] { relativeLocation });
 
 		[PrinterSetting(
 			nameof(RelativeTagLocation)
