@@ -28,7 +28,7 @@ namespace Torlafen.Print.Modules.Autoloader
         }
         public static string SerializeHopperDescriptions(this IEnumerable<HopperDescription> descriptions)
         {
-            return descriptions.Select(d => d.Value).Aggregate((a, b) => a + DescriptionDelimiter + b) + DescriptionDelimiter;
+            return descriptions.Select(d => d.Value).Aggregate(string.Empty, (a, b) => a + b + DescriptionDelimiter);
         }
     }
 }
