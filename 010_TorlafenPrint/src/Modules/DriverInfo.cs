@@ -44,7 +44,7 @@ namespace Torlafen.Print.Modules
                 if (File.Exists(potentialDllLocation))
                 {
                     var ver = FileVersionInfo.GetVersionInfo(potentialDllLocation);
-                    var version = new Version(ver.FileVersion);
+                    var version = Version.TryParse(ver.FileVersion, out var parsed) ? parsed : new Version(ver.FileMajorPart, ver.FileMinorPart, ver.FileBuildPart, ver.FilePrivatePart);
 
                     versions.Add(new DriverStoreInstance(dir, version));
                 }
