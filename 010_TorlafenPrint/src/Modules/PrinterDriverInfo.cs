@@ -47,7 +47,7 @@ public class PrinterDriverInfo : IDriverInfo
       if (File.Exists(dllPath))
       {
         var driverVersion = FileVersionInfo.GetVersionInfo(dllPath);
-        var version = new Version(driverVersion.FileVersion);
+        var version = Version.TryParse(driverVersion.FileVersion, out var parsed) ? parsed : new Version(driverVersion.FileMajorPart, driverVersion.FileMinorPart, driverVersion.FileBuildPart, driverVersion.FilePrivatePart);
 
         driverStoreVersionOfDll.Add(new DriverStoreInstance(driver, version));
       }
