@@ -237,7 +237,7 @@ namespace Torlafen.Print.Modules
 			RfidCalibrationResult step = new RfidCalibrationResult();
 			await IterateThroughStrengths( step, startStrength, stepSize, maxDistance ).ConfigureAwait( false );
 
-			SetBestRfidSettings( step );
+			await SetBestRfidSettings( step ).ConfigureAwait( false );
 
 			return step;
 		}
@@ -308,7 +308,7 @@ namespace Torlafen.Print.Modules
 			return await Module.MoveTagTo( 0 ).ConfigureAwait( false );
 		}
 
-		private void SetBestRfidSettings( RfidCalibrationResult result )
+		private async Task SetBestRfidSettings( RfidCalibrationResult result )
 		{
 			IEnumerable<KeyValuePair<int, CalibrationStep>> acceptableSteps =
 				result.Steps.Where( s => s.Value.DeadZone > TargetDeadZoneSize - _tolerance );
@@ -334,8 +334,8 @@ namespace Torlafen.Print.Modules
 
             Trace.Info( $"Calibration Found, setting best values: Strength={strengthToUse} ; CenterOffset={stepToUse.Center.Offset}" );
 
-			Module.SetFieldStrength( strengthToUse );
-			Module.SetAntennaPosition( stepToUse.Center.Offset );
+			await Module.SetFieldStrength( strengthToUse ).ConfigureAwait( false );
+			await Module.SetAntennaPosition( stepToUse.Center.Offset ).ConfigureAwait( false );
 
 			result.CalibratedStrength = strengthToUse;
 			result.CalibratedOffset = stepToUse.Center.Offset;
@@ -373,7 +373,7 @@ namespace Torlafen.Print.Modules
 				nextStrength = strength + 1;
 			}
 
-			Trace.Info( $"Test Strength={strength} Results: deadZone={currentStep.DeadZone} ; TagSize={currentStep.SingleTagZone} ; CenterOffset={currentStep.Center.Offset}" );
+			Trace.Info( $"Test Strength={strength} Results: deadZone={currentStep.DeadZone} ; TagSize={currentStep.SingleTagZone} ; CenterOffset={( currentStep.NumberOfTags > 0 ? currentStep.Center.Offset.ToString() : "none" )}" );
 
 			if( nextStrength.HasValue && result.HasStrength( nextStrength.Value ) == false
 									  && nextStrength >= MinStrength
