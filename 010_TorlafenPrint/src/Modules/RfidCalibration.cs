@@ -255,7 +255,8 @@ namespace Torlafen.Print.Modules
 			while( Module.RelativeTagLocation <= EstimatedEnd )
 			{
 				step.AddPoint( CalibrationPoint.FromTags(Module.RelativeTagLocation, stepSize, await Module.ReadEpcTag( 1 ).ConfigureAwait( false )) );
-				await Module.MoveTag(stepSize).ConfigureAwait( false );
+				if( await Module.MoveTag(stepSize).ConfigureAwait( false ) == false )
+					throw new RfidException( "Couldn't move tag while calibrating." );
 			}
 			if( step.Center.Offset == 0)
 			{
@@ -273,7 +274,8 @@ namespace Torlafen.Print.Modules
 			int stepCount = 0;
 			while( Module.RelativeTagLocation < maxDistance )
 			{
-				await Module.MoveTagTo( stepCount++ * stepSize).ConfigureAwait( false );
+				if( await Module.MoveTagTo( stepCount++ * stepSize).ConfigureAwait( false ) == false )
+					throw new RfidException( "Couldn't move tag while calibrating." );
 				IEnumerable<HexString> tags = await Module.ReadEpcTag( 1 ).ConfigureAwait( false );
 				currentStep.AddPoint(
 					CalibrationPoint.FromTags( Module.RelativeTagLocation, stepSize, tags ) );

@@ -199,6 +199,11 @@ namespace Torlafen.Print.Modules
 					Trace.Info($"Failed to jog tag. Retries left = {retries}");
 					Thread.Sleep(500); // issues with bursting commands
 				}
+				if (retries == 0)
+				{
+					Trace.Info("Failed to jog tag.");
+					return false;
+				}
 				RelativeTagLocation += valueToSend;
 				Thread.Sleep(500); // issues with bursting commands
 			}
