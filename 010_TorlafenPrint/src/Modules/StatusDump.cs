@@ -42,7 +42,7 @@ namespace Torlafen.Print.Modules
          }
          if (type == typeof(sbyte))
          {
-            return new[] { (byte)(object)e };
+            return new[] { (byte)(sbyte)(object)e };
          }
          if (type == typeof(short))
          {
@@ -170,7 +170,7 @@ namespace Torlafen.Print.Modules
             long i => BitConverter.GetBytes(i),
             ulong i => BitConverter.GetBytes(i),
             byte i => new[] { i },
-            sbyte i => BitConverter.GetBytes(i),
+            sbyte i => new[] { (byte)i },
             char i => new[] { (byte)i },
             Enum i => EnumComposition(i),
             var _ => throw new ArgumentException($"Cannot convert value to bytes. [ValueType: {value.GetType()}] [Value: {value}]")
