@@ -29,7 +29,11 @@ namespace Torlafen.Print.Modules
             {
                 // Only 90% of MaxSpitCount counts as usable. With MaxSpitCount 1000 and 450 spits
                 // used, (900 - 450) / 900 gives 0.5, and use beyond 900 gives a negative result.
-                Double qty = (MaxSpitCount * .9 - SpitsUsed.Maximum) / (MaxSpitCount * .9);
+                Double qty;
+                if (MaxSpitCount == 0)
+                    qty = 0;
+                else
+                    qty = (MaxSpitCount * .9 - SpitsUsed.Maximum) / (MaxSpitCount * .9);
                 return new InkPercentObject(qty, qty, qty);
             }
         }
