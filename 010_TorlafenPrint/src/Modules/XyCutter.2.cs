@@ -123,12 +123,12 @@ namespace Torlafen.Print.Modules
 
         public Boolean SetHpglHorizontalOffset(Int32 horizontalOffset)
         {
-            return Connection.SendCommand(Commands.SetHpglHorizontalOffsetCommand((SByte) horizontalOffset));
+            return Connection.SendCommand(Commands.SetHpglHorizontalOffsetCommand(Convert.ToSByte(horizontalOffset)));
         }
 
         public Boolean SetHpglVerticalOffset(Int32 verticalOffset)
         {
-            return Connection.SendCommand(Commands.SetHpglVerticalOffsetCommand((SByte) verticalOffset));
+            return Connection.SendCommand(Commands.SetHpglVerticalOffsetCommand(Convert.ToSByte(verticalOffset)));
         }
 
         public Boolean SetLeftToRightPressureOffset(Int32 pressure)
