@@ -52,6 +52,11 @@ public class NormalMatrix : IEquatable<NormalMatrix>
         return Values.SequenceEqual(other.Values);
     }
 
+    public override int GetHashCode()
+    {
+        return Values.Aggregate(17, (hash, value) => hash * 31 + value);
+    }
+
     public NormalMatrix GetTranspose()
     {
         // Lists, for each value in ascending order, its 1-based position, which inverts the
