@@ -178,7 +178,7 @@ namespace Torlafen.Print.PrinterDefinitions.LX3000
     [Flags]
     public enum SystemMode : byte
     {
-        DisableNewTopOfFormMode = 0x04,     /* Disables the new top of form mode. Only regular mode enabled*/
+        DisableNewTopOfFormMode = 0x10,     /* Disables the new top of form mode. Only regular mode enabled*/
 
         DisableUnwinder = 0x20,         /* Disables unwinder */
         StopPrintOnInkLow = 0x40,       /* Stop job on ink low */
