@@ -6,7 +6,7 @@ namespace Torlafen.Print
     {
         public static bool IsBlockingPrint(this PrinterError error)
         {
-            return (int)error < 15;
+            return (int)error >= 15;
         }
     }
 }
