@@ -110,7 +110,7 @@ namespace Torlafen.Print
                 }
                 catch (Exception) { }
 
-                Thread.Sleep(pollingRate);
+                await Task.Delay(pollingRate).ConfigureAwait(false);
                 millisecondTimeout = millisecondTimeout - pollingRate;
             }
             return false;
