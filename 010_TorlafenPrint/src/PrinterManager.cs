@@ -30,6 +30,11 @@ namespace Torlafen.Print
         private static PrinterManager _instance;
 
         /// <summary>
+        /// Guards creation of the singleton manager.
+        /// </summary>
+        private static readonly object InstanceLock = new object();
+
+        /// <summary>
         /// Our thread-safe list of printers.
         /// </summary>
         private readonly SynchronizedList<ITorlafenPrinter> _backingPrinters;
@@ -79,12 +84,15 @@ namespace Torlafen.Print
             // returned here.
             get
             {
-                if (PrinterManager._instance == null)
+                lock (PrinterManager.InstanceLock)
                 {
-                    PrinterManager._instance = new PrinterManager();
-                }
+                    if (PrinterManager._instance == null)
+                    {
+                        PrinterManager._instance = new PrinterManager();
+                    }
 
-                return PrinterManager._instance;
+                    return PrinterManager._instance;
+                }
             }
         }
 
