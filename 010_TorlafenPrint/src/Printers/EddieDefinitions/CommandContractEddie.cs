@@ -41,7 +41,7 @@ namespace Torlafen.Print.Printers.EddieDefinitions
 
         Print.Connection.IPrinterCommand IUsbSerialCommands.SetUsbSerialNumber(string value)
         {
-            if (value.Length > 3)
+            if (value.Length != 3)
                 throw new ArgumentException("Can only be 3 digit string");
 
             byte[] serialBytes = {
