@@ -71,7 +71,7 @@ namespace Torlafen.Print.Printers.Freddie
 			var sb = new StringBuilder();
 			foreach (var entry in Entries)
 			{
-				sb.Append(entry);
+				sb.AppendLine(entry);
 			}
 
 			return sb.ToString();
@@ -126,7 +126,7 @@ namespace Torlafen.Print.Printers.Freddie
 
 			//should we bundle it up and start over
 			var fi = new FileInfo(WriteToPath);
-			if (fi.Length < MaxFileSizeKb * 1024) return;
+			if (!fi.Exists || fi.Length < MaxFileSizeKb * 1024) return;
 
 			//zip it!
 			try
