@@ -84,7 +84,7 @@ namespace Torlafen.Print.Printers.LX600Definitions
 
 		IPrinterCommand IUsbSerialCommands.SetUsbSerialNumber(string value)
 		{
-			if (value.Length > 3)
+			if (value.Length != 3)
 				throw new ArgumentException("Can only be 3 digit string");
 
 			return new PrinterCommand(new byte[] { 0x1b, 0x04, 0x0c,
