@@ -266,7 +266,7 @@ namespace Torlafen.Print.Printers.LX610Definitions
 
 		IPrinterCommand IUsbSerialCommands.SetUsbSerialNumber(string value)
 		{
-			if (value.Length > 3)
+			if (value.Length != 3)
 				throw new ArgumentException("Can only be 3 digit string");
 			return new PrinterCommand(new byte[] { 0x1b, 0x04, 0x0c, (byte)value[0], (byte)value[1], (byte)value[2], 0x00, 0x00 }, true);
 		}
