@@ -109,7 +109,7 @@ namespace Torlafen.Print.Printers.LX910Definitions
         #region USB Serial Commands
         IPrinterCommand IUsbSerialCommands.SetUsbSerialNumber(string value)
         {
-            if (value.Length > 3) throw new ArgumentException("Can only be 3 digit string");
+            if (value.Length != 3) throw new ArgumentException("Can only be 3 digit string");
             return new PrinterCommand(new byte[] { 0x1b, 0x04, 0x0C, (byte)value[0], (byte)value[1], (byte)value[2], 0, 0 }, true);
         }
         #endregion
