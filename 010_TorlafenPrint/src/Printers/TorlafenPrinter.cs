@@ -113,6 +113,7 @@ namespace Torlafen.Print.Printers
         /// starting their own.
         /// </summary>
         private Task<bool> StatusTask { get; set; }
+        private readonly object _statusLock = new object();
         public void Dispose()
         {
             // Only StatusChanged subscribers are dropped here; handlers on the other two events
@@ -161,24 +162,35 @@ namespace Torlafen.Print.Printers
         {
             // A blocked call returns false without changing IsOnline or raising any event.
             if(BlockUpdateStatus) { return false; }
+            Task<bool> task = null;
             try
             {
                 Trace.Verbose($"-- {CodeName}.{nameof(UpdateStatusAsync)}() --");
                 // A second call made while a task is running reuses that task. The finally clears
-                // the field as soon as any awaiter finishes, so the next call starts a fresh
-                // refresh. An exception from the task reaches every awaiter.
-                if(StatusTask == null)
+                // the field once an awaiter of that same task finishes, so the next call starts a
+                // fresh refresh. An exception from the task reaches every awaiter.
+                lock(_statusLock)
                 {
-                    Trace.Verbose($"Status not updating already, start new task.");
-                    StatusTask = InnerUpdateStatusAsync();
+                    if(StatusTask == null)
+                    {
+                        Trace.Verbose($"Status not updating already, start new task.");
+                        StatusTask = InnerUpdateStatusAsync();
+                    }
+                    else { Trace.Verbose($"Status update in progress..."); }
+                    task = StatusTask;
                 }
-                else { Trace.Verbose($"Status update in progress..."); }
 
-                bool success = await StatusTask.ConfigureAwait(false);
+                bool success = await task.ConfigureAwait(false);
                 Trace.Verbose($"Finished waiting on status task - success={success}");
                 return success;
             }
-            finally { StatusTask = null; }
+            finally
+            {
+                lock(_statusLock)
+                {
+                    if(task != null && StatusTask == task) { StatusTask = null; }
+                }
+            }
         }
         private async Task<bool> InnerUpdateStatusAsync()
         {
