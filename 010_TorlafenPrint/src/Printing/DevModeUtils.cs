@@ -74,6 +74,7 @@ namespace Torlafen.Print.Printing
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
