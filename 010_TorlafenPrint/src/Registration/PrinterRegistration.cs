@@ -45,8 +45,9 @@ namespace Torlafen.Print.Registration
 			printer = Constructor(printerName, connection, trace);
 			printer.UpdateStatus();
 
-			return SubTypes.Count != 0 && SubTypes.First().ShouldCreateSubType( printer )
-            	           ? SubTypes.First().CreatePrinter(printerName, connection, trace)
+			var subType = SubTypes.FirstOrDefault( s => s.ShouldCreateSubType( printer ) );
+			return subType != null
+            	           ? subType.CreatePrinter(printerName, connection, trace)
 						   : printer;
         }
 
