@@ -78,7 +78,7 @@ public struct RegistryId
 
     public override int GetHashCode()
     {
-        return 861544945 + EqualityComparer<string>.Default.GetHashCode(StringValue);
+        return 861544945 + (StringValue == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(StringValue));
     }
 
     public override string ToString()
