@@ -69,17 +69,17 @@ namespace Torlafen.Print
         {
             var yearBits = Year - 2018;
 
-            return yearBits <= 32
+            return yearBits >= 0 && yearBits < 32
                 && Month >= 1 && Month <= 12
-                && PrinterNumber <= 32768;
+                && PrinterNumber < 32768;
         }
 
         public MacAddress DeriveMac()
         {
             var yearBits = Year - 2018;
-            if (yearBits > 32)
+            if (yearBits < 0 || yearBits >= 32)
             {
-                throw new ArgumentException($"MAC address has 5 bits available. Cannot set later than 32 years after 2018. [SerialYear: {Year}] [DerivedBits: {yearBits}]");
+                throw new ArgumentException($"MAC address has 5 bits available. Cannot set earlier than 2018 or later than 31 years after 2018. [SerialYear: {Year}] [DerivedBits: {yearBits}]");
             }
 
             if (Month > 12 || Month < 1)
@@ -87,7 +87,7 @@ namespace Torlafen.Print
                 throw new ArgumentException($"Month was out of bounds. [SerialMonth: {Month}]");
             }
 
-            if (PrinterNumber > 32768)
+            if (PrinterNumber >= 32768)
             {
                 throw new ArgumentException($"Printer number was out of bounds. [SerialValue: {PrinterNumber}]");
             }
