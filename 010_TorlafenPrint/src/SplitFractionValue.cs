@@ -29,6 +29,8 @@ namespace Torlafen.Print
             // Both steps round down, so 2.7 in eighths gives 2 + 5/8 and an Absolute of 2.625,
             // while -1.25 in quarters gives -2 + 3/4.
             int tryFrac = (int)Math.Floor((value - tryInt) * fraction  );
+            if (tryInt + (double)(tryFrac + 1) / fraction <= value)
+                tryFrac++;
 
             return new SplitFractionValue(tryInt, tryFrac, fraction);
         }
