@@ -107,26 +107,23 @@ namespace Torlafen.Print.Statistics
 
         public void UpdateState(SynchPrintJob job)
         {
-            // PrintJobStatus is a flags enumeration and the cases match exact values, so a
-            // combined status such as Printing with another flag falls through to the default,
-            // Queued.
+            // PrintJobStatus is a flags enumeration, so the cases test individual flags in order
+            // of precedence and a combined status such as Printing with another flag still maps.
             switch (job.JobStatus)
             {
-                case PrintJobStatus.Deleting:
-                case PrintJobStatus.Deleted:
-                    CurrentState = JobState.Cancelled;
+                case var s when (s & (PrintJobStatus.Printed | PrintJobStatus.Completed)) != 0:
+                    CurrentState = JobState.Finished;
                     break;
 
-                case PrintJobStatus.Printed:
-                case PrintJobStatus.Completed:
-                    CurrentState = JobState.Finished;
+                case var s when (s & (PrintJobStatus.Deleting | PrintJobStatus.Deleted)) != 0:
+                    CurrentState = JobState.Cancelled;
                     break;
 
                 case PrintJobStatus.Spooling:
                     CurrentState = JobState.Queued;
                     break;
 
-                case PrintJobStatus.Printing:
+                case var s when (s & PrintJobStatus.Printing) != 0:
                     CurrentState = JobState.Printing;
                     break;
 
