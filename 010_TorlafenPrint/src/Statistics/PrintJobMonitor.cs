@@ -398,7 +398,7 @@ namespace Torlafen.Print.Statistics
             {
                 // A job already saved is reused as that saved instance, so updates go to the
                 // object that may hold data loaded from a previous session; in this case
-                // LastPageCount and IdleCount keep their values.
+                // LastPageCount and IdleCount are reset as for a new job.
                 int index = this.BackingSavedJobs.IndexOf(job);
                 if (index < 0)
                 {
@@ -414,6 +414,8 @@ namespace Torlafen.Print.Statistics
                 else
                 {
                     this.ActiveJob = this.BackingSavedJobs.ElementAt(index);
+                    this.LastPageCount = null;
+                    this.IdleCount = 0;
                 }
             }
         }
