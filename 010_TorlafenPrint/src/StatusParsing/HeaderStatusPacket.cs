@@ -27,9 +27,9 @@ namespace Torlafen.Print.StatusParsing
                 var str = Encoding.ASCII.GetString(bytes.ToArray());
 
                 var matches = regex.Matches(str);
-                if (matches.Count == 0 || matches.Count % 2 != 0)
+                if (matches.Count < 2)
                 {
-                    evaluatedCount = 0;
+                    evaluatedCount = str.Length;
                     return Option.None<StatusPacket, ByteReadingIssues>(ByteReadingIssues.NoStatusFound);
                 }
 
