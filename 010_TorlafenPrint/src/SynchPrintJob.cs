@@ -31,7 +31,7 @@ namespace Torlafen.Print
             InnerCancel = cancel;
         }
 
-        public Action Cancel { get => new Action(() => InnerCancel(this)); }
+        public Action Cancel { get => new Action(() => InnerCancel?.Invoke(this)); }
         public int JobIdentifier { get; }
         public PrintJobStatus JobStatus { get; }
         public DateTime TimeSubmitted { get; }
