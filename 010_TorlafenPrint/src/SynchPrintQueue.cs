@@ -58,6 +58,7 @@ namespace Torlafen.Print
             WaitForActionFinish?.Dispose();
             WaitForCommand?.Dispose();
             InternalQueue?.Dispose();
+            Server?.Dispose();
         }
 
         public PrintQueueState GetState()
@@ -95,7 +96,11 @@ namespace Torlafen.Print
 
             InternalQueue = GetInternalQueue(Server);
             if (InternalQueue is null)
+            {
+                Server.Dispose();
+                Server = null;
                 return false;
+            }
 
             PrintQueueCreated = DateTime.Now;
             return true;
