@@ -68,6 +68,7 @@ namespace Torlafen.Print {
                             int count = await tcpStream.ReadAsync(buffer, 0, bufferSize).ConfigureAwait(false);
                             Array.Resize(ref buffer, count);
                             asciiResponseBytes.AddRange(buffer);
+                            if(!tcpStream.DataAvailable) await Task.Delay(25).ConfigureAwait(false);
                         }
 
                         logDetail += $" [ResponseSize: {asciiResponseBytes.Count}]";
@@ -163,6 +164,7 @@ namespace Torlafen.Print {
                 if(!hasAccess)
                 {
                     trace.Warning("Semaphore in use. TCP stream should not be created. " + "[HostAddress: " + hostAddress + "] " + "[Semaphore: " + semaphoreName + "]");
+                    semaphore.Dispose();
                     return null;
                 }
 
