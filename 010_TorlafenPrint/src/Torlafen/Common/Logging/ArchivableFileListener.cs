@@ -84,7 +84,7 @@ namespace Torlafen.Common.Logging
                 string invariantConvertedDate =
                     now.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace('/', '-').Replace(':', ';');
 
-                var endArchiveLocation = LogDirectory + invariantConvertedDate;
+                var endArchiveLocation = Path.Combine(LogDirectory, invariantConvertedDate);
                 if(ZipArchive)
                 {
                     endArchiveLocation += ".zip";
