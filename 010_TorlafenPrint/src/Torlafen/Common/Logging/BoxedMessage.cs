@@ -29,15 +29,22 @@ namespace Torlafen.Common.Logging
 
         public string GetMessage()
         {
-            string message = Messages.First();
+            List<string> lines = Messages.ToList();
+            int width = lines.Count == 0 ? 0 : lines.Max(m => m.Length);
             string colDelimLine = RepeatCharacters(ColumnsSurrounding, BoxCharacter);
 
             if (!string.IsNullOrEmpty(colDelimLine))
             {
-                message = colDelimLine + " " + message + " " + colDelimLine;
+                lines = lines.Select(m => colDelimLine + " " + m.PadRight(width) + " " + colDelimLine).ToList();
+                width += 2 * colDelimLine.Length + 2;
+            }
+            else
+            {
+                lines = lines.Select(m => m.PadRight(width)).ToList();
             }
 
-            string rowDelimLine = RepeatCharacters(message.Length, BoxCharacter);
+            string message = string.Join(Environment.NewLine, lines);
+            string rowDelimLine = RepeatCharacters(width, BoxCharacter);
             for (int i = 0; i < this.RowsSurrounding; ++i)
             {
                 message = rowDelimLine + Environment.NewLine +
