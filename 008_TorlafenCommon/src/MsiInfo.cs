@@ -16,6 +16,10 @@ namespace Torlafen.Common
         [DllImport("kernel32.dll")]
         private static extern IntPtr LoadLibraryEx(string lpFileName, IntPtr hFile, LoadLibraryFlags dwFlags);
 
+        [DllImport("kernel32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool FreeLibrary(IntPtr hModule);
+
         /// <summary>
         /// Load the specified string value from the STRINGTABLE
         /// resource depending in which hInstance was loaded with LoadLibrary
@@ -34,6 +38,8 @@ namespace Torlafen.Common
 
             var buffer = new StringBuilder(255);
             LoadString(dllLibrary, errCode, buffer, buffer.Capacity + 1);
+            if (dllLibrary != IntPtr.Zero)
+                FreeLibrary(dllLibrary);
             return buffer.ToString();
         }
 
