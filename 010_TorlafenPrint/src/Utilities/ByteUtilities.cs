@@ -29,6 +29,7 @@ namespace Torlafen.Print.Utilities
             T result = default;
 
             // Check for any endianness attributes
+            rawData = (byte[])rawData.Clone();
             GetEndianAttribute<T>()?.RespectEndianness(typeof(T), rawData);
 
             // Pin the managed buffer

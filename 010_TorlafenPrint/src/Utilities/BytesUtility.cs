@@ -11,6 +11,10 @@ namespace Torlafen.Print.Utilities
     {
       T result = default(T);
       var endianness = GetEndianAttribute<T>();
+      if (endianness != null)
+      {
+        rawData = (byte[])rawData.Clone();
+      }
       endianness?.RespectEndianness(typeof(T), rawData);
 
       // Pinning byte array in memory 
