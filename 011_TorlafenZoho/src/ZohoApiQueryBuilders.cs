@@ -126,6 +126,11 @@ namespace Torlafen.Zoho
                 return false;
             if (ProductSelection.Contains(toSelect))
             {
+                if (!Equals(SelectedProductFamily, toSelect))
+                {
+                    SelectedIndustry = null;
+                    SelectedPrinter = null;
+                }
                 SelectedProductFamily = toSelect;
                 SelectedProductFamilyBuilder.Value = toSelect.ProductFamilyName;
                 return true;
