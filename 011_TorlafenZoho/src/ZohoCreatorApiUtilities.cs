@@ -42,7 +42,7 @@ namespace Torlafen.Zoho
         public string BuildAuthenticationUrl(string emailId, string password)
         {
             return $"{AccountsHost}/apiauthtoken/nb/create?" +
-                   $"SCOPE=ZohoCreator/creatorapi&EMAIL_ID={emailId}&PASSWORD={password}";
+                   $"SCOPE=ZohoCreator/creatorapi&EMAIL_ID={System.Uri.EscapeDataString(emailId)}&PASSWORD={System.Uri.EscapeDataString(password)}";
         }
 
         public string BuildGetDataUrl(string reportName, string authToken)
