@@ -43,9 +43,9 @@ namespace Torlafen.Tests.Installer
             return store;
         }
 
-        private static ApplicationFlowViewModel NewFlow(InstallerStore store, Messages messages = null) =>
+        private static ApplicationFlowViewModel NewFlow(InstallerStore store, Messages messages = null, Vendor oem = Vendor.General) =>
             new ApplicationFlowViewModel(new ViewModelFactory(new NullTracer()), true, new ManifestFileParser(), new NoShutdown(), new[] { PrinterModel.LX500 },
-                VersionPriority.Release, Vendor.General, messages ?? new Messages(), new NullTracer(), store.NewFileStore());
+                VersionPriority.Release, oem, messages ?? new Messages(), new NullTracer(), store.NewFileStore());
 
         /// <summary>Waits for the manifest, picks LX500 and goes on to Choose.</summary>
         private static async Task ToChoose(ApplicationFlowViewModel flow)
@@ -126,6 +126,19 @@ namespace Torlafen.Tests.Installer
             Assert.Equal(InstallerPage.Choose, flow.PeekNextPage);
             flow.NextPage(false);
             Assert.Equal(InstallerPage.Choose, flow.CurrentPageEnum);
+        }
+
+        [Fact]
+        public async Task APrivateLabelFlowSkipsSetupGoingForwardAndBack()
+        {
+            using var store = NewStore();
+            var flow = NewFlow(store, oem: Vendor.PrivateLabel);
+            Assert.True(await Poll.Until(() => flow.Manifest != null));
+            ((SelectPrinterViewModel)flow.SelectPrinter).SelectedPrinter = PrinterModel.LX500;
+            flow.NextPage(false);
+            Assert.Equal(InstallerPage.Choose, flow.CurrentPageEnum);
+            flow.PreviousPage(false);
+            Assert.Equal(InstallerPage.Select, flow.CurrentPageEnum);
         }
 
         [Fact]
