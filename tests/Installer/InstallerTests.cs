@@ -66,6 +66,20 @@ namespace Torlafen.Tests.Installer
         }
 
         [Fact]
+        public async Task ThePTCreateInstallersPickTheStandardSetupInAFolderWhosePathHasPro()
+        {
+            using var store = new InstallerStore();
+            var installation = InstallerStore.PrintHubInstallation();
+            using var package = new TempFolder();
+            var folder = Directory.CreateDirectory(Path.Combine(package.Path, "Programs")).FullName;
+            File.WriteAllBytes(Path.Combine(folder, "setup.exe"), store.SetupProgram(installation.InstallationPath, 0));
+            File.WriteAllBytes(Path.Combine(folder, "setupPro.exe"), store.SetupProgram(null, 3));
+
+            Assert.True(await new PTCreateInstaller(PTCreateVersion.GUI, installation, "/quiet /norestart", Trace).InstallAsync(folder, InstallerStore.ProductVersion, new Reports<InstallSoftwareProgress>()));
+            Assert.True(await new ExeInstaller(SoftwareTitle.PTCreate, installation, "/quiet /norestart", Trace).InstallAsync(folder, InstallerStore.ProductVersion, new Reports<InstallSoftwareProgress>()));
+        }
+
+        [Fact]
         public async Task MsiInstallerHandsTheMsiToMsiexecAndVerifiesTheInstalledVersion()
         {
             using var store = new InstallerStore();
@@ -143,6 +157,11 @@ namespace Torlafen.Tests.Installer
             File.Delete(Path.Combine(store.Store.Path, "Drivers/LX500/1.4.2.0.zip"));
             using var second = new TempFolder();
             Assert.False(await Downloader(second.Path).DownloadFilestoreAsync());
+
+            // A printer without a driver package has nothing to mirror.
+            store.Store.File("InstallerManifest.json", "{\"Printers\":{\"PrinterEntries\":[{\"CodeName\":\"LX500\"}]},\"Software\":{\"Entries\":[]}}");
+            using var third = new TempFolder();
+            Assert.True(await Downloader(third.Path).DownloadFilestoreAsync());
         }
     }
 }
