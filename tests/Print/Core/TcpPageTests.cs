@@ -1,7 +1,12 @@
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using Optional.Unsafe;
+using Torlafen.Common.Logging;
 using Torlafen.Print;
+using Torlafen.Print.Connections.TcpPrinter;
 using Torlafen.Print.PrinterDefinitions;
 using Xunit;
 
@@ -41,6 +46,42 @@ namespace Torlafen.Tests.Print.Core
             var bytes = StatusPageDefinition.ParseContent(Response(
                 "<html><body><RawStatus>1B 04 05 53 00 0a FF 7e</RawStatus></body></html>")).ValueOrFailure();
             Assert.Equal(new byte[] { 0x1B, 0x04, 0x05, 0x53, 0x00, 0x0A, 0xFF, 0x7E }, bytes);
+
+            // A page that ends without its closing html tag, before the trailing nulls.
+            var unclosed = StatusPageDefinition.ParseContent(Response(
+                "<html><body><RawStatus>1B 04 05</RawStatus></body>")).ValueOrFailure();
+            Assert.Equal(new byte[] { 0x1B, 0x04, 0x05 }, unclosed);
+        }
+
+        [Fact]
+        public async Task StatusPageSentInSeveralSegmentsIsReadWhole()
+        {
+            var server = new TcpListener(IPAddress.Loopback, 80);
+            server.Start();
+            try
+            {
+                var serving = Task.Run(async () =>
+                {
+                    using var client = await server.AcceptTcpClientAsync();
+                    client.NoDelay = true;
+                    var stream = client.GetStream();
+                    await stream.ReadAsync(new byte[1024], 0, 1024);
+                    var reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\n\r\n<html><body><RawStatus>1B 04 05 53 00 0a FF 7e</RawStatus></body></html>");
+                    for (var i = 0; i < reply.Length; i += 10)
+                    {
+                        await stream.WriteAsync(reply, i, System.Math.Min(10, reply.Length - i));
+                        Thread.Sleep(10);
+                    }
+                });
+                var connection = new TcpCalviTiaPI(new SimpleIpConnectionInfo(IPAddress.Loopback, new NullTracer()), new NullTracer());
+                var status = await connection.ReadStatusOutputAsync(1024);
+                Assert.Equal(new byte[] { 0x1B, 0x04, 0x05, 0x53, 0x00, 0x0A, 0xFF, 0x7E }, status.Fold(issue => null, bytes => bytes));
+                await serving;
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }
