@@ -21,6 +21,8 @@ namespace Torlafen.Tests.Print.Modules
             public bool IsStockFed => true;
             public bool IsStockPresented => false;
             public double RelativeTagLocation { get; private set; }
+            public int SettingDelay { get; set; }
+            public bool RefuseMoves { get; set; }
 
             public Task<IEnumerable<HexString>> ReadEpcTag(int attempts)
             {
@@ -30,10 +32,10 @@ namespace Torlafen.Tests.Print.Modules
                 return Task.FromResult(tags.ToList().AsEnumerable());
             }
 
-            public Task<bool> MoveTag(double inchesToFeed) { RelativeTagLocation += inchesToFeed; return Task.FromResult(true); }
-            public Task<bool> MoveTagTo(double relativeLocation) { RelativeTagLocation = relativeLocation; return Task.FromResult(true); }
-            public Task<bool> SetAntennaPosition(double inchOffset) { AntennaPosition = inchOffset; return Task.FromResult(true); }
-            public Task<bool> SetFieldStrength(int value) { Strength = value; FieldStrengthChanged?.Invoke(this, EventArgs.Empty); return Task.FromResult(true); }
+            public Task<bool> MoveTag(double inchesToFeed) => MoveTagTo(RelativeTagLocation + inchesToFeed);
+            public Task<bool> MoveTagTo(double relativeLocation) { if (!RefuseMoves) RelativeTagLocation = relativeLocation; return Task.FromResult(!RefuseMoves); }
+            public async Task<bool> SetAntennaPosition(double inchOffset) { await Task.Delay(SettingDelay); AntennaPosition = inchOffset; return true; }
+            public async Task<bool> SetFieldStrength(int value) { await Task.Delay(SettingDelay); Strength = value; FieldStrengthChanged?.Invoke(this, EventArgs.Empty); return true; }
             public Task<int> GetFieldStrength() => Task.FromResult(Strength);
             public Task<bool> MoveTagToRfidLocation() => MoveTagTo(AntennaPosition);
             public Task<IEnumerable<HexString>> ReadTag(Segment segment, int startByte, int numberOfBytes, int attempts) => ReadEpcTag(attempts);
@@ -58,6 +60,30 @@ namespace Torlafen.Tests.Print.Modules
             Assert.Equal(0.125, result.CalibratedOffset, 6);
             Assert.Equal(23, roll.Strength);
             Assert.Equal(0.125, roll.AntennaPosition, 6);
+        }
+
+        [Fact]
+        public async Task CalibrationReturnsOnlyOnceTheBestSettingsAreOnTheReader()
+        {
+            var roll = new TagRoll { SettingDelay = 50 };
+            var printer = new FakeRX500Printer("RX500") { RfidModule = roll };
+
+            await new RfidCalibration(printer).Calibrate(0.125, 2.0, 20);
+
+            Assert.Equal(23, roll.Strength);
+            Assert.Equal(0.125, roll.AntennaPosition, 6);
+        }
+
+        [Fact]
+        public async Task CalibrationStopsWithAnRfidErrorWhenThePrinterRefusesToMoveTheTag()
+        {
+            var roll = new TagRoll { RefuseMoves = true };
+            var printer = new FakeRX500Printer("RX500") { RfidModule = roll };
+
+            var run = Task.Run(() => new RfidCalibration(printer).Calibrate(0.125, 2.0, 20));
+
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
+            await Assert.ThrowsAsync<RfidException>(() => run);
         }
     }
 }
