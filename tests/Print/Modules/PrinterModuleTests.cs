@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Print;
 using Torlafen.Print.Modules;
@@ -116,6 +117,19 @@ namespace Torlafen.Tests.Print.Modules
             await printer.UpdateStatusAsync();
             Assert.Equal(SystemStatus.Offline, printer.CurrentState);
             Assert.Empty(printer.GetCoercedErrors());
+        }
+
+        [Fact]
+        public async Task StatusDumpShowsASignedByteFieldAsTheOneByteItIs()
+        {
+            var status = DeviceStandIn.IdleLX500().Set("TOFOffset", $"{unchecked((byte)-7)}");
+            var device = new DeviceStandIn(status.StatusFrame());
+            var printer = await device.ConnectAsync(DeviceStandIn.LX500Factory);
+
+            var field = printer.DeviceInterface.StatusWriter.GetStatusDump().Fields.Single(f => f.Name == "TOFOffset");
+
+            Assert.Equal("F9", field.HexString);
+            Assert.Equal("-7", field.DecimalString);
         }
     }
 }
