@@ -2,6 +2,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Torlafen.Print;
 using Torlafen.Print.Modules;
+using Torlafen.Print.PrinterDefinitions.LX3000;
+using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Stubs;
 using Xunit;
 
 namespace Torlafen.Tests.Print.Modules
@@ -90,6 +93,19 @@ namespace Torlafen.Tests.Print.Modules
             await printer.UpdateStatusAsync();
             Assert.Null(printer.CartridgeInfo.Cartridge);
             Assert.Equal(InkStates.Normal, printer.CartridgeInfo.InkState);
+        }
+
+        [Fact]
+        public async Task LX3000FeedBehaviorReadsTheNewTopOfFormBitAndNotThePrintSpeedBits()
+        {
+            var status = new LoopbackPrinter("LX3000").Set("SystemMode", "0x04");
+            var device = new DeviceStandIn(status.StatusFrame());
+            var printer = await device.ConnectAsync((StructStatusPrinterFactory<LX3000, LX3000Status, LX3000ByteCommand, LX3000Contract>)new TorlafenDeviceFactories().LX3000);
+            Assert.Equal(FirstTimeFeedStyle.FeedStockLength, printer.FeedBehavior.FeedBehavior.Value);
+
+            device.Status = status.Set("SystemMode", "0x10").StatusFrame();
+            await printer.UpdateStatusAsync();
+            Assert.Equal(FirstTimeFeedStyle.CutFirstLabel, printer.FeedBehavior.FeedBehavior.Value);
         }
 
         [Fact]
