@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using Optional.Unsafe;
 using Torlafen.Print;
@@ -14,8 +15,10 @@ using Torlafen.Print.OEM.Welvilin;
 using Torlafen.Print.PrinterDefinitions.Cassette;
 using Torlafen.Print.PrinterDefinitions.LX500;
 using Torlafen.Print.Printers.Cassette;
+using Torlafen.Print.Printers.Freddie;
 using Torlafen.Print.Printers.LX500Definitions;
 using Torlafen.Print.Registration.DeviceFactory;
+using Torlafen.Print.StatusParsing;
 using Torlafen.Stubs;
 using Xunit;
 
@@ -68,6 +71,18 @@ namespace Torlafen.Tests.Print.Models
             device.Status = Lx500Frame('P', feedSpeed: 9);
             await printer.UpdateStatusAsync();
             Assert.Equal(SystemStatus.Printing, printer.CurrentState);
+        }
+
+        [Fact]
+        public void HeaderPacketsAreSplitFromAReadThatEndsInTheStartOfTheNextPacket()
+        {
+            var read = Encoding.ASCII.GetBytes("[##:S]ab[$$:S][##:S]c");
+            var split = Task.Run(() => PacketSplitter.SplitPackets(read, new HeaderStatusPacket.Parser()).ToArray());
+
+            Assert.True(split.Wait(TimeSpan.FromSeconds(5)));
+            var packet = Assert.Single(split.Result);
+            Assert.Equal('S', packet.RecordType);
+            Assert.Equal("ab", Encoding.ASCII.GetString(packet.Bytes.ToArray()));
         }
 
         [Fact]
