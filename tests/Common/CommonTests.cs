@@ -32,6 +32,23 @@ namespace Torlafen.Tests.Common
         }
 
         [Fact]
+        public async Task ValueActionAggregatorSavesAValueSetWhileTheActionRuns()
+        {
+            var sent = new List<int>();
+            var gate = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var aggregator = ValueActionAggregator<int>.Async(async v => { lock (sent) sent.Add(v); return await gate.Task; });
+            aggregator.Interval = TimeSpan.FromMilliseconds(50);
+
+            aggregator.LastValue = 1;
+            Assert.True(await Poll.Until(() => { lock (sent) return sent.Count == 1; }));
+            aggregator.LastValue = 2;
+            gate.SetResult(true);
+
+            Assert.True(await Poll.Until(() => { lock (sent) return sent.Count == 2; }));
+            Assert.Equal(new List<int> { 1, 2 }, sent);
+        }
+
+        [Fact]
         public async Task ValueActionAggregatorRetriesWhileItCannotExecute()
         {
             var canExecute = false;
