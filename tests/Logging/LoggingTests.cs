@@ -50,6 +50,10 @@ namespace Torlafen.Tests.Logging
             var lines = File.ReadAllLines(path);
             Assert.Equal(2, lines.Length);
             Assert.EndsWith(";Installer;two", lines[1]);
+
+            // A bare file name has no directory to create.
+            Assert.Equal("here.log", MultiAccessTracer.Create("Installer", "here.log").LogPath);
+            Assert.Equal("here.log", MultiAccessListener.Create("here.log").LogPath);
         }
 
         [Fact]
