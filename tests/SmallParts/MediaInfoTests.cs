@@ -43,6 +43,8 @@ namespace Torlafen.Tests.SmallParts
             var size = unlisted.GetPaperSize(sizes);
             Assert.Equal(("Custom", 24, 101), (size.PaperName, size.Width, size.Height));
             Assert.Equal(PaperSourceKind.Custom, unlisted.GetPaperSource(sources).Kind);
+            Assert.Equal(258, size.RawKind);
+            Assert.Equal(260, unlisted.GetPaperSource(sources).RawKind);
         }
     }
 }
