@@ -42,6 +42,14 @@ namespace Torlafen.Tests.Zoho
             Assert.False(record.ProductFamily.SelectPrinter("SlideEVO"));
             Assert.False(record.ProductFamily.SelectProductFamilyFromPrinter("nothing-like-it"));
             Assert.All(new SelectionFactory().GetProductFamilies(), f => Assert.False(string.IsNullOrEmpty(f.PrinterKey + f.IndustryKey)));
+
+            // Moving to another family drops the printer and industry of the old one.
+            Assert.True(record.ProductFamily.SelectProductFamilyFromPrinter("lx910"));
+            Assert.True(record.ProductFamily.SelectIndustry("Retail"));
+            Assert.True(record.ProductFamily.SelectProductFamilyFromPrinter("SlideEVO"));
+            var query = record.BuildQueryString();
+            Assert.Contains("Healthcare=SlideEVO", query);
+            Assert.DoesNotContain("Label_Printer", query);
         }
 
         private static ZohoCreatorApi NewApi(ZohoCreatorService zoho, string password) =>
@@ -63,6 +71,10 @@ namespace Torlafen.Tests.Zoho
             var listed = ProductRegistrationRecordCollection.ParseFromXml(XElement.Parse(report)).Single();
             Assert.Equal("SN1", listed.SerialNumber);
             Assert.Equal("Label Printers", listed.Product);
+
+            // A password with query characters reaches the server as typed.
+            using var other = new ZohoCreatorService(0, "registration@example.com", "p&ss+word 1");
+            Assert.True(await NewApi(other, other.Password).Authenticate());
         }
 
         [Fact]
