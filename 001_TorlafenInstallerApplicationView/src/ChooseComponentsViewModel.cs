@@ -68,12 +68,12 @@ namespace Torlafen.Installer.Application.ViewModel
                 componentViewModels.Add(new PTCreateVersionViewModel(pTCreateGui, pTCreateDll, InstallationInfo, PageNavigator, Trace));
             }
 
-            foreach (var airhersvm in componentViewModels)
+            foreach (var componentViewModel in componentViewModels)
             {
                 // Re-announcing NextPage makes the view read PeekNextPage again after every
                 // toggle.
-                airhersvm.ShouldInstallChanged += ((_, _) => OnPropertyChanged(nameof(NextPage)));
-                Trace.Info($"{airhersvm.ComponentNameEnum} - Installed [{airhersvm.InstalledVersion} : {airhersvm.IsUpToDate}] - Release [{airhersvm.ReleaseVersion}]");
+                componentViewModel.ShouldInstallChanged += ((_, _) => OnPropertyChanged(nameof(NextPage)));
+                Trace.Info($"{componentViewModel.ComponentNameEnum} - Installed [{componentViewModel.InstalledVersion} : {componentViewModel.IsUpToDate}] - Release [{componentViewModel.ReleaseVersion}]");
             }
 
             AllComponentVMs = componentViewModels;

@@ -92,10 +92,10 @@ namespace Torlafen.Common
             {
                 using (TextWriter streamWriter = new StreamWriter(memoryStream))
                 {
-                    var xmlserializer = new XmlSerializerNamespaces();
-                    xmlserializer.Add(string.Empty, "http://www.w3.org/2000/svg");
+                    var namespaces = new XmlSerializerNamespaces();
+                    namespaces.Add(string.Empty, "http://www.w3.org/2000/svg");
                     var serializer = new XmlSerializer(typeof(T), "http://www.w3.org/2000/svg");
-                    serializer.Serialize(streamWriter, obj, xmlserializer);                    
+                    serializer.Serialize(streamWriter, obj, namespaces);                    
                     var xml         = XElement.Parse(Encoding.UTF8.GetString(memoryStream.ToArray()));
                     xml.RemoveAttributes();
                     return xml;
@@ -108,8 +108,6 @@ namespace Torlafen.Common
         {
             using (var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xElement.ToString())))
             {
-                var xmlserializer = new XmlSerializerNamespaces();
-                xmlserializer.Add(string.Empty, "http://www.w3.org/2000/svg");
                 var serializer = new XmlSerializer(typeof(T), "http://www.w3.org/2000/svg");
                 return (T)serializer.Deserialize(memoryStream);
             }

@@ -37,9 +37,9 @@ namespace Torlafen.Print.Mock
         {
             // OfType drops any staged or refreshed printer that is not a FakeTorlafenPrinter, and
             // staged printers come first.
-            var templates = this.GeneratedPrinters.OfType<FakeTorlafenPrinter>();
+            var generated = this.GeneratedPrinters.OfType<FakeTorlafenPrinter>();
             var refreshed = this.RefreshedPrinters.OfType<FakeTorlafenPrinter>();
-            return templates.Concat(refreshed);
+            return generated.Concat(refreshed);
         }
 
         public IEnumerable<ITorlafenPrinter> GetCollection() => this.RefreshedPrinters;

@@ -94,23 +94,23 @@ namespace Torlafen.Print.Modules
 
             // Strips both brackets, then splits on commas. For example, "[10, 20, 30]" yields
             // three parts, and long.Parse accepts the surrounding spaces.
-            IList<string> lists = toParseFrom.Remove(toParseFrom.Length - 1, 1).Remove(0, 1).Split(',');
+            IList<string> parts = toParseFrom.Remove(toParseFrom.Length - 1, 1).Remove(0, 1).Split(',');
 
-            if (lists.Count is < 3 or > 4)
+            if (parts.Count is < 3 or > 4)
             {
                 throw new FormatException("Can only parse CMY or CMYK to CmykValues.");
             }
 
-            var cyan = long.Parse(lists[0]);
-            var magenta = long.Parse(lists[1]);
-            var yellow = long.Parse(lists[2]);
+            var cyan = long.Parse(parts[0]);
+            var magenta = long.Parse(parts[1]);
+            var yellow = long.Parse(parts[2]);
 
             // Black stays 0 when only three parts are given.
             long black = 0L;
 
-            if (lists.Count is 4)
+            if (parts.Count is 4)
             {
-                black = long.Parse(lists[3]);
+                black = long.Parse(parts[3]);
             }
 
             return new CmykValues(cyan, magenta, yellow, black);

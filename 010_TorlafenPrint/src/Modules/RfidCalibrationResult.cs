@@ -26,9 +26,9 @@ namespace Torlafen.Print.Modules
 
 		internal CalibrationStep AddStrengthData( int strength )
 		{
-			CalibrationStep attempts = new CalibrationStep();
-			Steps.Add( strength, attempts );
-			return attempts;
+			CalibrationStep step = new CalibrationStep();
+			Steps.Add( strength, step );
+			return step;
 		}
 	}
 }

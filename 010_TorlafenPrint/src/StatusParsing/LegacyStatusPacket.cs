@@ -26,7 +26,7 @@ namespace Torlafen.Print.StatusParsing
                 StatusPacket? packet = null;
 
                 byte start = 0x1B;
-                byte plex = 0x04;
+                byte commandChar = 0x04;
 
                 var hasMoreBytes = nextBytes
                     .Skip(5)
@@ -44,7 +44,7 @@ namespace Torlafen.Print.StatusParsing
                     evaluatedCount = 1;
                     return packet.SomeNotNull().WithException(ByteReadingIssues.ValidationFailed);
                 }
-                if (startBytes[1] != plex)
+                if (startBytes[1] != commandChar)
                 {
                     evaluatedCount = 2;
                     return packet.SomeNotNull().WithException(ByteReadingIssues.ValidationFailed);

@@ -21,7 +21,7 @@ namespace Torlafen.Print.StatusParsing
                 StatusPacket? packet = null;
 
                 byte start = 0x01;
-                byte plex = 0x04;
+                byte end = 0x04;
 
                 var hasMoreBytes = nextBytes
                     .Skip(4)
@@ -46,7 +46,7 @@ namespace Torlafen.Print.StatusParsing
                 var statusBytes = nextBytes.Take(size).ToArray();
                 var finalByte = statusBytes[statusBytes.Length - 1];                
 
-                if (finalByte != plex)
+                if (finalByte != end)
                 {
                     evaluatedCount = 2;
                     return packet.SomeNotNull().WithException(ByteReadingIssues.ValidationFailed);
