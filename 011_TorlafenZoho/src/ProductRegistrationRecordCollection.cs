@@ -21,23 +21,23 @@ namespace Torlafen.Zoho
 
         public void Add(ProductRegistrationRecord item)
         {
-            ((IList<ProductRegistrationRecord>) BackingList).Add(item);
+            BackingList.Add(item);
         }
 
         public void Clear()
         {
-            ((IList<ProductRegistrationRecord>) BackingList).Clear();
+            BackingList.Clear();
         }
 
         public bool Contains(ProductRegistrationRecord item)
         {
-            return ((IList<ProductRegistrationRecord>) BackingList).Contains(item);
+            return BackingList.Contains(item);
         }
 
         public void CopyTo(ProductRegistrationRecord[] array,
                            int arrayIndex)
         {
-            ((IList<ProductRegistrationRecord>) BackingList).CopyTo(array, arrayIndex);
+            BackingList.CopyTo(array, arrayIndex);
         }
 
         public IEnumerator<ProductRegistrationRecord> GetEnumerator()
@@ -47,23 +47,23 @@ namespace Torlafen.Zoho
 
         public int IndexOf(ProductRegistrationRecord item)
         {
-            return ((IList<ProductRegistrationRecord>) BackingList).IndexOf(item);
+            return BackingList.IndexOf(item);
         }
 
         public void Insert(int index,
                            ProductRegistrationRecord item)
         {
-            ((IList<ProductRegistrationRecord>) BackingList).Insert(index, item);
+            BackingList.Insert(index, item);
         }
 
         public bool Remove(ProductRegistrationRecord item)
         {
-            return ((IList<ProductRegistrationRecord>) BackingList).Remove(item);
+            return BackingList.Remove(item);
         }
 
         public void RemoveAt(int index)
         {
-            ((IList<ProductRegistrationRecord>) BackingList).RemoveAt(index);
+            BackingList.RemoveAt(index);
         }
 
         IEnumerator IEnumerable.GetEnumerator()

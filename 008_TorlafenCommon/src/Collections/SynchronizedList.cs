@@ -127,30 +127,30 @@ namespace Torlafen.Common.Collections {
         }
 
         #region Proxy IList
-        public int Count => ((ICollection<T>)_backingList).Count;
+        public int Count => _backingList.Count;
 
         public bool IsReadOnly => ((IList<T>)_backingList).IsReadOnly;
 
-        public T this[int index] { get => ((IList<T>)_backingList)[index]; set => ((IList<T>)_backingList)[index] = value; }
+        public T this[int index] { get => _backingList[index]; set => _backingList[index] = value; }
 
         public void Add(T item) {
-            ((ICollection<T>)_backingList).Add(item);
+            _backingList.Add(item);
         }
 
         public void Clear() {
-            ((ICollection<T>)_backingList).Clear();
+            _backingList.Clear();
         }
 
         public bool Contains(T item) {
-            return ((ICollection<T>)_backingList).Contains(item);
+            return _backingList.Contains(item);
         }
 
         public void CopyTo(T[] array, int arrayIndex) {
-            ((ICollection<T>)_backingList).CopyTo(array, arrayIndex);
+            _backingList.CopyTo(array, arrayIndex);
         }
 
         public System.Collections.Generic.IEnumerator<T> GetEnumerator() {
-            return ((IEnumerable<T>)_backingList).GetEnumerator();
+            return _backingList.GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
@@ -158,19 +158,19 @@ namespace Torlafen.Common.Collections {
         }
 
         public int IndexOf(T item) {
-            return ((IList<T>)_backingList).IndexOf(item);
+            return _backingList.IndexOf(item);
         }
 
         public void Insert(int index, T item) {
-            ((IList<T>)_backingList).Insert(index, item);
+            _backingList.Insert(index, item);
         }
 
         public bool Remove(T item) {
-            return ((ICollection<T>)_backingList).Remove(item);
+            return _backingList.Remove(item);
         }
 
         public void RemoveAt(int index) {
-            ((IList<T>)_backingList).RemoveAt(index);
+            _backingList.RemoveAt(index);
         }
         #endregion
     }
