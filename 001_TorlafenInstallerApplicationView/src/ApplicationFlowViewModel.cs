@@ -157,7 +157,7 @@ namespace Torlafen.Installer.Application.ViewModel
         {
           // With no printer selected there is no next page, which also disables NextPageCommand.
           // Syranex and PrivateLabel skip Setup and go straight to the manifest check.
-          return SelectPrinter.SelectedPrinter == null ? (InstallerPage?)null : Oem == Vendor.Syranex || Oem == Vendor.PrivateLabel ? peekFromSetup() : InstallerPage.Setup;
+          return SelectPrinter.SelectedPrinter == null ? null : Oem == Vendor.Syranex || Oem == Vendor.PrivateLabel ? peekFromSetup() : InstallerPage.Setup;
         }
 
         InstallerPage peekFromSetup()

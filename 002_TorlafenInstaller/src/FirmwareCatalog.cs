@@ -93,8 +93,8 @@ namespace Torlafen.Installer {
 
         public static PrinterFirmwareDisambiguation AutoloaderDisambiguation(Print.Modules.Autoloader.ICassettePrinter printer, PrinterModel autoloaderModel, PrinterManifestEntry manifestEntry, VersionPriority priority) {
             return new PrinterFirmwareDisambiguation(
-                new FirmwareInformation(manifestEntry.HC11, autoloaderModel, new FirmwareVersionChecker((ITorlafenPrinter)printer, FirmwareUpdateTypes.HC11, DeviceLevel.Cassette)),
-                new FirmwareInformation(manifestEntry.PGA, autoloaderModel, new FirmwareVersionChecker((ITorlafenPrinter)printer, FirmwareUpdateTypes.PGA, DeviceLevel.Cassette)),
+                new FirmwareInformation(manifestEntry.HC11, autoloaderModel, new FirmwareVersionChecker(printer, FirmwareUpdateTypes.HC11, DeviceLevel.Cassette)),
+                new FirmwareInformation(manifestEntry.PGA, autoloaderModel, new FirmwareVersionChecker(printer, FirmwareUpdateTypes.PGA, DeviceLevel.Cassette)),
                 null);
         }
 
