@@ -39,7 +39,7 @@ namespace Torlafen.Print
             Instance.DeviceInterface,
             status => status.SystemMode.HasFlag(SystemMode.StopPrintOnInkLow),
             (status, value) => LX3000ByteCommand.SP27_SystemModeControl(
-                (byte)FlagUtilities.SetFlag((byte)status.SystemMode, (byte)SystemMode.StopPrintOnInkLow, value)),
+                FlagUtilities.SetFlag((byte)status.SystemMode, (byte)SystemMode.StopPrintOnInkLow, value)),
             Instance.Trace);
 
         /// <inheritdoc />

@@ -247,7 +247,7 @@ namespace Torlafen.Print
             IntPtr pTcpTable = IntPtr.Zero;
             try
             {
-                pTcpTable = Marshal.AllocCoTaskMem((int)size);
+                pTcpTable = Marshal.AllocCoTaskMem(size);
                 int status = GetIpNetTable(pTcpTable, ref size, false);
                 if (status != 0)
                 {

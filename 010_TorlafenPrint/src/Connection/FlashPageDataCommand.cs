@@ -28,7 +28,7 @@ namespace Torlafen.Print.Connection
 
             var messageSequence = new ByteSequence()
                 .Append(new byte[] { 0x01, 0x05 })
-                .Append((byte)0x43)
+                .Append(0x43)
                 .Append(PageNumber)
                 .AppendSequence(DataBlock.ToBytes())
                 .ConcatChecksum();

@@ -62,7 +62,7 @@ namespace Torlafen.Print.PrinterDefinitions
 		public static byte SimpleAdditionChecksum(IReadOnlyList<byte> bytes, int fromIndex, int length)
 		{
 			if (bytes.Count == 0)
-				return (byte)0;
+				return 0;
 
 			if (fromIndex < 0 || fromIndex > (bytes.Count - 1))
 				throw new ArgumentOutOfRangeException(nameof(fromIndex), "from Index must be non-negative 0 and less than the length of the array-1");

@@ -60,7 +60,7 @@ namespace Torlafen.Print.PrinterDefinitions
 		}
 		public override string ToString()
 		{
-			return string.Format("[" + "Serial: {0}" + "] " + "[" + "ResponseID: {1}" + "]", (object)DeviceSerialNumber, (object)ResponseId);
+			return string.Format("[" + "Serial: {0}" + "] " + "[" + "ResponseID: {1}" + "]", DeviceSerialNumber, ResponseId);
 		}
 		public static FlashPageDataBlock ParseData(byte[] bytes, int responseId)
 		{
@@ -90,7 +90,7 @@ namespace Torlafen.Print.PrinterDefinitions
 		private static IPAddress TryParseIPAddress(byte[] bytes)
 		{
 			IPAddress result = null;
-			if (bytes.Any((byte b) => b != (byte)0))
+			if (bytes.Any((byte b) => b != 0))
 			{
 				result = new IPAddress(bytes);
 			}
@@ -141,7 +141,7 @@ namespace Torlafen.Print.PrinterDefinitions
 					addressBytes3.CopyTo(array, GatewayIpOffset);
 				}
 			}
-			if (Description != (PrinterDescription)null)
+			if (Description != null)
 			{
 				Encoding.ASCII.GetBytes(Description.Text).CopyTo(array, DescriptionOffset);
 			}

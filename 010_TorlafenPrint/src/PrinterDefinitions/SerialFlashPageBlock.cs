@@ -126,9 +126,9 @@ namespace Torlafen.Print.PrinterDefinitions
             {
                 byte ethernetType = NetworkConfig.DhcpMode switch
                 {
-                    DhcpModes.DynamicIp => (byte)2,
-                    DhcpModes.StaticIp => (byte)1,
-                    _ => (byte)0,
+                    DhcpModes.DynamicIp => 2,
+                    DhcpModes.StaticIp => 1,
+                    _ => 0,
                 };
                 data[EthernetTypeOffset] = ethernetType;
                 if (NetworkConfig.IpAddress != null)

@@ -19,7 +19,7 @@ namespace Torlafen.Print.PrinterDefinitions.Slide
 				.PadTo(23).ConcatChecksum());
 
 		public static SlidePrinterByteCommand C00_SetSystemSetupVariables(byte o, byte n, byte b1, byte b2)
-			=> new SlidePrinterByteCommand(new ByteSequence(0x1b, 0x04, 0x00, (byte)o, (byte)n, (byte)b1, (byte)b2).ConcatChecksum());
+			=> new SlidePrinterByteCommand(new ByteSequence(0x1b, 0x04, 0x00, o, n, b1, b2).ConcatChecksum());
 		public static SlidePrinterByteCommand C05_ResetSystem()
 			=> new SlidePrinterByteCommand(new ByteSequence(0x1b, 0x04, 0x05, 0x00, 0x00, 0x00, 0x00).ConcatChecksum());
 		public static SlidePrinterByteCommand C07_FirmwareUpdate()
