@@ -46,7 +46,7 @@ public record CassetteStyleTable
 	{
 		var descriptionCount = AllDescriptions.Count();
 		var maxIndexBound = styleIndices.Map(static b => Math.Max(b, (byte)1));
-		var properlyBounded = maxIndexBound.Map(b => Math.Min((int)b, descriptionCount));
+		var properlyBounded = maxIndexBound.Map(b => Math.Min(b, descriptionCount));
 		var descriptions = properlyBounded.Map(b => AllDescriptions.ElementAt(b - 1));
 		return descriptions;
 	}

@@ -49,7 +49,7 @@ public record HopperCounts( byte Hopper1Count, byte Hopper2Count, byte Hopper3Co
     ///     A full hopper holds 40 discs.
     /// </remarks>
     public int GetHopperPercentRemaining( HopperBins binNumber )
-        => ( int )((double)GetHopperCount(binNumber) / 40.0 * 100.0);
+        => ( int )(GetHopperCount(binNumber) / 40.0 * 100.0);
 
     /// <summary>
     ///     Convert a count (raw data) value into a numeric bin count

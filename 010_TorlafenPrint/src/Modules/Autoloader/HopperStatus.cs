@@ -33,6 +33,6 @@ public record HopperStatus
 	/// <summary>
 	/// Raw 30 gives 75; the cast truncates, so 33 gives 82, and counts above 40 exceed 100.
 	/// </summary>
-	public int GetPercentRemaining() => (int)((double)GetCassettesRemaining() 
+	public int GetPercentRemaining() => (int)(GetCassettesRemaining() 
 	                                          / 40d * 100d);
 }
