@@ -42,12 +42,12 @@ namespace Torlafen.Print
         #endregion
 
         /// <inheritdoc />
-        public string Name => ((IPrinterProperty<T>)BackingProperty).Name;
+        public string Name => BackingProperty.Name;
 
-        public ITrace Trace => ((IPrinterProperty<T>)BackingProperty).Trace;
+        public ITrace Trace => BackingProperty.Trace;
 
         /// <inheritdoc />
-        public T Value => ((IPrinterProperty<T>)BackingProperty).Value;
+        public T Value => BackingProperty.Value;
 
         private PrinterProperty<TStatus, TByteCommand, T> BackingProperty { get; }
 
@@ -60,7 +60,7 @@ namespace Torlafen.Print
         /// <exception cref="System.NotSupportedException"></exception>
         public Task<bool> SetValueAsync(T value, bool ignoreValueEquals = false)
         {
-            return ((IPrinterProperty<T>)BackingProperty).SetValueAsync(value, ignoreValueEquals);
+            return BackingProperty.SetValueAsync(value, ignoreValueEquals);
         }
 
         /// <inheritdoc />

@@ -143,7 +143,7 @@ namespace Torlafen.Print
         public PrinterDefinitions.Catalyst.CatalystByteCommand RightToLeftPressureOffset(sbyte value) => PrinterDefinitions.Catalyst.CatalystByteCommand.SP34_RightToLeftPressureOffset(value);
         public bool SideCutEnabled(PrinterDefinitions.Catalyst.CatalystStatus status) => throw new InvalidOperationException("Catalyst does not support Side Cut enabled");
         public PrinterDefinitions.Catalyst.CatalystByteCommand SideCutEnabled(bool value, PrinterDefinitions.Catalyst.CatalystStatus status) => throw new InvalidOperationException("Catalyst has no Side Cut option");
-        public sbyte UserCuttingPressure(PrinterDefinitions.Catalyst.CatalystStatus status) => (sbyte)status.UserKnifePressureOffset;
+        public sbyte UserCuttingPressure(PrinterDefinitions.Catalyst.CatalystStatus status) => status.UserKnifePressureOffset;
         public PrinterDefinitions.Catalyst.CatalystByteCommand UserCuttingPressure(sbyte value) => PrinterDefinitions.Catalyst.CatalystByteCommand.SP44_UserKnifePressureOffset(value);
         public sbyte UserXyCutterAdjustFactor(PrinterDefinitions.Catalyst.CatalystStatus status) => status.UserXyCutterAdjustmentFactory;
         public PrinterDefinitions.Catalyst.CatalystByteCommand UserXyCutterAdjustFactor(sbyte value) => PrinterDefinitions.Catalyst.CatalystByteCommand.SP48_UserXyLengthAdjustmentFactor(value);

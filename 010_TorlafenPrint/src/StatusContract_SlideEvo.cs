@@ -43,12 +43,12 @@ namespace Torlafen.Print
 
 		public Boolean HasPowerupButton => true;
 		public SystemStatus ParseStatus(SlideEvoStatus status) => status.SystemStatus.ParseSystemStatus();
-		public Char SystemState(SlideEvoStatus status) => (Char)status.SystemStatus;
+		public Char SystemState(SlideEvoStatus status) => status.SystemStatus;
 		public Byte[] ErrorBytes(SlideEvoStatus status) => status.ErrorFlag;
 		public Byte ModelNumber(SlideEvoStatus status) => status.ModelNumber;
 		public Byte OEM(SlideEvoStatus status) => status.OemId;
-		public Char ProductCode(SlideEvoStatus status) => (Char)status.RecordType;
-		public Int32 RecordNumber(SlideEvoStatus status) => (Int32)status.RecordNumber;
+		public Char ProductCode(SlideEvoStatus status) => status.RecordType;
+		public Int32 RecordNumber(SlideEvoStatus status) => status.RecordNumber;
 
 		#endregion
 
@@ -117,7 +117,7 @@ namespace Torlafen.Print
 
 		public Byte GetBlackHeatLevel(SlideEvoStatus status) => status.DriverHeatLevelForBlack;
 		public Byte GetColorHeatLevel(SlideEvoStatus status) => status.DriverHeatLevelForColor;
-		public Char GetCoverOpenFlag(SlideEvoStatus status) => (Char)status.CoverFlag;
+		public Char GetCoverOpenFlag(SlideEvoStatus status) => status.CoverFlag;
 		public UInt16 GetHeadResistance(SlideEvoStatus status) => status.HeadResistance;
 		public SByte GetHorizontalOffset(SlideEvoStatus status) => status.LowHeadPressureHorizontalOffset;
 		public Byte GetPrintheadThermSensorHigh(SlideEvoStatus status) => status.PrintHeadThermistorHighValue;
