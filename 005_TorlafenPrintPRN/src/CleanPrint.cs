@@ -34,7 +34,7 @@ namespace Torlafen.Print.PRN
             {
                 IHaveInkCartridge lx500 => lx500.CartridgeInfo.Cartridge?.Brand,
                 IHaveInkBottleCartridge lx600 => lx600.CartridgeAndBottleInfo.CartridgeState?.Brand,
-                _ => (PenModels?) null
+                _ => null
             };
 
             if (!brand.HasValue)
