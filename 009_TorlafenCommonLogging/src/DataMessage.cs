@@ -34,14 +34,12 @@ namespace Torlafen.Common.Logging
                     .Aggregate((agg, curr) => agg + " " + curr);
             }
 
-            var obj = new DataMessage() { ObjectString = s, Description = description };
-            return obj;
+            return new DataMessage() { ObjectString = s, Description = description };
         }
 
         public static DataMessage FromObject(Object data, string description)
         {
-            var obj = new DataMessage() { ObjectString = (data?.ToString() ?? "null"), Description = description };
-            return obj;
+            return new DataMessage() { ObjectString = (data?.ToString() ?? "null"), Description = description };
         }
 
         public static DataMessage FromCollection<T>(IEnumerable<T> collection, string description)

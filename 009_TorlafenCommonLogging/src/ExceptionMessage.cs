@@ -17,14 +17,12 @@ namespace Torlafen.Common.Logging
 
 		public static ExceptionMessage Handled(Exception ex, string description)
 		{
-			var obj = new ExceptionMessage() { Exception = ex, ExceptionDescription = description };
-			return obj;
+			return new ExceptionMessage() { Exception = ex, ExceptionDescription = description };
 		}
 
 		public static ExceptionMessage Fatal(Exception ex)
 		{
-			var obj = new ExceptionMessage() { Exception = ex, ExceptionDescription = "Unrecoverable Exception Occurred" };
-			return obj;
+			return new ExceptionMessage() { Exception = ex, ExceptionDescription = "Unrecoverable Exception Occurred" };
 		}
 
         private static string GetExceptionString(Exception ex)

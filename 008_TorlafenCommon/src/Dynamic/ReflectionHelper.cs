@@ -44,9 +44,7 @@ namespace Torlafen.Common.Dynamic
 
             Type[] interfaces = sourceType.GetInterfaces();
 
-            var toReturn = interfaces.Where(t => IsInstanceOfGeneric(t, genericInterface)).FirstOrDefault();
-
-            return toReturn;
+            return interfaces.Where(t => IsInstanceOfGeneric(t, genericInterface)).FirstOrDefault();
         }
 
         [Pure]
