@@ -93,8 +93,7 @@ namespace Torlafen.Print
             try
             {
                 Trace.Verbose($"Attempting to connect for status update. [Connection: {connector}]");
-                byte[] statusBytes = (await connector.ReadStatusOutputAsync(Size).ConfigureAwait(false)).Fold(issue => null, bytes => bytes);
-                return statusBytes;
+                return (await connector.ReadStatusOutputAsync(Size).ConfigureAwait(false)).Fold(issue => null, bytes => bytes);
             }
             catch (InvalidStatusException e)
             {

@@ -22,9 +22,7 @@ namespace Torlafen.Print
         {
             get
             {
-                var hostName = this.GetHostName();
-
-                return hostName;
+                return this.GetHostName();
             }
         }
 

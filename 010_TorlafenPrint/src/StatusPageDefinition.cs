@@ -22,9 +22,7 @@ namespace Torlafen.Print
             {
                 var rawString = ParseByteStringFromStatusHtml(html);
                 
-                var bytes = ParseBytesFromString(rawString);
-
-                return bytes;
+                return ParseBytesFromString(rawString);
             });
         }
 

@@ -244,9 +244,7 @@ namespace Torlafen.Print
 
             try
             {
-                var connection = await TcpIpByteStream.TryCreateStreamAsync(ConnectionInfo.IpAddress.ToString(), Trace).ConfigureAwait(false);
-
-                return connection;
+                return await TcpIpByteStream.TryCreateStreamAsync(ConnectionInfo.IpAddress.ToString(), Trace).ConfigureAwait(false);
             }
             catch
             {

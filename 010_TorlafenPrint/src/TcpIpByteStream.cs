@@ -176,8 +176,7 @@ namespace Torlafen.Print {
                 throw;
             }
 
-            var stream = new TcpIpByteStream(hostAddress, semaphore, semaphoreName, trace);
-            return stream;
+            return new TcpIpByteStream(hostAddress, semaphore, semaphoreName, trace);
         }
     }
 }

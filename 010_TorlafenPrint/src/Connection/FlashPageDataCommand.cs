@@ -33,13 +33,11 @@ namespace Torlafen.Print.Connection
                 .AppendSequence(DataBlock.ToBytes())
                 .ConcatChecksum();
 
-            var commandSequence = new ByteSequence()
+            Bytes = new ByteSequence()
                 .Append(sendCommand.GetBytes())
                 .Append((byte)Ascii.StartOfHeading)
                 .AppendSequence(messageSequence)
                 .Append((byte)Ascii.EndOfTransmission);
-
-            Bytes = commandSequence;
         }
 
         /// <summary> <see cref="FlashPageDataCommand"/>+[<c>0x43</c>, and then 1-6 bytes of data from [<see cref="SerialFlashPageBlock"/>]. </summary>

@@ -31,8 +31,7 @@ namespace Torlafen.Print.Connection
 
         public static StoredPrn FromManifestString(string resourcePath)
         {
-            var prn = new StoredPrn(() => resourcePath);
-            return prn;
+            return new StoredPrn(() => resourcePath);
         }
 
         protected static System.IO.Stream GetResourceStream(string resourcePath)
