@@ -52,8 +52,7 @@ internal class QueueThreadAction
     /// <returns>A new QueuThreadAction instance representing a purge.</returns>
     public static QueueThreadAction Purge()
     {
-        var newInstance = new QueueThreadAction(ActionTitle.Purge);
-        return newInstance;
+        return new QueueThreadAction(ActionTitle.Purge);
     }
 
     /// <summary>
@@ -64,8 +63,7 @@ internal class QueueThreadAction
     public static QueueThreadAction Remove(SynchPrintJob job)
     {
         // The job is stored as object and cast back to SynchPrintJob with as on the queue thread.
-        var newInstance = new QueueThreadAction(ActionTitle.Remove, job);
-        return newInstance;
+        return new QueueThreadAction(ActionTitle.Remove, job);
     }
 
     /// <summary>
@@ -74,8 +72,7 @@ internal class QueueThreadAction
     /// <returns>A new QueueThreadAction indicating a termination.</returns>
     public static QueueThreadAction Terminate()
     {
-        var newInstance = new QueueThreadAction(ActionTitle.Terminate);
-        return newInstance;
+        return new QueueThreadAction(ActionTitle.Terminate);
     }
 
     /// <summary>
@@ -85,7 +82,6 @@ internal class QueueThreadAction
     public static QueueThreadAction Update()
     {
         // Update is also the action the queue holds before any request arrives.
-        var newInstance = new QueueThreadAction(ActionTitle.Update);
-        return newInstance;
+        return new QueueThreadAction(ActionTitle.Update);
     }
 }
