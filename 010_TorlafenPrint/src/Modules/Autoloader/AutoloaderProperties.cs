@@ -150,9 +150,7 @@ public class AutoloaderProperties<TStatus, TCommand> : CachedStateModule<TStatus
 
             // Returns whatever SetFlashPageAsync reports. Exceptions from either the read or the
             // write become false.
-            var result = await FlashPage.SetFlashPageAsync(2, set2, false).ConfigureAwait(false);
-
-            return result;
+            return await FlashPage.SetFlashPageAsync(2, set2, false).ConfigureAwait(false);
         }
         catch (Exception ex)
         {

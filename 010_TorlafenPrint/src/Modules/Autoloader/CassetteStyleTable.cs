@@ -47,8 +47,7 @@ public record CassetteStyleTable
 		var descriptionCount = AllDescriptions.Count();
 		var maxIndexBound = styleIndices.Map(static b => Math.Max(b, (byte)1));
 		var properlyBounded = maxIndexBound.Map(b => Math.Min(b, descriptionCount));
-		var descriptions = properlyBounded.Map(b => AllDescriptions.ElementAt(b - 1));
-		return descriptions;
+		return properlyBounded.Map(b => AllDescriptions.ElementAt(b - 1));
 	}
 
 	public HopperValue<byte> MapDescriptions(HopperValue<HopperDescription> cassetteStyles)
@@ -61,8 +60,7 @@ public record CassetteStyleTable
 			throw new ArgumentException("Description was not found to map to index");
 		}
 		// Convert.ToByte throws OverflowException for a position above 255.
-		var indices = cassetteStyles.Map(d => Convert.ToByte(IndexOf(d, AllDescriptions)));
-		return indices;
+		return cassetteStyles.Map(d => Convert.ToByte(IndexOf(d, AllDescriptions)));
 	}
 
 	/// <summary>

@@ -15,12 +15,11 @@ public record HopperStatus
 
 	public byte GetCassettesRemaining()
 	{
-		byte count = this.State switch
+		return this.State switch
 		{
 			HopperStates.Normal => RawBinValue,
 			_ => 0
 		};
-		return count;
 	}
 
 	public HopperStates State => RawBinValue switch

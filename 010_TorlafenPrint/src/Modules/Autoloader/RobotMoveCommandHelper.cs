@@ -27,7 +27,6 @@ public static class RobotMoveCommandHelper
 	{
 		var baseWaitPositionCommand = (byte)136;
 		var binOffset = binNumber.ToByte();
-		var result = (RobotMoveCommands)(byte)(baseWaitPositionCommand + binOffset);
-		return result;
+		return (RobotMoveCommands)(byte)(baseWaitPositionCommand + binOffset);
 	}
 }
