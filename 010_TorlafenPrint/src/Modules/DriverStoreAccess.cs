@@ -13,8 +13,6 @@ public static class DriverStoreAccess
 
   public static IEnumerable<string> DriverFolders(string infName)
   {
-    var driversInStore = Directory.EnumerateDirectories(DriverStorePath, $"{infName.ToLower()}*");
-
-    return driversInStore;
+    return Directory.EnumerateDirectories(DriverStorePath, $"{infName.ToLower()}*");
   }
 }

@@ -368,8 +368,7 @@ namespace Torlafen.Print.Modules
 
 			string finalHexData = hexDataToWrite.Hex;
 			string message = "WRITE EPCID= H";
-			string tempString = message + finalHexData;
-			message = tempString;
+			message = message + finalHexData;
 
 			// Attempt until success
 			//          what user wants    >     what is left.

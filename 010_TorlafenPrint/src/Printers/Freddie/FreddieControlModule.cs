@@ -108,8 +108,7 @@ namespace Torlafen.Print.Printers.Freddie
         {
             if (IsAtPressure())
             {
-                var potentialRemainingVolume = TubeArea * CurrentExtruderPosition.Length;
-                RemainingVolume = potentialRemainingVolume;
+                RemainingVolume = TubeArea * CurrentExtruderPosition.Length;
             }
         }
 

@@ -85,9 +85,7 @@ namespace Torlafen.Print.Registration.DeviceFactory
 			PrintQueueInstance printQueue,
 			System.Diagnostics.TraceSource trace)
 		{
-			var result = await ConstructConstrainedDevice(connection, printQueue, trace).ConfigureAwait(false);
-
-			return result;
+			return await ConstructConstrainedDevice(connection, printQueue, trace).ConfigureAwait(false);
 		}
 
 		private static ManagedStatusConnection<FreddieCombinedStatus, FreddieByteCommand> GetManagedInterface(
