@@ -1,4 +1,5 @@
 using Torlafen.Common.Logging;
+using Torlafen.Print.Connection;
 
 namespace Torlafen.Print
 {
@@ -17,9 +18,9 @@ namespace Torlafen.Print
             byte StartChar = bytes[0];
             byte MessageSize = bytes[1];
             byte EndChar = bytes[bytes.Length - 1];
-            if (StartChar != 0x01 || 
+            if (StartChar != (byte)Ascii.StartOfHeading || 
                 MessageSize != bytes.Length - 2 || 
-                EndChar != 0x04)
+                EndChar != (byte)Ascii.EndOfTransmission)
             {
                 trace.Info($"Status received was invalid. [StartChar: {StartChar}] [MessageSize: {MessageSize}] [EndChar: {EndChar}]");
                 return false;

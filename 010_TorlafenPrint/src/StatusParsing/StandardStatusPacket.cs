@@ -1,4 +1,5 @@
 using Optional;
+using Torlafen.Print.Connection;
 using Torlafen.Print.PrinterDefinitions;
 using System;
 using System.Collections.Generic;
@@ -20,8 +21,8 @@ namespace Torlafen.Print.StatusParsing
             {
                 StatusPacket? packet = null;
 
-                byte start = 0x01;
-                byte end = 0x04;
+                byte start = (byte)Ascii.StartOfHeading;
+                byte end = (byte)Ascii.EndOfTransmission;
 
                 var hasMoreBytes = nextBytes
                     .Skip(4)

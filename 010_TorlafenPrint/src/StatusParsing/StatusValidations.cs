@@ -1,4 +1,5 @@
 using Torlafen.Common.Logging;
+using Torlafen.Print.Connection;
 
 namespace Torlafen.Print.StatusParsing
 {
@@ -12,7 +13,7 @@ namespace Torlafen.Print.StatusParsing
             var dataLengthExpected = bytes.Length - 2;
             var endChar = bytes[bytes.Length - 1];
 
-            if (startChar != 0x01 || dataLength != dataLengthExpected || endChar != 0x04)
+            if (startChar != (byte)Ascii.StartOfHeading || dataLength != dataLengthExpected || endChar != (byte)Ascii.EndOfTransmission)
             {
                 trace.Info($"Status received was invalid. [StartChar: {startChar}] [MessageSize: {dataLength}] [EndChar: {endChar}]");
                 return false;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Torlafen.Print.Connection;
 using Torlafen.Print.PrinterDefinitions;
 
 namespace Torlafen.Print.Utilities
@@ -38,9 +39,9 @@ namespace Torlafen.Print.Utilities
                 .ConcatChecksum();
 
             return command
-                .Append((byte)0x01)
+                .Append((byte)Ascii.StartOfHeading)
                 .AppendSequence(message)
-                .Append((byte)0x04);
+                .Append((byte)Ascii.EndOfTransmission);
         }
 
         /// <summary>
