@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Torlafen.Print.Printers.Cassette;
 
 namespace Torlafen.Print.Modules.Autoloader;
 
@@ -61,8 +62,8 @@ public record HopperCounts( byte Hopper1Count, byte Hopper2Count, byte Hopper3Co
         => ( IsBinMissing(binCount) || IsBinUnknown(binCount) ) ? ( byte )0 : binCount;
 
     public static bool IsBinMissing( byte binCount )
-        => binCount == 128;
+        => binCount == CassettePrinter.HopperMissing;
 
     public static bool IsBinUnknown( byte binCount )
-        => binCount == 100;
+        => binCount == CassettePrinter.HopperUnknown;
 }

@@ -2,6 +2,8 @@
  * Reads a hopper's raw status byte: 128 means missing, 100 unknown, and any other value is a
  * cassette count, also reported as a percentage of 40.
  */
+using Torlafen.Print.Printers.Cassette;
+
 namespace Torlafen.Print.Modules.Autoloader;
 
 public record HopperStatus
@@ -24,8 +26,8 @@ public record HopperStatus
 
 	public HopperStates State => RawBinValue switch
 	{
-		128 => HopperStates.Missing,
-		100 => HopperStates.Unknown,
+		CassettePrinter.HopperMissing => HopperStates.Missing,
+		CassettePrinter.HopperUnknown => HopperStates.Unknown,
 		_ => HopperStates.Normal
 	};
 
