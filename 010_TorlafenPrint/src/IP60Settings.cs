@@ -78,7 +78,7 @@ namespace Torlafen.Print
         /// <include file='IP60_xmldoc.xml' path='IP60/Properties/Property[@name="SetDyeLowValue"]/*'/>
         public bool SetDyeLowValue(InkLowValue dyeLowValue)
         {
-            var cmd = IP60ByteCommand.SystemPageBuilder().Build((byte)39, dyeLowValue.Encoded);
+            var cmd = IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.InkLowLevel0, dyeLowValue.Encoded);
             // Result blocks the caller until the send finishes; on failure DyeLowValue keeps its
             // previous value, which stays 0 until a first successful set, since only this class
             // can assign it and it is never read from the status.
@@ -94,7 +94,7 @@ namespace Torlafen.Print
         /// <include file='IP60_xmldoc.xml' path='IP60/Properties/Property[@name="SetPigmentLowValue"]/*'/>
         public bool SetPigmentLowValue(InkLowValue pigmentLowValue)
         {
-            var cmd = IP60ByteCommand.SystemPageBuilder().Build((byte)41, pigmentLowValue.Encoded);
+            var cmd = IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.InkLowLevel1, pigmentLowValue.Encoded);
             // Same pattern as the dye setter: the stored PigmentLowValue is the decoded form and
             // changes only when the send reports success.
             if (Printer.DeviceInterface.SafeSendByteCommandAsync(cmd).Result)
