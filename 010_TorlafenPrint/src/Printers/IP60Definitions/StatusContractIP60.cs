@@ -188,21 +188,21 @@ namespace Torlafen.Print.Printers.IP60Definitions
 
         /// <inheritdoc/>
         public IP60ByteCommand SetMaintenanceSpitsFrequency(byte secondFrequency)
-            => IP60ByteCommand.SystemPageBuilder().Build(20, secondFrequency);
+            => IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.PenIdleMaintenanceTimerOffset, secondFrequency);
 
         /// <inheritdoc/>
         public IP60ByteCommand SetMaintenanceWipesFrequency(byte pageFrequency)
-            => IP60ByteCommand.SystemPageBuilder().Build(31, pageFrequency);
+            => IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.NumLabelsPerPenWipeOffset, pageFrequency);
 
         /// <inheritdoc/>
         public IP60ByteCommand SetPenCapTimeout(ushort secondTimeout)
-            => IP60ByteCommand.SystemPageBuilder().Build(17, secondTimeout);
+            => IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.PenCapTimer, secondTimeout);
 
         /// <inheritdoc/>
         public IP60ByteCommand SetSuppressAlignment(IP60Status status, bool enabled)
         {
             SystemModeFlags flags = status.SystemMode.SetByteEnumFlag(SystemModeFlags.ShowAlignmentNeeded, !enabled);
-            return IP60ByteCommand.SystemPageBuilder().Build(27, (byte)flags);
+            return IP60ByteCommand.SP27_SystemModeControl((byte)flags);
         }
 
         /// <inheritdoc/>
@@ -217,7 +217,7 @@ namespace Torlafen.Print.Printers.IP60Definitions
         public byte GetStripSize(IP60Status status) => status.CutterMargin;
 
         /// <inheritdoc/>
-        public IP60ByteCommand SetStripSize(byte value) => IP60ByteCommand.SystemPageBuilder().Build(28, value);
+        public IP60ByteCommand SetStripSize(byte value) => IP60ByteCommand.SystemPageBuilder().Build((byte)SystemPageFormat.CutterMarginForOverBleed, value);
 
         /// <inheritdoc/>
         public bool EnableLoopCreation(IP60Status status) => status.SystemMode.HasFlag(SystemModeFlags.FeedPrintLength);
