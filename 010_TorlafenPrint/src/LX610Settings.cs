@@ -46,7 +46,7 @@ namespace Torlafen.Print
                     //Thus all non-tear modes except ‘Continuous Mode’ will now operate in a friendly way.
 
                     var flag = (byte)16;
-                    return LX610ByteCommand.SystemPageBuilder().Build(27, SetFlag(systemMode, flag, value));
+                    return LX610ByteCommand.SP27_SystemModeControl(SetFlag(systemMode, flag, value));
                 },
                 Trace);
 
@@ -72,7 +72,7 @@ namespace Torlafen.Print
         /// <inheritdoc />
         public bool SetDyeLowValue(InkLowValue dyeLowValue)
         {
-            var cmd = LX610ByteCommand.SystemPageBuilder().Build(39, dyeLowValue.Encoded);
+            var cmd = LX610ByteCommand.SP39_InkLowLevel0(dyeLowValue.Encoded);
             if (Printer.SafeSendByteCommandAsync(cmd).Result)
             {
                 DyeLowValue = dyeLowValue.Decoded;
@@ -85,7 +85,7 @@ namespace Torlafen.Print
         /// <inheritdoc />
         public bool SetPigmentLowValue(InkLowValue pigmentLowValue)
         {
-            var cmd = LX610ByteCommand.SystemPageBuilder().Build(41, pigmentLowValue.Encoded);
+            var cmd = LX610ByteCommand.SP41_InkLowLevel1(pigmentLowValue.Encoded);
             if (Printer.SafeSendByteCommandAsync(cmd).Result)
             {
                 PigmentLowValue = pigmentLowValue.Decoded;
