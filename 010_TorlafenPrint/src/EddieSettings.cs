@@ -169,7 +169,7 @@ namespace Torlafen.Print
         /// </summary>
         public bool SetDyeLowValue(InkLowValue dyeLowValue)
         {
-            bool flag = Printer.SafeSendByteCommandAsync(EddieByteCommand.SystemPageBuilder().Build(39, dyeLowValue.Encoded)).Result;
+            bool flag = Printer.SafeSendByteCommandAsync(EddieByteCommand.SP39_InkLowLevel0(dyeLowValue.Encoded)).Result;
             if (flag)
             {
                 DyeLowValue = dyeLowValue.Decoded;
@@ -193,7 +193,7 @@ namespace Torlafen.Print
         /// </summary>
         public bool SetPigmentLowValue(InkLowValue pigmentLowValue)
         {
-            bool flag = Printer.SafeSendByteCommandAsync(EddieByteCommand.SystemPageBuilder().Build(41, pigmentLowValue.Encoded)).Result;
+            bool flag = Printer.SafeSendByteCommandAsync(EddieByteCommand.SP41_InkLowLevel1(pigmentLowValue.Encoded)).Result;
             if (flag)
             {
                 PigmentLowValue = pigmentLowValue.Decoded;

@@ -49,7 +49,7 @@ namespace Torlafen.Print
         /// <inheritdoc />
         public bool SetDyeLowValue(InkLowValue dyeLowValue)
         {
-            var cmd = LX910ByteCommand.SystemPageBuilder().Build(39, dyeLowValue.Encoded);
+            var cmd = LX910ByteCommand.SP39_InkLowLevel0(dyeLowValue.Encoded);
             if (Printer.SafeSendByteCommandAsync(cmd).Result)
             {
                 DyeLowValue = dyeLowValue.Decoded;
@@ -62,7 +62,7 @@ namespace Torlafen.Print
         /// <inheritdoc />
         public bool SetPigmentLowValue(InkLowValue pigmentLowValue)
         {
-            var cmd = LX910ByteCommand.SystemPageBuilder().Build(41, pigmentLowValue.Encoded);
+            var cmd = LX910ByteCommand.SP41_InkLowLevel1(pigmentLowValue.Encoded);
             if (Printer.SafeSendByteCommandAsync(cmd).Result)
             {
                 PigmentLowValue = pigmentLowValue.Decoded;
