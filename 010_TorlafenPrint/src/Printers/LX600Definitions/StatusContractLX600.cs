@@ -241,21 +241,21 @@ namespace Torlafen.Print.Printers.LX600Definitions
         /// </summary>
         /// <param name="secondFrequency">A <see cref="byte"/> value of the half seconds to use.</param>
         /// <returns>A <see cref="LX600ByteCommand"/> instance.</returns>
-        public LX600ByteCommand SetMaintenanceSpitsFrequency(byte secondFrequency) => LX600ByteCommand.SystemPageBuilder().Build((byte) 20, secondFrequency);
+        public LX600ByteCommand SetMaintenanceSpitsFrequency(byte secondFrequency) => LX600ByteCommand.SP20_PenIdleMaintenanceTimer(secondFrequency);
 
         /// <summary>
         /// Gets the <see cref="LX600ByteCommand"/> to set the number of pages between maintenance wipes.
         /// </summary>
         /// <param name="pageFrequency">A <see cref="byte"/> value of the number of pages to use.</param>
         /// <returns>A <see cref="LX600ByteCommand"/> instance.</returns>
-        public LX600ByteCommand SetMaintenanceWipesFrequency(byte pageFrequency) => LX600ByteCommand.SystemPageBuilder().Build((byte) 31, pageFrequency);
+        public LX600ByteCommand SetMaintenanceWipesFrequency(byte pageFrequency) => LX600ByteCommand.SP31_NumberOfLabelsPerPenWipe(pageFrequency);
 
         /// <summary>
         /// Gets the <see cref="LX600ByteCommand"/> to set the number of seconds in which to delay before auto-capping.
         /// </summary>
         /// <param name="secondTimeout">A <see cref="ushort"/> value of the seconds to use.</param>
         /// <returns>A <see cref="LX600ByteCommand"/> instance.</returns>
-        public LX600ByteCommand SetPenCapTimeout(ushort secondTimeout) => LX600ByteCommand.SystemPageBuilder().Build((byte) 17, secondTimeout);
+        public LX600ByteCommand SetPenCapTimeout(ushort secondTimeout) => LX600ByteCommand.SP17_PenCapTimer(secondTimeout);
 
         /// <summary>
         /// Gets the <see cref="LX600ByteCommand"/> to set the alignment suppression flag based
@@ -268,8 +268,7 @@ namespace Torlafen.Print.Printers.LX600Definitions
         public LX600ByteCommand SetSuppressAlignment(LX600Status status, bool enabled)
         {
             var modeFlags = status.SystemMode.SetByteEnumFlag(SystemModeFlagsLX600.SuppressAlignmentNeededFlag, enabled);
-            return LX600ByteCommand.SystemPageBuilder()
-                .Build((byte) 27, (byte) modeFlags);
+            return LX600ByteCommand.SP27_SystemModeControl((byte) modeFlags);
         }
 
         /// <summary>
