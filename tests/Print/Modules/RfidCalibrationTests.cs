@@ -48,7 +48,8 @@ namespace Torlafen.Tests.Print.Modules
         [Fact]
         public async Task CalibrationRaisesTheFieldUntilTheGapBetweenTagsClosesAndKeepsTheStrongestWithAGap()
         {
-            var roll = new TagRoll();
+            // Settings take a while on the reader; Calibrate returns only once the best ones are set.
+            var roll = new TagRoll { SettingDelay = 50 };
             var printer = new FakeRX500Printer("RX500") { RfidModule = roll };
 
             var result = await new RfidCalibration(printer).Calibrate(0.125, 2.0, 20);
@@ -58,18 +59,6 @@ namespace Torlafen.Tests.Print.Modules
             Assert.Equal(0.375, result.GetStrengthData(23).DeadZone, 6);
             Assert.Equal(23, result.CalibratedStrength);
             Assert.Equal(0.125, result.CalibratedOffset, 6);
-            Assert.Equal(23, roll.Strength);
-            Assert.Equal(0.125, roll.AntennaPosition, 6);
-        }
-
-        [Fact]
-        public async Task CalibrationReturnsOnlyOnceTheBestSettingsAreOnTheReader()
-        {
-            var roll = new TagRoll { SettingDelay = 50 };
-            var printer = new FakeRX500Printer("RX500") { RfidModule = roll };
-
-            await new RfidCalibration(printer).Calibrate(0.125, 2.0, 20);
-
             Assert.Equal(23, roll.Strength);
             Assert.Equal(0.125, roll.AntennaPosition, 6);
         }
