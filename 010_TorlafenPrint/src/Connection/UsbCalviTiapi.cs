@@ -322,9 +322,9 @@ namespace Torlafen.Print.Connection
 
         public override int GetHashCode()
         {
-            var hashCode = -1209808939;
-            hashCode = hashCode + EqualityComparer<string>.Default.GetHashCode(this.DeviceInstanceId);
-            return hashCode;
+            // Equals matches a device instance against an instance id, which share no field, so
+            // every connection has the same hash.
+            return -1209808939;
         }
 
         public override string ToString()
