@@ -185,7 +185,7 @@ namespace Torlafen.Print
             foreach (byte[] ipAddressBytes in allIpAddresses)
             {
                 if (cancelToken.IsCancellationRequested)
-                    return onlineIps;
+                    break;
 
                 while (runningCount >= maxThreads)
                     await Task.Delay(250).ConfigureAwait(false);
@@ -197,25 +197,34 @@ namespace Torlafen.Print
 
                 void AttemptPing(IPAddress toPing)
                 {
-                    using (Ping ping = new Ping())
+                    try
                     {
-                        Trace.Verbose($"Sending ping. [Ip: {toPing}]");
-
-                        PingReply reply = ping.Send(toPing, 1000);
-
-                        if (reply.Status == IPStatus.Success)
+                        using (Ping ping = new Ping())
                         {
-                            Trace.Verbose($"Ping replied successfully. Device online. [Ip: {toPing}] [Time: {reply.RoundtripTime}]");
-                            lock (onlineIps)
+                            Trace.Verbose($"Sending ping. [Ip: {toPing}]");
+
+                            PingReply reply = ping.Send(toPing, 1000);
+
+                            if (reply.Status == IPStatus.Success)
                             {
-                                onlineIps.Add(toPing);
+                                Trace.Verbose($"Ping replied successfully. Device online. [Ip: {toPing}] [Time: {reply.RoundtripTime}]");
+                                lock (onlineIps)
+                                {
+                                    onlineIps.Add(toPing);
+                                }
+                            }
+                            else
+                            {
+                                Trace.Verbose($"Ping Failure. [Ip: {toPing}] [Status: {reply.Status}]");
                             }
                         }
-                        else
-                        {
-                            Trace.Verbose($"Ping Failure. [Ip: {toPing}] [Status: {reply.Status}]");
-                        }
-
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.Verbose($"Ping Failure. [Ip: {toPing}] [Error: {e.Message}]");
+                    }
+                    finally
+                    {
                         Interlocked.Decrement(ref runningCount);
                         int processed = Interlocked.Increment(ref processedCount);
 

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
 using Torlafen.Common.Logging;
 using Torlafen.Print;
 using Torlafen.Print.Connection;
@@ -21,5 +24,19 @@ namespace Torlafen.Tests.Print.Core
             Assert.Single(new HashSet<UsbCalviTiapi> { fromInstance, fromId });
         }
 
+        [Fact]
+        public async Task PingSweepGoesOnPastAnAddressWhosePingThrows()
+        {
+            var explorer = new NetworkExplorer(new NullTracer());
+            var processed = 0;
+            explorer.PingSweepUpdated += (sender, progress) => Interlocked.Increment(ref processed);
+
+            // Mono's ping throws for an IPv6 address.
+            var sweep = explorer.MultiThreadedPingSweepAsync(
+                new[] { IPAddress.IPv6Loopback.GetAddressBytes(), IPAddress.Loopback.GetAddressBytes() }, CancellationToken.None);
+
+            Assert.Same(sweep, await Task.WhenAny(sweep, Task.Delay(5000)));
+            Assert.Equal(2, processed);
+        }
     }
 }
