@@ -81,7 +81,7 @@ namespace Torlafen.Print.Printers.EddieDefinitions
             => new SystemPageCommand(SystemPageCommand, 7, offset);
 
         public Print.Connection.IPrinterCommand PositionsOnRotationTray(byte positions)
-            => new SystemPageCommand(SystemPageCommand, 7, positions);
+            => new SystemPageCommand(SystemPageCommand, 26, positions);
 
         public Print.Connection.IPrinterCommand SetFeedSpeedCommand(int speed)
             => new SystemPageCommand(SystemPageCommand, 21, Convert.ToByte(speed));
